@@ -1,0 +1,203 @@
+using UnityEngine;
+
+public class AiEnemyCuervoMinion : Enemigo {
+    private void Awake()
+    {
+        _currVida = MaxVida;
+        _anim = GetComponent<Animator>();
+        _thisLineSightV2 = GetComponent<LineSightV2>();
+        _navmeshAgent = GetComponent<UnityEngine.AI.NavMeshAgent>();
+        _myTransform = GetComponent<Transform>();
+        _navMove = gameObject.GetComponent<SWS.navMove>();
+        InicializarParametros();
+    }
+
+    /// <summary>
+    /// Inicilizar valores locales del enemigo
+    /// </summary>
+    private void Start()
+    {
+        _playerTransform = GameObject.Find("Player").GetComponent<Transform>();
+
+        var speedRandom = Random.Range(1f, 2f);
+        _anim.speed = speedRandom;
+        _anim.SetInteger("MoveState", 0);
+        CurrentState = ENEMY_STATE.PATROL;
+        _navmeshAgent.speed = 3;
+        InicializarParametrosStart();
+
+    }
+
+    private void Update()
+    {
+        UpdateState();
+        UpdateAnimacion();
+    }
+
+
+    /// <summary>
+    /// Actualizar la animacion segun el estado del enemigo
+    /// </summary>
+    void UpdateAnimacion()
+    {
+
+        if (!_vencido)
+        {
+            if (_navmeshAgent.hasPath)
+            {
+
+                if (_currentstate == ENEMY_STATE.PATROL)
+                {
+
+                    _moveState = MoveStateEnemie.Walking;
+                }
+                else if (_currentstate == ENEMY_STATE.CHASE)
+                {
+
+                    _moveState = MoveStateEnemie.Run;
+                }
+                else if (_currentstate == ENEMY_STATE.ATTACK)
+                    _moveState = MoveStateEnemie.Atack;
+
+                else if (_currentstate == ENEMY_STATE.TAKEDAMAGE)
+                {
+
+                    _anim.SetTrigger("Take Damage");
+                    _currentstate = ENEMY_STATE.ATTACK;
+                }
+                else if (_currentstate == ENEMY_STATE.DIE)
+                    _moveState = MoveStateEnemie.Die;
+            }
+            else if (_currentstate == ENEMY_STATE.ATTACK)
+                _moveState = MoveStateEnemie.Atack;
+            else if (_currentstate == ENEMY_STATE.TAKEDAMAGE)
+            {
+
+                _anim.SetTrigger("Take Damage");
+
+                while (_currentstate == ENEMY_STATE.TAKEDAMAGE)
+                {
+                    _currentstate = ENEMY_STATE.ATTACK;
+                }
+            }
+            else if (_currentstate == ENEMY_STATE.DIE)
+                _moveState = MoveStateEnemie.Die;
+
+            else if (_currentstate == ENEMY_STATE.CHASE)
+                _moveState = MoveStateEnemie.Run;
+            else if (_currentstate == ENEMY_STATE.VICTORIA)
+            {
+                _moveState = MoveStateEnemie.Idle;
+            }
+            else
+                _moveState = MoveStateEnemie.Idle;
+        }
+        else
+        {
+            _moveState = MoveStateEnemie.Die;
+            _currentstate = ENEMY_STATE.DIE;
+        }
+
+        _anim.SetInteger("MoveState", (int)_moveState);
+    }
+
+
+    /// <summary>
+    /// Actualizar el controlador segun su estado y ejecutar logica individual
+    /// </summary>
+    void UpdateState()
+    {
+        if (!_vencido)
+        {
+            if (_currentstate == ENEMY_STATE.PATROL)
+            {
+
+                _navmeshAgent.stoppingDistance = 0;
+                _navmeshAgent.isStopped = false;
+
+                if (_thisLineSightV2.CanSeeTarget)
+                {
+                    _navmeshAgent.isStopped = true;
+
+                    CurrentState = ENEMY_STATE.CHASE;
+                }
+
+                if (_navmeshAgent.remainingDistance <= _navmeshAgent.stoppingDistance)
+                {
+                    ResetearRuta();
+                }
+            }
+            else if (_currentstate == ENEMY_STATE.CHASE)
+            {
+
+                _navmeshAgent.stoppingDistance = _distanciaDeParado;
+                _navMove.Resume();
+                _navmeshAgent.isStopped = false;
+                _navmeshAgent.SetDestination(_thisLineSightV2.LastKnowSighting);
+
+                if (_navmeshAgent.remainingDistance <= _navmeshAgent.stoppingDistance)
+                {
+                    _navmeshAgent.isStopped = true;
+
+                    if (_thisLineSightV2.CanSeeTarget == false)
+                        CurrentState = ENEMY_STATE.PATROL;
+                    else if (EsAlcanceCuerpoACuerpo(_playerTransform, _distanciaDeAtaque))
+                        CurrentState = ENEMY_STATE.ATTACK;
+                }
+            }
+            else if (_currentstate == ENEMY_STATE.ATTACK)
+            {
+
+                _navmeshAgent.stoppingDistance = _distanciaDeParado;
+                RotateTowards(_playerTransform);
+
+                if (Vector3.Distance(_myTransform.position, _playerTransform.position) > _navmeshAgent.stoppingDistance)
+                    CurrentState = ENEMY_STATE.CHASE;
+                else
+                {
+                    _navMove.Pause(0);
+                    ResetearRuta();
+                }
+
+
+                if (!EsAlcanceCuerpoACuerpo(_playerTransform, _distanciaDeAtaque))
+                {
+                    CurrentState = ENEMY_STATE.CHASE;
+                }
+            }
+            else if (_currentstate == ENEMY_STATE.DIE)
+            {
+
+                _navmeshAgent.enabled = false;
+                return;
+            }
+            else if (_currentstate == ENEMY_STATE.VICTORIA)
+            {
+                ResetearRuta();
+                _navMove.Stop();
+                _navmeshAgent.enabled = false;
+
+            }
+            else if (_currentstate == ENEMY_STATE.STUNED)
+            {
+                ResetearRuta();
+                _navMove.Pause(0);
+                _navmeshAgent.speed = 0;
+                _anim.speed = 0;
+            }
+        }
+        else
+        {
+            _moveState = MoveStateEnemie.Die;
+            _currentstate = ENEMY_STATE.DIE;
+        }
+    }
+
+    /// <summary>
+    /// Aplica damage al jugador
+    /// </summary>
+    private void DamageToPlayer()
+    {
+        AplicarDamageAlPlayer(Damage, false);
+    }
+}

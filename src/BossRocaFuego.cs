@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class BossRocaFuego : MonoBehaviour {
+
+    public ParticleSystem _particulaImpactoGO;
+    private Enemigo _enemigo;
+    private PlayerController _playerController;
+    private Transform _transPLayer;
+    private void Awake()
+    {
+        _enemigo = GetComponent<Enemigo>();
+        
+    }
+
+	// Use this for initialization
+	void Start () {
+        _playerController = GameObject.Find("Player").GetComponent<PlayerController>();
+        _transPLayer = _playerController._myTransform;
+    }
+	
+    
+    void PlayParticulasImpacto()
+    {
+        Debug.Log("paspoaispodiuoisdufapoisdfupaoisudfpoaisudfoaisdhfaskdfha");
+        if (_enemigo.EsAlcanceCuerpoACuerpo(_enemigo._playerTransform, _enemigo._distanciaDeAtaque))
+        {
+            Debug.Log("PlayParticulasImpacto Roca");
+            Vector3 spawnPosition = new Vector3(_transPLayer.position.x,
+                       _transPLayer.position.y + 2, _transPLayer.position.z);
+            Instantiate(_particulaImpactoGO,spawnPosition, Quaternion.identity);
+        }
+    }
+}

@@ -1,0 +1,241 @@
+using UnityEngine;
+
+public class HeroeHelsetCharacter : Heroe {
+
+	public Transform _posicionParti0TR;
+
+	private PlayerController _playerController;
+	private Transform _playerTransform;
+	private Animator _animController;
+	private UserManager _userManager;
+
+	// AUDIO
+	[Header("Audio")]
+	[Tooltip("Estos arrays pueden ir nulos, si no es nulo entonces sel scrip lo rellena")]
+	public AudioClip[] _audioPisadasClips;
+	private AudioSource[] _audioPisadaSources;
+	[Tooltip("Estos arrays pueden ir nulos, si no es nulo entonces sel scrip lo rellena")]
+	public AudioClip[] _audioGolpeEspadaClips;
+	private AudioSource[] _audioGolpeEspadaSources;
+	[Tooltip("Estos arrays pueden ir nulos, si no es nulo entonces sel scrip lo rellena")]
+	public AudioClip[] _audioEspadaSwoshClips;
+	private AudioSource[] _audioEspadaSwoshSources;
+
+	//MAGIA
+	[Header("Particulas")]
+	public Transform _puntaPosicion;
+	public PigeonCoopToolkit.Effects.Trails.Trail _trail;
+	public GameObject _partiSlot0Prefab;
+	public GameObject _partiSlot1Prefab;
+	public GameObject _partiDestelloPrefab;
+	public GameObject _partiPuntaEspadaPrefab;
+	private ParticleSystem _particulaChoqueEspada;
+
+	// NIVEL 2 ATAQUE BASICO
+	float _tiempoAtaqueBasico2 =1f;
+	float _tiempoDeltaAtaqueBasico =0;
+
+	// NIVEL 3 ATAQUE BASICO
+	float _tiempoDeltaAtaqueBasico3 =2f;
+	public CombateEspada _combateEspadaScrip;
+	// Animaciones nuevas
+
+	string ataque1 = "AtaqueBasico1";
+	string ataque2 = "AtaqueBasico2";
+	string ataque3 = "AtaqueBasico3";
+
+	// Aura evolucion magi slot 1
+	public GameObject _particulaAuraVelocidad;
+	private ParticleSystem _particulaAura;
+
+	void Awake () {
+		IniciarParametrosGenerales();
+		MostrarPiel(false);
+		_animController = GetComponent<Animator>();
+		_userManager = GetComponent<UserManager>();
+	}
+
+	// Use this for initialization
+	void Start () {
+		InitFaseStart();
+		_playerController = GameObject.Find("Player").GetComponent<PlayerController>();
+		_playerTransform = _playerController.gameObject.transform;
+		InitAudio();
+	}
+	void Update(){
+		_tiempoDeltaAtaqueBasico += Time.deltaTime;
+	}
+	public override void InitAudio(){
+		// Pisadas clip
+		if (_audioPisadasClips.Length>0){
+			_audioPisadaSources = new AudioSource[_audioPisadasClips.Length];
+			for (int i = 0; i<_audioPisadaSources.Length;i++){
+				_audioPisadaSources[i] = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject,_audioPisadasClips[i],SoundController.TIPO_BUS.EFX);	
+				_audioPisadaSources[i].volume = 0.2f;
+			}
+		}
+		// Pisadas golpe espada
+		if (_audioGolpeEspadaClips.Length>0){
+			_audioGolpeEspadaSources = new AudioSource[_audioGolpeEspadaClips.Length];
+			for (int i = 0; i<_audioGolpeEspadaSources.Length;i++){
+				_audioGolpeEspadaSources[i] = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject,_audioGolpeEspadaClips[i],SoundController.TIPO_BUS.EFX);	
+			}
+		}
+		// Pisadas espada swosh
+		if (_audioEspadaSwoshClips.Length>0){
+			_audioEspadaSwoshSources = new AudioSource[_audioEspadaSwoshClips.Length];
+			for (int i = 0; i<_audioEspadaSwoshSources.Length;i++){
+				_audioEspadaSwoshSources[i] = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject,_audioEspadaSwoshClips[i],SoundController.TIPO_BUS.EFX);	
+			}
+		}
+	}
+	// LLAMADO POR EL PLAYER CONTROLLER
+	public override void AtaqueBasico(int aleatorio){
+		// Verificar en que parte de la animacion esta
+		AnimatorClipInfo[] aci = _animController.GetCurrentAnimatorClipInfo(0);
+		AnimatorStateInfo currentBaseState = _animController.GetCurrentAnimatorStateInfo(0);
+		// ATaque 1
+		if (_animController.GetCurrentAnimatorStateInfo(0).IsName("Grounded") || _animController.GetCurrentAnimatorStateInfo(0).IsName(ataque3)){
+			_animController.ResetTrigger(ataque2);
+			_animController.ResetTrigger(ataque3);
+			_animController.SetTrigger(ataque1);
+		}
+		// Ataque Basico 2
+		else if (_animController.GetCurrentAnimatorStateInfo(0).IsName(ataque1)&&currentBaseState.normalizedTime>0.2f&&currentBaseState.normalizedTime<1.0f){
+				_animController.ResetTrigger(ataque1);
+				_animController.ResetTrigger(ataque3);
+				_animController.SetTrigger(ataque2);
+		}
+		else if (_animController.GetCurrentAnimatorStateInfo(0).IsName(ataque2)&&currentBaseState.normalizedTime>0.2f&&currentBaseState.normalizedTime<1.0f){
+				_animController.ResetTrigger(ataque1);
+				_animController.ResetTrigger(ataque2);
+				_animController.SetTrigger(ataque3);
+		}
+	}
+	public void PlayEspada(){
+		Transform enemigo = _globalBattleManager._transformEnemigoActual;
+		if (enemigo!=null && _playerController.EsAlcanceCuerpoACuerpo(enemigo)){
+			int aleatorio = Random.Range(0,_audioGolpeEspadaSources.Length);
+			_audioGolpeEspadaSources[aleatorio].Play();
+			EjecutarParticulaGolpeEspada();
+		}
+	}
+	public void PlayEspadaSwosh(){
+		int aleatorio = Random.Range(0,_audioEspadaSwoshSources.Length);
+		_audioEspadaSwoshSources[aleatorio].Play();
+	}
+
+	// Magia Normal 5 SEGUNDOS
+	public override void Magia0(){
+		_animController.SetTrigger("magia_0");
+		EjecutarTrail();
+		Transform enemigoTR = null;
+		if (_globalBattleManager.GetEnemigoActual()!=null){
+			enemigoTR = _globalBattleManager.GetEnemigoActual().GetComponent<Transform>();
+		}
+		if (enemigoTR!=null){
+			if (Vector3.Distance(enemigoTR.position,_playerTransform.position)<=_userManager.DistanciaDeAtque){
+				_globalBattleManager.AnimacionTakeDamageAEnemigo();
+			}
+		}
+		
+	}
+	public void EjecutarParticulaSlot0(){
+		GameObject instaciaTemporal = Instantiate(_partiSlot0Prefab);
+		instaciaTemporal.transform.position = _posicionParti0TR.position;
+		ParticleSystem ps = instaciaTemporal.GetComponent<ParticleSystem>();	
+		ps.Play();
+		Transform enemigoTR = null;
+		if (_globalBattleManager.GetEnemigoActual()!=null){
+			enemigoTR = _globalBattleManager.GetEnemigoActual().GetComponent<Transform>();
+		}
+		if (enemigoTR!=null){
+			if (Vector3.Distance(enemigoTR.position,_playerTransform.position)<=_userManager.DistanciaDeAtque){
+				// Daño basico + nivelmagia * 2 + daño magia 0
+				float damage = 0;
+				if (_userManager.NivelMagia0!=0){
+					float damageBonus =	((float)_userManager.NivelMagia0/100);
+					damageBonus *= 2.0f;
+					damage = _userManager.DamageSlot0*damageBonus;
+				}
+				damage+=_userManager.DamageSlot0;
+				SetDamageAEnemigo(_globalBattleManager.GetEnemigoActual(),damage,_userManager.Elemento,_userManager.ProbabiCritico,_userManager.DamageCritico);
+				// EBABLO SHAKE y desactivo particulas este es el unico momento que el enemigo debe sufrir el daño
+				_globalBattleManager.AnimacionTakeDamageAEnemigo();
+			}
+		}
+		_playerController._seEstaEjecutandoMagia =false;
+		GameController._instanceRef.Camarashake(0.2f,0.2f,1f);
+		GameController._instanceRef.ReducirDeltaTime(.15f,0.02f);
+		Destroy(instaciaTemporal,2);
+	}
+	public override void Magia1(){
+		EjecutarParticulaSlot1();
+		Vector3 posicion = new Vector3(0,1,0);
+		GameObject particula = Instantiate(_particulaAuraVelocidad);
+		particula.transform.SetParent(gameObject.transform);
+		particula.transform.localPosition = new Vector3(0,1,0);
+		_particulaAura = particula.GetComponent<ParticleSystem>();;
+	}
+	public void EjecutarParticulaSlot1(){
+		GameObject instanciatemporal = Instantiate(_partiSlot1Prefab);
+		Vector3 posicion = new Vector3(_playerController.transform.position.x,_playerController.transform.position.y+.3f,_playerController.transform.position.z); 	
+		instanciatemporal.transform.position = posicion;
+		ParticleSystem ps = instanciatemporal.GetComponent<ParticleSystem>();	
+		ps.Play();
+		Destroy(instanciatemporal,5.0f);
+		// Aumentar velocidad de correr
+		float damageBonus =	((float)_userManager.NivelMagia1/100);
+		_playerController._seEstaEjecutandoMagia =false;
+		_playerController._animController.speed = _playerController._userManager.VelocidadCorrer+(_playerController._userManager.VelocidadCorrer*0.4f)+damageBonus;
+		Invoke("DetenerSuperVelocidad",5);
+	}
+	void DetenerSuperVelocidad(){
+		_playerController._animController.speed = 1;
+		if (_particulaAura!=null){
+			_particulaAura.Stop();
+			Destroy(_particulaAura.gameObject,3);
+		}
+	}
+	public void SonidosPisadas(){
+		int aleatorio = Random.Range(0,_audioPisadaSources.Length);
+		_audioPisadaSources[aleatorio].Play();	
+	}
+	public void EjecutarTrail(){
+		_trail.Emit = true;
+		Invoke("DetenerTrail",2.0f);
+		InstanciarPrefab();
+	}
+	void DetenerTrail(){
+		_trail.Emit = false;
+	}
+	public void EjecutarDestelloEspada(){
+		GameObject partiTemporal = Instantiate(_partiDestelloPrefab);
+		partiTemporal.transform.position = _trail.gameObject.transform.position;
+		DestroyObject(partiTemporal,2);
+	}
+	public void InstanciarPrefab(){
+		GameObject obj = Instantiate(_partiPuntaEspadaPrefab);	
+		obj.transform.parent = _puntaPosicion;
+		obj.transform.position =  _puntaPosicion.transform.position;
+		Destroy(obj,4.0f);
+	}
+	public void EjecutarParticulaGolpeEspada(){
+		if (_particulaChoqueEspada==null){
+			GameObject inst = Instantiate(Resources.Load("Particulas/GolpeEspada") as GameObject);
+			_particulaChoqueEspada= inst.GetComponent<ParticleSystem>();
+		}
+		_particulaChoqueEspada.transform.position = _puntaPosicion.position;
+		_particulaChoqueEspada.transform.rotation = _playerTransform.rotation;
+		_particulaChoqueEspada.Play();
+	}
+	public override void SonidoMuerto(){
+		SoundController._instanceRef.PlayPlayerMuerto();
+	}
+	public void ColliderEspadaActiva(){
+		_combateEspadaScrip.ColliderActivo();
+	}
+	public void ColliderEspadaDesactiva(){
+		_combateEspadaScrip.ColliderDesactivo();
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ManoTutorialUI : MonoBehaviour 
+{
+	public Animator _animator;
+			
+	void Start () 
+	{
+	
+	}
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RunaConstructor : MonoBehaviour
+{
+
+    static GameObject _runa;//prefab
+
+    //imagenes
+    public Image _imagenBase;
+    public Image _imagenSimbolo;
+
+    public static void FactoryCrearRuna(GameObject padre, Constantes.TIPO_ELEMENTO tipoDeRuna, Constantes.CLASE_RUNA clase, int nivelDeRuna)
+    {
+        //cargar runa
+        if (!_runa)
+        {
+            _runa = Resources.Load<GameObject>("Prefabs/Runa");
+        }
+
+        GameObject g;
+
+        g = Instantiate(_runa, new Vector3(0, 0, 0), Quaternion.identity, padre.transform);
+        g.transform.localPosition = new Vector3(0, 0, 0);
+        g.GetComponent<RunaConstructor>().Init(tipoDeRuna, clase, nivelDeRuna);
+    }
+
+    public static GameObject FactoryCrearRunaYDevuelta(GameObject padre, Constantes.TIPO_ELEMENTO tipoDeRuna, Constantes.CLASE_RUNA clase, int nivelDeRuna)
+    {
+        //cargar runa
+        if (!_runa)
+        {
+            _runa = Resources.Load<GameObject>("Prefabs/Runa");
+        }
+
+        GameObject g;
+
+        g = Instantiate(_runa, new Vector3(0, 0, 0), Quaternion.identity, padre.transform);
+        g.transform.localPosition = new Vector3(0, 0, 0);
+        g.GetComponent<RunaConstructor>().Init(tipoDeRuna, clase, nivelDeRuna);
+        return g;
+    }
+
+
+    public void Init(Constantes.TIPO_ELEMENTO tipoDeRuna, Constantes.CLASE_RUNA clase, int nivelDeRuna)
+    {
+
+        //imagen base
+        string spriteBase;
+        spriteBase = tipoDeRuna.ToString().ToLower() + nivelDeRuna.ToString();
+
+        _imagenBase.sprite = GraficosController._instanceRef.GetSprite(spriteBase);
+
+        //imagen simboloClase
+        if (clase == Constantes.CLASE_RUNA.Fragmento)
+        {
+            Destroy(_imagenSimbolo.gameObject);
+        }
+        else
+        {
+            string spriteSimbolo;
+            spriteSimbolo = "icono" + clase.ToString();
+
+            _imagenSimbolo.sprite = GraficosController._instanceRef.GetSprite(spriteSimbolo);
+        }
+    }
+}

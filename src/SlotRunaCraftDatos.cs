@@ -1,0 +1,91 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class SlotRunaCraftDatos 
+{
+
+	[SerializeField]
+	public int _runaRef;
+
+	[SerializeField]
+	string _fechaFinalizacionConstruccion;
+
+	[SerializeField]
+	Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING _estado;
+
+	public SlotRunaCraftDatos()
+	{
+		
+	}
+
+	public SlotRunaCraftDatos(int runaRef ,string fechaFinalizacionConstruccion)
+	{
+		_runaRef = runaRef;
+		_fechaFinalizacionConstruccion = fechaFinalizacionConstruccion;
+		ActualizarEstado();
+	}
+
+	public Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING Estado
+	{
+		get{
+			ActualizarEstado();
+			return _estado;
+		}
+	}
+
+	public void SetTiempoYRuna( int minutos , int runaRef )
+	{
+		DateTime myDateTime = System.DateTime.UtcNow.AddMinutes(minutos);
+		_fechaFinalizacionConstruccion = myDateTime.ToString();
+		_runaRef = runaRef;
+		_estado = Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Activo;
+	}
+
+	public TimeSpan GetTiempoRestante()
+	{
+		DateTime myDateTime;
+		System.DateTime.TryParse(_fechaFinalizacionConstruccion ,out myDateTime);
+		TimeSpan timer = myDateTime - System.DateTime.UtcNow;
+		return timer;
+	}
+
+	public int GetRunaEnConstruccion()
+	{
+		return _runaRef;
+	}
+
+	public bool SlotLibre()
+	{
+		bool estado = true;
+		if(GetTiempoRestante().TotalMinutes > 0)
+		{
+			estado = false;
+		}
+		return estado;
+	}
+
+	void ActualizarEstado()
+	{
+		if(_runaRef != 0 && SlotLibre())
+		{
+			_estado = Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Reclamar;
+		}
+		else if(_runaRef == 0)
+		{
+			_estado = Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Vacio;
+		}
+		else if(_runaRef != 0 && !SlotLibre())
+		{
+			_estado = Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Activo;
+		}
+	}
+
+	public void ResetSlot()
+	{
+		_runaRef = 0;
+		DateTime myDateTime = System.DateTime.UtcNow.AddMinutes(-1);
+		_fechaFinalizacionConstruccion = myDateTime.ToString();
+	}
+	
+}
