@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using HunterTale;
 using FyberPlugin;
 
 public class TutorialMision : MonoBehaviour

@@ -1,5 +1,4 @@
 using FyberPlugin;
-using zenvera.mantrasmagicas;
 using UnityEngine;
 using UnityEngine.UI;
 

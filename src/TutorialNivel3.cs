@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using zenvera.mantrasmagicas;
 
 public class TutorialNivel3 : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using zenvera.mantrasmagicas;
 using FyberPlugin;
 
 public class TutorialOnTriggerLauncher : MonoBehaviour

@@ -1,0 +1,111 @@
+// The start: plays the engine's part. It registers the scene builders and the prefab table, sets the
+// save folder, loads the first scene, runs frames and turns typed lines into the player's touches.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class GameHost
+{
+    public const string FirstScene = "MenuPrincipal";
+    static PointerEventData _drag;
+
+    /// Sets the save folder and the language, registers scenes and prefabs, loads the first scene.
+    public static void Start(string saveFolder, SystemLanguage language)
+    {
+        Directory.CreateDirectory(saveFolder);
+        Application.persistentDataPath = saveFolder;
+        Application.systemLanguage = language;
+        Scenes.Register();
+        Resources.PrefabTable = Prefabs.Get;
+        SceneManager.LoadScene(FirstScene);
+        Engine.Frame(1f / 60f);
+    }
+
+    /// Runs one typed line; returns what it prints, or null for quit.
+    public static string Execute(string line)
+    {
+        string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return "";
+        switch (w[0])
+        {
+            case "quit": return null;
+            case "wait": Engine.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
+            case "screen": return Screen();
+            case "tap": return Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
+            case "drag": return Drag(w[1], new Vector2(float.Parse(w[2]), float.Parse(w[3])));
+            case "release": return Release(w[1]);
+            default: return "unknown command: " + w[0];
+        }
+    }
+
+    static string Screen()
+    {
+        var sb = new StringBuilder();
+        foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
+            if (t.enabled) sb.AppendLine(PathOf(t.transform) + ": " + t.text);
+        return sb.ToString();
+    }
+
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+
+    static string Tap(string objeto, string metodo, string argumento)
+    {
+        GameObject go = GameObject.Find(objeto);
+        if (go == null) return "no active object " + objeto;
+        foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo m = mb.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                .FirstOrDefault(x => x.Name == metodo && x.GetParameters().Length == (argumento == null ? 0 : 1));
+            if (m == null) continue;
+            object[] args = argumento == null ? new object[0] : new[] { Convertir(argumento, m.GetParameters()[0].ParameterType) };
+            m.Invoke(mb, args);
+            Engine.Frame(1f / 60f);
+            return "";
+        }
+        return "no method " + metodo + " on " + objeto;
+    }
+
+    static object Convertir(string valor, Type tipo)
+    {
+        if (tipo.IsEnum) return Enum.Parse(tipo, valor);
+        if (tipo == typeof(string)) return valor;
+        if (tipo == typeof(GameObject)) return GameObject.Find(valor);
+        return Convert.ChangeType(valor, tipo, System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    static string Drag(string objeto, Vector2 delta)
+    {
+        GameObject go = GameObject.Find(objeto);
+        if (go == null) return "no active object " + objeto;
+        if (_drag == null)
+        {
+            _drag = new PointerEventData(EventSystem.current) { position = Vector2.zero, pressPosition = Vector2.zero };
+            foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(_drag);
+            foreach (var h in go.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(_drag);
+        }
+        _drag.position = delta;
+        foreach (var h in go.GetComponents<IDragHandler>()) h.OnDrag(_drag);
+        Engine.Frame(1f / 60f);
+        return "";
+    }
+
+    static string Release(string objeto)
+    {
+        GameObject go = GameObject.Find(objeto);
+        if (go == null || _drag == null) return "nothing to release";
+        foreach (var h in go.GetComponents<IEndDragHandler>()) h.OnEndDrag(_drag);
+        foreach (var h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(_drag);
+        _drag = null;
+        Engine.Frame(1f / 60f);
+        return "";
+    }
+}

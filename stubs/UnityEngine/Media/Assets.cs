@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.Texture, Texture2D, Sprite and Font: blank assets.
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+
+    public class Sprite : Object { }
+    public class Font : Object { }
+}

@@ -1,0 +1,61 @@
+// Test helpers: each test starts the game afresh through host/ with its own save folder.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Juego
+{
+    /// Starts the game from its first scene with a new, empty save folder (or the one given).
+    public static string Arrancar(SystemLanguage idioma = SystemLanguage.Spanish, string carpeta = null)
+    {
+        carpeta = carpeta ?? Path.Combine(Path.GetTempPath(), "juego_" + Guid.NewGuid().ToString("N"));
+        NuevoProceso();
+        GameHost.Start(carpeta, idioma);
+        return carpeta;
+    }
+
+    /// As a new run of the program: every static field of the engine stand-in, the game and the host
+    /// goes back to the value it had before the first start (collections get their first items back).
+    static readonly List<Tuple<FieldInfo, object, object[]>> _inicial = new List<Tuple<FieldInfo, object, object[]>>();
+
+    static Juego()
+    {
+        foreach (Assembly a in new[] { typeof(Engine).Assembly, typeof(GameController).Assembly, typeof(GameHost).Assembly })
+            foreach (Type t in a.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsLiteral) continue;
+                    object v = f.GetValue(null);
+                    object[] items = v is IDictionary ? ((IDictionary)v).Cast<DictionaryEntry>().Cast<object>().ToArray()
+                        : v is IList ? ((IList)v).Cast<object>().ToArray() : null;
+                    _inicial.Add(Tuple.Create(f, v, items));
+                }
+            }
+    }
+
+    static void NuevoProceso()
+    {
+        foreach (var i in _inicial)
+        {
+            if (i.Item3 != null && i.Item2 is IDictionary) { var d = (IDictionary)i.Item2; d.Clear(); foreach (DictionaryEntry e in i.Item3) d[e.Key] = e.Value; }
+            else if (i.Item3 != null && !(i.Item2 is Array)) { var l = (IList)i.Item2; l.Clear(); foreach (object o in i.Item3) l.Add(o); }
+            if (!i.Item1.IsInitOnly) i.Item1.SetValue(null, i.Item2);
+        }
+    }
+
+    public static string Run(string linea)
+    {
+        return GameHost.Execute(linea);
+    }
+}
