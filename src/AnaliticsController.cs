@@ -104,7 +104,7 @@ public class AnaliticsController
         {
             tipoDinero = AnaliticsPack.VIRTUAL_CURRENCY_NAME.GEM.ToString();
         }
-        else if(tipoDeDinero == AnaliticsPack.VIRTUAL_CURRENCY_TYPE.FREE)
+        else if(tipoDeDinero == AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND)
         {
             tipoDinero = AnaliticsPack.VIRTUAL_CURRENCY_NAME.GOLD.ToString();
         }

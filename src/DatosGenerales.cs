@@ -521,7 +521,7 @@ public class DatosGenerales  {
 		_runasTotales.Add(runa);
 
 		runa = new Runa(65,45,5,Constantes.CLASE_RUNA.DamageFisico,Constantes.TIPO_ELEMENTO.Fuego,"fuego3",CSVReader._localizacion["RUNA_FUEGO_3_AD_titulo"],3,false,100,null);
-		runa._descripcion = CSVReader._localizacion["RUNA_FUEGO_3_AD_titulo"];
+		runa._descripcion = CSVReader._localizacion["RUNA_FUEGO_3_AD_descripcion"];
 		runa._precioCoins = 2000;
 		runa._damageFisico = 130;
 		_runasTotales.Add(runa);

@@ -382,7 +382,7 @@ public class PanelTienda : MonoBehaviour {
 	}
 
 	public void CompraConID(string compraID){
-		if (compraID.Contains ("genera")) {
+		if (compraID.Contains ("dungeonheroesrpg")) {
 			DatosController._instanceRef._comprasIAP.BuyConsumable (compraID);
 		} else {
 			CompraInterna (compraID);
