@@ -57,8 +57,6 @@ namespace DeltaDNA
             if (!values.TryGetValue(key, out o)) values[key] = o = new List<object>();
             return (List<object>)o;
         }
-
-        internal static void Need(string value, string name) { if (string.IsNullOrEmpty(value)) throw new ArgumentException(name + " cannot be null or empty"); }
     }
 
     public class GameEvent<T> : Params where T : GameEvent<T>
@@ -73,19 +71,16 @@ namespace DeltaDNA
         public GameEvent(string name) : base(name) { }
     }
 
-    // Like the SDK, the Add/Set methods reject an empty name or type with ArgumentException.
     public class Product<T> : Params where T : Product<T>
     {
         public T AddItem(string name, string type, int amount)
         {
-            Need(name, "name"); Need(type, "type");
             List("items").Add(new Dictionary<string, object> { { "item", new Dictionary<string, object> { { "itemName", name }, { "itemType", type }, { "itemAmount", amount } } } });
             return (T)this;
         }
 
         public T AddVirtualCurrency(string name, string type, int amount)
         {
-            Need(name, "name"); Need(type, "type");
             List("virtualCurrencies").Add(new Dictionary<string, object> { { "virtualCurrency", new Dictionary<string, object> {
                 { "virtualCurrencyName", name }, { "virtualCurrencyType", type }, { "virtualCurrencyAmount", amount } } } });
             return (T)this;
@@ -93,7 +88,6 @@ namespace DeltaDNA
 
         public T SetRealCurrency(string type, int amount)
         {
-            Need(type, "type");
             AddParam("realCurrency", new Dictionary<string, object> { { "realCurrencyType", type }, { "realCurrencyAmount", amount } });
             return (T)this;
         }
