@@ -40,7 +40,7 @@ public static class GameHost
             case "tap": return Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
             case "drag": return Drag(w[1], new Vector2(float.Parse(w[2]), float.Parse(w[3])));
             case "release": return Release(w[1]);
-            default: return "unknown command: " + w[0];
+            default: return "unknown command: " + w[0] + "\n";
         }
     }
 
@@ -60,18 +60,19 @@ public static class GameHost
     static string Tap(string objeto, string metodo, string argumento)
     {
         GameObject go = GameObject.Find(objeto);
-        if (go == null) return "no active object " + objeto;
+        if (go == null) return "no active object " + objeto + "\n";
         foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
         {
             MethodInfo m = mb.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .FirstOrDefault(x => x.Name == metodo && x.GetParameters().Length == (argumento == null ? 0 : 1));
             if (m == null) continue;
             object[] args = argumento == null ? new object[0] : new[] { Convertir(argumento, m.GetParameters()[0].ParameterType) };
-            m.Invoke(mb, args);
+            try { m.Invoke(mb, args); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             Engine.Frame(1f / 60f);
             return "";
         }
-        return "no method " + metodo + " on " + objeto;
+        return "no method " + metodo + " on " + objeto + "\n";
     }
 
     static object Convertir(string valor, Type tipo)
@@ -79,13 +80,14 @@ public static class GameHost
         if (tipo.IsEnum) return Enum.Parse(tipo, valor);
         if (tipo == typeof(string)) return valor;
         if (tipo == typeof(GameObject)) return GameObject.Find(valor);
+        if (typeof(Component).IsAssignableFrom(tipo)) return GameObject.Find(valor).GetComponent(tipo);
         return Convert.ChangeType(valor, tipo, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     static string Drag(string objeto, Vector2 delta)
     {
         GameObject go = GameObject.Find(objeto);
-        if (go == null) return "no active object " + objeto;
+        if (go == null) return "no active object " + objeto + "\n";
         if (_drag == null)
         {
             _drag = new PointerEventData(EventSystem.current) { position = Vector2.zero, pressPosition = Vector2.zero };
@@ -101,7 +103,7 @@ public static class GameHost
     static string Release(string objeto)
     {
         GameObject go = GameObject.Find(objeto);
-        if (go == null || _drag == null) return "nothing to release";
+        if (go == null || _drag == null) return "nothing to release\n";
         foreach (var h in go.GetComponents<IEndDragHandler>()) h.OnEndDrag(_drag);
         foreach (var h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(_drag);
         _drag = null;

@@ -18,17 +18,8 @@ public static class MenuPrefabs
     public static void Register()
     {
         // Resources paths.
-        Prefabs.Add("Prefabs/Runa", () => Ui("Runa", g =>
-        {
-            var r = g.AddComponent<RunaConstructor>();
-            r._imagenBase = Img("base", g.transform);
-            r._imagenSimbolo = Img("simbolo", g.transform);
-        }));
-        Prefabs.Add("Prefabs/PopupTextoGenerico", () => Ui("PopupTextoGenerico", g =>
-        {
-            var f = g.AddComponent<FloatingTextGenerico>();
-            f._text = Txt("texto", g.transform);
-        }));
+        Prefabs.Add("Prefabs/Runa", () => Ui("Runa", g => g.AddComponent<RunaConstructor>()));
+        Prefabs.Add("Prefabs/PopupTextoGenerico", () => Ui("PopupTextoGenerico", g => g.AddComponent<FloatingTextGenerico>()));
         // The heroes' menu models carry their name in a Text, so the screen shows which one stands there.
         foreach (string h in Heroes)
             for (int a = 0; a < 3; a++)
@@ -93,7 +84,12 @@ public static class MenuPrefabs
             Img("perchaOImagen", p._perchaPadreGO.transform);
         });
         Add("PanelElementos", g => g.AddComponent<PanelElementos>());
-        Add("PanelCargaDeVideo", g => g.AddComponent<PanelCargaDeVideo>());
+        Add("PanelPremioSoloCuadro", g =>
+        {
+            var p = g.AddComponent<PanelPremioSoloCuadro>();
+            p._perchaPadreGO = Go("percha", g.transform);
+            Img("perchaOImagen", p._perchaPadreGO.transform);
+        });
         Add("Celda0x3", g => TiendaCelda(g, 1, 3));
         Add("Celda1x3", g => TiendaCelda(g, 3, 1));
         Add("Celda1x6", g => TiendaCelda(g, 6, 1));
@@ -170,20 +166,7 @@ public static class MenuPrefabs
         var m = Go(nombre, padre).AddComponent<MisionSlot>();
         m._efx = Go("efx", m.transform).AddComponent<EFXBrilloVertical>();
         m._particulasGuiadasGemas = Get("ParticulasGuiadas");
-        Referencias(m);
         return m;
-    }
-
-    // Gives a template component its engine references now, each on a child named after the field, for a
-    // component that another one fills before its own Awake (PanelMisiones fills its slots in Awake).
-    static void Referencias(Component c)
-    {
-        foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-            if (f.GetValue(c) == null && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType) && f.FieldType.Assembly == typeof(GameObject).Assembly))
-            {
-                GameObject g = Go(f.Name, c.transform, f.FieldType == typeof(GameObject) ? new Type[0] : new[] { f.FieldType });
-                f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)g : g.GetComponent(f.FieldType));
-            }
     }
 
     // A shop cell with its buy buttons ("boton0".."botonN"), each with the sub-cells the shop code fills.

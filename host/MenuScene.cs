@@ -24,13 +24,14 @@ public static class MenuScene
         juego._panelElementosPrefab = MenuPrefabs.Get("PanelElementos");
         juego._panelConfirmacionCompra = MenuPrefabs.Get("PanelConfirmacionCompra");
         new GameObject("GraficosController").AddComponent<GraficosController>()._sprites = Sprites();
-        new GameObject("EscenarioDesbloqueo").AddComponent<DesbloqueoHeroes>();
+        var escenario = new GameObject("EscenarioDesbloqueo");
+        escenario.AddComponent<DesbloqueoHeroes>();
 
         GameObject canvas = Go("Canvas", null, typeof(Canvas));
         canvas.tag = "CanvasPrincipalMenu";
         ((RectTransform)canvas.transform).sizeDelta = new Vector2(1080, 1920);
         var ui = canvas.AddComponent<UIController>();
-        ui._EscenarioDesbloqueo = GameObject.Find("EscenarioDesbloqueo");
+        ui._EscenarioDesbloqueo = escenario;
         ui._panelInventarioPrefab = MenuPrefabs.Get("PanelInventario");
         ui._panelMisionesPrefab = MenuPrefabs.Get("PanelMisiones");
         ui._panelCrearRunasPrefab = MenuPrefabs.Get("PanelCreacionRunas");

@@ -143,6 +143,7 @@ public class PanelMain: MonoBehaviour
 		string nombreHeroeNuevo = todosLosDesbloqueados[posicionActual]._nombre;
 		
 		DatosController._instanceRef.HeroeAJugar = nombreHeroeNuevo;
+		InstanciarPlayerMain ();
 
 		
 	}
@@ -181,6 +182,7 @@ public class PanelMain: MonoBehaviour
 		string nombreHeroeNuevo = todosLosDesbloqueados[posicionActual]._nombre;
 		
 		DatosController._instanceRef.HeroeAJugar = nombreHeroeNuevo;
+		InstanciarPlayerMain ();
 		
 		
 	}

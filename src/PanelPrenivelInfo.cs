@@ -185,7 +185,7 @@ public class PanelPrenivelInfo : MonoBehaviour
 
     private void ComprobarHeroeGuardado()
     {
-        if (DatosController._instanceRef.HeroeAJugar != null || DatosController._instanceRef.HeroeAJugar != string.Empty)
+        if (DatosController._instanceRef.HeroeAJugar != null && DatosController._instanceRef.HeroeAJugar != string.Empty)
         {
             foreach (Image validate in _validates)
             {

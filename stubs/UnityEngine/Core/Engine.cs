@@ -109,6 +109,8 @@ namespace UnityEngine
         {
             if (--holding > 0) return;
             List<Component> list = pending; pending = new List<Component>();
+            // As a scene or prefab is deserialized whole before any Awake, every blank is filled first.
+            foreach (Component c in list) if (c is MonoBehaviour && !c.awoken && !c.destroyed && !c.dormant) Cloner.FillPlaceholders(c);
             foreach (Component c in list) Activate(c);
         }
         internal static void Activate(Component c)
