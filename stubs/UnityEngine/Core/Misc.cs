@@ -37,8 +37,7 @@ namespace UnityEngine
         /// <summary>Setter is stand-in only (the host or a test chooses the save folder).</summary>
         public static string persistentDataPath { get { Directory.CreateDirectory(_dataPath); return _dataPath; } set { _dataPath = value; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static event Action quitting;
-        public static void Quit() { Engine.SendToAll("OnApplicationQuit"); if (quitting != null) quitting(); }
+        public static void Quit() { Engine.SendToAll("OnApplicationQuit"); }
     }
 
     public enum SystemLanguage { English = 10, Spanish = 34, Unknown = 42 }
