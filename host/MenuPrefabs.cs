@@ -34,8 +34,15 @@ public static class MenuPrefabs
             var p = g.AddComponent<PanelSeleccionRunas>();
             p._content = Go("content", g.transform);
             p._botonPrefab = Celda("botonRuna", p._content.transform, typeof(Text));
+            Boton(p._botonPrefab, p, "AccionDeBoton", p._botonPrefab);
+            p._botonEquipar = Boton(Go("botonEquipar", g.transform, typeof(Image)), p, "AsignarRuna");
         });
-        Add("PopTomosExperiencia", g => g.AddComponent<PopTomosExperiencia>());
+        Add("PopTomosExperiencia", g =>
+        {
+            var p = g.AddComponent<PopTomosExperiencia>();
+            for (int i = 0; i < 3; i++) Boton(Go("Button" + i, g.transform, typeof(Image)), p, "AccionBoton" + i);
+            Boton(Go("cerrarPanelTomosExp", g.transform, typeof(Image)), p, "Cerrar");
+        });
         Add("PanelInventario", g =>
         {
             var p = g.AddComponent<PanelInventario>();
@@ -48,8 +55,9 @@ public static class MenuPrefabs
         Add("PanelMisiones", g =>
         {
             var p = g.AddComponent<PanelMisiones>();
-            p._slotsComunes = Enumerable.Range(0, 4).Select(i => MisionSlot("mision" + i, g.transform)).ToArray();
-            p._slotMisionEspecial = MisionSlot("misionEspecial", g.transform);
+            p._slotsComunes = Enumerable.Range(0, 4).Select(i => MisionSlot("mision" + i, g.transform, "boMiRec" + (i + 1))).ToArray();
+            p._slotMisionEspecial = MisionSlot("misionEspecial", g.transform, "boMiRecEspecial");
+            Boton(Go("cerrar", g.transform, typeof(Image)), p, "Cerrar");
         });
         Add("ParticulasGuiadas", g => g.AddComponent<ParticulasGuiadas>());
         Add("PanelSeleccionNivel", g =>
@@ -82,6 +90,7 @@ public static class MenuPrefabs
             p._perchaPadreGO = Go("percha", g.transform);
             Img("back", p._perchaPadreGO.transform);
             Img("perchaOImagen", p._perchaPadreGO.transform);
+            Boton(Go("BotonOkPanelPremio", g.transform, typeof(Image)), p, "SiguientePremioDeLaLista");
         });
         Add("PanelElementos", g => g.AddComponent<PanelElementos>());
         Add("PanelPremioSoloCuadro", g =>
@@ -93,6 +102,22 @@ public static class MenuPrefabs
         Add("Celda0x3", g => TiendaCelda(g, 1, 3));
         Add("Celda1x3", g => TiendaCelda(g, 3, 1));
         Add("Celda1x6", g => TiendaCelda(g, 6, 1));
+
+        // The tutorials' speech bubble (its one Button is the "next" button) and the two pointing hands.
+        Add("TutorialUI", g =>
+        {
+            var t = g.AddComponent<TutorialUI>();
+            t._bocadillo = Go("bocadillo", g.transform, typeof(Image));
+            t._botonBocadillo = Boton(t._bocadillo);
+            t._textoDeBocadillo = Txt("texto", t._bocadillo.transform);
+        });
+        Add("ManoTutorialUI", g => g.AddComponent<ManoTutorialUI>());
+        Add("ManoTutorialUIV2", g =>
+        {
+            var m = g.AddComponent<ManoTutorialUIV2>();
+            m._imagenMano = Img("mano", g.transform);
+            m._mano = m._imagenMano.gameObject;
+        });
     }
 
     // A list cell: child 0 background Image, child 1 picture holder (Image), child 2 of the given kind.
@@ -115,10 +140,13 @@ public static class MenuPrefabs
             GameObject s = Go("runaCont" + i, runas.transform);
             Img("fondo", s.transform);
             Go("percha", s.transform);
-            Go("borde", s.transform, typeof(Image), typeof(Button));
+            Boton(Go("borde", s.transform, typeof(Image)), f, "CrearPanelAddRunas", s);
             Img("mas", s.transform);
             return s;
         }).ToArray();
+        Boton(Go("cerrar", g.transform, typeof(Image)), f, "Cerrar");
+        f._botonSubirSkill0 = Boton(Go("magia0Subir", g.transform, typeof(Image)), f, "SubirNivelSkill0");
+        f._botonTomos = Boton(Go("ButtonAbrirPanelTomosExp", g.transform, typeof(Image)), f, "AbrirPopTomosExperiencia");
         f._imagenesDeTabs = Enumerable.Range(0, 3).Select(i => Img("tab" + i, g.transform)).ToArray();
         f._imagenesSkills = Enumerable.Range(0, 2).Select(i => Img("skill" + i, g.transform)).ToArray();
         f._estrellasImagenes = Enumerable.Range(0, 5).Select(i => Img("estrellaFusion" + i, g.transform)).ToArray();
@@ -138,17 +166,21 @@ public static class MenuPrefabs
         p._padreDeContDeRunas = Go("filas", g.transform);
         GameObject fila = Go("fila", g.transform, typeof(Image));
         Txt("nivel", Go("etiqueta", fila.transform).transform);
-        GameObject boton = Go("botonRuna", fila.transform, typeof(Image), typeof(Button));
+        GameObject boton = Go("botonRuna", fila.transform, typeof(Image));
+        Boton(boton, p, "AcctionDeBoton", boton);
         Img("fondo", boton.transform);
         Go("percha", boton.transform);
         p._contDeRunasPorNivelesPrefab = fila;
+        Txt("texto", Boton(Go("BotonCrear", g.transform, typeof(Image)), p, "CrearRuna").transform, "Crear");
+        Boton(Go("cerrar", g.transform, typeof(Image)), p, "Cerrar");
         GameObject slots = Go("slots", g.transform);
         p._slotsRunasTiempo = new SlotRunaTiempoUI[3];
         p._perchasSlotsRunasTiempo = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
-            p._slotsRunasTiempo[i] = Go("slot" + i, slots.transform, typeof(Image), typeof(Button)).AddComponent<SlotRunaTiempoUI>();
+            p._slotsRunasTiempo[i] = Go("slot" + i, slots.transform, typeof(Image)).AddComponent<SlotRunaTiempoUI>();
             SlotRunaTiempoUI s = p._slotsRunasTiempo[i];
+            s._boton = Boton(s.gameObject, s, "AccionDeBoton");
             s.slot = i;
             p._perchasSlotsRunasTiempo[i] = Go("percha", s.transform);
             // The countdown lives in the time panel; the gem price and the claim label in the lower panel.
@@ -161,9 +193,10 @@ public static class MenuPrefabs
         }
     }
 
-    static MisionSlot MisionSlot(string nombre, Transform padre)
+    static MisionSlot MisionSlot(string nombre, Transform padre, string boton)
     {
         var m = Go(nombre, padre).AddComponent<MisionSlot>();
+        m._boton = Boton(Go(boton, m.transform, typeof(Image)), m, "ReclamarPremio");
         m._efx = Go("efx", m.transform).AddComponent<EFXBrilloVertical>();
         m._particulasGuiadasGemas = Get("ParticulasGuiadas");
         return m;

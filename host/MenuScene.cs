@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -51,15 +52,17 @@ public static class MenuScene
         foreach (RectTransform r in ui._rectTransDePaneles) r.sizeDelta = new Vector2(1080, 1920);
         Tienda(ui._panelesPrincipales[0]);
         HeroesPagina(ui._panelesPrincipales[1]);
-        Main(ui._panelesPrincipales[2]);
+        Main(ui._panelesPrincipales[2], ui);
         Campaña(ui._panelesPrincipales[3]);
+        Invocar(ui._panelesPrincipales[4]);
 
         // The bottom bar: five shortcut buttons with their notification badges, separators, highlight.
         GameObject barra = Go("BarraInferior", canvas.transform);
         ui._rectPanelDirecto = (RectTransform)barra.transform;
         ui._rectPanelDirecto.sizeDelta = new Vector2(1080, 200);
         string[] botones = { "BotonTienda", "BotonHeroes", "BotonMain", "BotonCampaing", "BotonInvocar" };
-        ui._botonAnimScrips = botones.Select(b => Go(b, barra.transform, typeof(Image), typeof(Button)).AddComponent<BotonAnimacion>()).ToArray();
+        string[] paginasIr = { "IrAShop", "IrAHeroes", "IrAMain", "IrACampain", "IrARegalos" };
+        ui._botonAnimScrips = botones.Select((b, i) => Boton(Go(b, barra.transform, typeof(Image)), ui, paginasIr[i]).gameObject.AddComponent<BotonAnimacion>()).ToArray();
         ui._botonesDeAccesosDirectos = ui._botonAnimScrips.Select(b => b.GetComponent<Button>()).ToArray();
         ui._separadoresAnim = Enumerable.Range(0, 4).Select(i => Go("Separador" + i, barra.transform).AddComponent<BotonAnimacion>()).ToArray();
         ui._backBotonAnimacion = Go("Resaltado", barra.transform).AddComponent<BotonAnimacion>();
@@ -76,6 +79,7 @@ public static class MenuScene
         Go("ImagenGemasUI", canvas.transform, typeof(Image));
 
         Depuracion(canvas.transform);
+        Tutoriales(canvas, ui);
     }
 
     public static void RegisterPrefabs()
@@ -98,21 +102,57 @@ public static class MenuScene
         pagina.AddComponent<PanelHeroes>();
         foreach (string h in Heroes)
         {
-            var b = Go(h, pagina.transform, typeof(Image), typeof(Button)).AddComponent<BotonHeroe>();
-            b._boton = b.GetComponent<Button>();
+            var b = Go(h, pagina.transform, typeof(Image)).AddComponent<BotonHeroe>();
+            b._boton = Boton(b.gameObject);
             b._fichaHeroePrefab = MenuPrefabs.Get("FichaHeroe");
             b._imgEstrellas = Enumerable.Range(0, 5).Select(i => Go("estrella" + i, b.transform, typeof(Image)).GetComponent<Image>()).ToArray();
         }
     }
 
-    static void Main(GameObject pagina)
+    static void Main(GameObject pagina, UIController ui)
     {
         var main = pagina.AddComponent<PanelMain>();
         main._modeloFuegoPrefab = Prefab.Create("EscenarioFuego", null);
         main._modeloTierraPrefab = Prefab.Create("EscenarioTierra", null);
         main._modeloOscuroPrefab = Prefab.Create("EscenarioOscuro", null);
-        main._botonCrafting = Go("botonCrafting", pagina.transform, typeof(Image), typeof(Button)).GetComponent<Button>();
-        Go("botonPlay", pagina.transform, typeof(Image), typeof(Button));
+        main._botonCrafting = Boton(Go("botonCrafting", pagina.transform, typeof(Image)), ui, "CrearPanelFabricaRunas");
+        Boton(Go("botonPlay", pagina.transform, typeof(Image)), ui, "IrANivelSiguiente");
+        Boton(Go("botonMisiones", pagina.transform, typeof(Image)), ui, "CrearPanelMisiones");
+        ui._botonRegalo = Boton(Go("botonRegalo", pagina.transform, typeof(Image)), ui, "PulsarBotonRegaloEnMain");
+    }
+
+    // The summon page's two summon buttons (gold and video); their controller is not among the scripts.
+    static void Invocar(GameObject pagina)
+    {
+        Boton(Go("gatcha0", pagina.transform, typeof(Image)));
+        Boton(Go("gatchaVideo", pagina.transform, typeof(Image)));
+    }
+
+    // The menu tutorials, one object each; each one's Awake destroys it when the profile says it is not due.
+    static void Tutoriales(GameObject canvas, UIController ui)
+    {
+        Func<string, Button> boton = p => canvas.transform.Find(p).GetComponent<Button>();
+        var campos = new Dictionary<string, object>
+        {
+            { "_tutorialUIPrefab", MenuPrefabs.Get("TutorialUI") }, { "_manoTutorialUIPrefab", MenuPrefabs.Get("ManoTutorialUI") },
+            { "_canvas", canvas }, { "_scrollSnapRecGeneral", ui._scrollSnapRecGeneral }, { "_panelPrmeioCuadroPrefab", MenuPrefabs.Get("PanelPremioSoloCuadro") },
+            { "_botonShop", ui._botonesDeAccesosDirectos[0] }, { "_botonHeroes", ui._botonesDeAccesosDirectos[1] }, { "_botonMain", ui._botonesDeAccesosDirectos[2] },
+            { "_botonCampaing", ui._botonesDeAccesosDirectos[3] }, { "_botonGatcha", ui._botonesDeAccesosDirectos[4] },
+            { "_botonPlay", boton("Paginas/Contenido/Main/botonPlay") }, { "_botonCrafting", boton("Paginas/Contenido/Main/botonCrafting") },
+            { "_botonMisiones", boton("Paginas/Contenido/Main/botonMisiones") }, { "_botonRegalo", ui._botonRegalo },
+            { "_botonHeroeHelse", boton("Paginas/Contenido/Heroes/Helset") }, { "_botonHeroeEteria", boton("Paginas/Contenido/Heroes/Eteria") },
+            { "_gatcha0", boton("Paginas/Contenido/Invocar/gatcha0") }, { "_gatchaVideo", boton("Paginas/Contenido/Invocar/gatchaVideo") },
+        };
+        foreach (Type t in new[] { typeof(TutorialFTUEManager), typeof(TutorialAddRunas), typeof(TutorialCrafting), typeof(TutorialMision), typeof(TutorialGatHerExp) })
+        {
+            Component c = new GameObject(t.Name).AddComponent(t);
+            foreach (var kv in campos)
+            {
+                FieldInfo f = t.GetField(kv.Key);
+                if (f != null) f.SetValue(c, kv.Value);
+            }
+            if (c is TutorialGatHerExp) ((TutorialGatHerExp)c)._manoTutorialUIPrefab = MenuPrefabs.Get("ManoTutorialUIV2");
+        }
     }
 
     // World buttons are named by world number; worlds 2 and 3 start greyed under clouds.
@@ -180,4 +220,14 @@ public static class MenuScene
         return t;
     }
     internal static Image Img(string name, Transform parent) { return Go(name, parent, typeof(Image)).GetComponent<Image>(); }
+    // A button the player touches (`tap <name> Pulsar`), with the call its inspector gives it, if any.
+    internal static Button Boton(GameObject g, Component objetivo = null, string metodo = null, UnityEngine.Object argumento = null)
+    {
+        if (g.GetComponent<Button>() == null) g.AddComponent<Button>();
+        var e = g.AddComponent<BotonEscena>();
+        e._objetivo = objetivo;
+        e._metodo = metodo;
+        e._argumento = argumento;
+        return g.GetComponent<Button>();
+    }
 }

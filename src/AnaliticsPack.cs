@@ -44,7 +44,7 @@ public class AnaliticsPack
         "Pulsa_boton_correr", "Aparece_menu_estrellas_2", "Pulsa_mapa", "Pulsa_ok_2", "Empieza_carga_4",
         //Menu: artesania de runas (TutorialCrafting)
         "Termina_carga_4", "Aparece_popUp_6", "Pulsa_popUp_6", "Pulsa_artesania", "Pulsa_runa_roja_2",
-        "Pulsa_crea_1", "Aparece_popUp_7", "Aparece_puñado_de_gemas", "Pulsa_ok_3", "Pulsa_popUp_7",
+        "Pulsa_crea_1", "Aparece_popUp_7", "Pulsa_popUp_7", "Aparece_puñado_de_gemas", "Pulsa_ok_3",
         "Pulsa_terminar_ya", "Aparece_runa_de_daño", "Pulsa_ok_4", "Pulsa_en_cerrar_2", "Pulsa_en_casco_2",
         "Pulsa_en_muñeco_2", "Pulsa_en_mas_2", "Pulsa_en_runas_1", "Pulsa_equipar_2", "Aparece_popUp_8",
         "Pulsa_popUp_8", "Pulsa_cerrar_3", "Pulsa_puerta_2", "Pulsa_play_2", "Empieza_carga_5",

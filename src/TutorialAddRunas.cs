@@ -90,7 +90,7 @@ public class TutorialAddRunas : MonoBehaviour {
 	}
 
 	void ApuntarConManoUIAHeroes(Vector3 posicion){
-		_manoUI.transform.position = posicion;
+		if (_manoUI != null) _manoUI.transform.position = posicion;
 	}
 
 	//***********************************
@@ -218,6 +218,7 @@ public class TutorialAddRunas : MonoBehaviour {
 		Invoke ("PasoVolverMain_3",0.4f);
 
 		DatosController._instanceRef._datosDeUsuario._tutorialAddRunasCompletado = true;
+		DatosController._instanceRef.SaveDatosDeUsuario();
 	}
 
 	void PasoVolverMain_3(){

@@ -465,6 +465,7 @@ public class TutorialCrafting : MonoBehaviour {
         Invoke("PasoVolverMain_3", 0.3f);
 
         DatosController._instanceRef._datosDeUsuario._tutorialCrafting = true;
+        DatosController._instanceRef.SaveDatosDeUsuario();
     }
 
     void PasoVolverMain_3()

@@ -37,8 +37,9 @@ public static class Juego
                 {
                     if (f.IsLiteral) continue;
                     object v = f.GetValue(null);
-                    object[] items = v is IDictionary ? ((IDictionary)v).Cast<DictionaryEntry>().Cast<object>().ToArray()
-                        : v is IList ? ((IList)v).Cast<object>().ToArray() : null;
+                    object[] items = null;
+                    if (v is IDictionary) { var l = new List<object>(); var e = ((IDictionary)v).GetEnumerator(); while (e.MoveNext()) l.Add(e.Entry); items = l.ToArray(); }
+                    else if (v is IList) items = ((IList)v).Cast<object>().ToArray();
                     _inicial.Add(Tuple.Create(f, v, items));
                 }
             }

@@ -32,7 +32,7 @@ namespace UnityEngine
             try
             {
                 Time.Advance(dt);
-                foreach (Component c in LiveComponents()) if (c is MonoBehaviour && !c.started && Running(c)) { c.started = true; Send(c, "Start"); }
+                foreach (Component c in LiveComponents()) if (c is MonoBehaviour && !c.started && Running(c) && !Dying(c)) { c.started = true; Send(c, "Start"); }
                 try { Physics.Step(); } catch (Exception e) { Debug.LogException(e); }
                 foreach (Component c in LiveComponents()) if (Running(c)) try { c.EngineUpdate(); } catch (Exception e) { Debug.LogException(e); }
                 foreach (Component c in LiveComponents()) if (c is MonoBehaviour && c.started && Running(c)) Send(c, "Update");
@@ -61,6 +61,11 @@ namespace UnityEngine
         static bool Running(Component c)
         {
             return !c.destroyed && c.awoken && c.go.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).enabled);
+        }
+        // As in Unity, a component destroyed before its first frame (itself or an object above it) gets no Start.
+        static bool Dying(Component c)
+        {
+            return destroys.Any(d => d.Value <= Time.time && (ReferenceEquals(d.Key, c) || (d.Key is GameObject && c.transform.IsChildOf(((GameObject)d.Key).transform))));
         }
         static Component[] LiveComponents() { comps.RemoveAll(c => c.destroyed); return comps.ToArray(); }
         internal static IEnumerable<GameObject> LiveObjects() { objects.RemoveAll(g => g.destroyed); return objects.ToArray(); }
