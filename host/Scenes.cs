@@ -7,5 +7,6 @@ public static class Scenes
     {
         SceneManager.RegisterScene("MenuPrincipal", MenuScene.Build);
         MenuScene.RegisterPrefabs();
+        LevelScene.Register();
     }
 }

@@ -55,6 +55,7 @@ public class CoinPickUp : MonoBehaviour
     {
 
         SoundController._instanceRef.PlayCoin();
+        GameController._instanceRef.CoinsNivel += gameObject.tag == "coin_tier2" ? 25 : 1;
         _particulaCoin.SetActive(false);
         _particulaFinal.SetActive(true);
         IniciarParticulasAtractor();

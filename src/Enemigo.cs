@@ -25,6 +25,8 @@ public class Enemigo : ExtendedCustomMonoBehavior
     public float _distanciaDeParado;
     public int _experienciaParaHeroe;
     public Constantes.TIPO_ELEMENTO _tipo;
+    //  El enemigo que guarda la llave final del nivel (lo marca la escena) la suelta donde cae
+    public bool _llevaLlaveFinal;
 
     //  COMPONENTES
     [HideInInspector]
@@ -197,8 +199,7 @@ public class Enemigo : ExtendedCustomMonoBehavior
         battleManager.AddExperienciaDeNivel(_experienciaParaHeroe);
         GameController._instanceRef._numeroDeEnemigosEnNivel--;
 
-        //  El jefe suelta la llave final donde cae
-        if (gameObject.name.ToLower().Contains("boss"))
+        if (_llevaLlaveFinal)
         {
             battleManager.CrearLlaveFinal(_myTransform.position);
         }

@@ -64,7 +64,7 @@ public class PanelElementos : MonoBehaviour {
 
 
     public void AjustarSizeDePanelesSuperiores() {
-        GameObject Canvas = GameObject.FindGameObjectWithTag("CanvasPrincipalMenu");
+        GameObject Canvas = GameObject.FindGameObjectWithTag("CanvasPrincipalMenu") ?? GameObject.FindGameObjectWithTag("CanvasGameplay");
         RectTransform canvasPrincipalRectTrans = Canvas.GetComponent<RectTransform>();
         Vector2 canvasSize = new Vector2(canvasPrincipalRectTrans.rect.width, canvasPrincipalRectTrans.rect.height);
         _rectTransDePanel.sizeDelta = canvasSize;

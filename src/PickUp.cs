@@ -13,6 +13,7 @@ public class PickUp : MonoBehaviour
     void Start()
     {
         _premio = ConstructorDeNivel._instanceRef.GetUnPremioDeNivel();
+        CrearCollider();
     }
     void CrearCollider()
     {

@@ -2,15 +2,11 @@ using UnityEngine;
 using DG.Tweening;
 
 //  Llave que coge el player al tocarla. Las chicas (objetos "llave_chica") suman una llave
-//  plateada, las grandes dan la llave dorada, y la llave final (la que crea
-//  GameController.CrearLlaveFinal, marcada con _llaveFinal) da la llave dorada y termina el nivel.
+//  plateada; las demas (la grande de la escena o la llave final que crea
+//  GameController.CrearLlaveFinal) dan la llave dorada que abre la puerta grande.
 public class llave : MonoBehaviour
 {
     public bool _cogida = false;
-    public bool _llaveFinal = false;
-
-    //  Segundos entre coger la llave final y completar el nivel: deja ver la salida del heroe
-    public float _tiempoHastaCompletarNivel = 2.0f;
 
     void OnTriggerEnter(Collider other)
     {
@@ -30,34 +26,6 @@ public class llave : MonoBehaviour
 
         //  La llave desaparece encogiendose
         transform.DOScale(Vector3.zero, 0.3f);
-
-        if (_llaveFinal)
-        {
-            TerminarNivel();
-        }
-        else
-        {
-            Destroy(gameObject, 1.0f);
-        }
-    }
-
-    private void TerminarNivel()
-    {
-        GameController gameController = GameController._instanceRef;
-        gameController._estadoDeJuego = GameController.ESTADO_DE_JUEGO.FINALNIVEL;
-        gameController.ActivarMovimientoHeroe(false);
-
-        ParticulaFinalNivel particulaFinal = FindObjectOfType<ParticulaFinalNivel>();
-        if (particulaFinal != null)
-        {
-            particulaFinal.Inicio();
-        }
-        Invoke("CompletarNivel", _tiempoHastaCompletarNivel);
-    }
-
-    private void CompletarNivel()
-    {
-        GameController._instanceRef.NivelCompletado();
-        Destroy(gameObject);
+        Destroy(gameObject, 1.0f);
     }
 }
