@@ -1,11 +1,9 @@
-// Plays two engine parts for a scene or prefab button: its inspector-set onClick call (target, method,
-// optional argument; kept through Instantiate, run before the listeners code adds) and a touch on it
-// (`tap <button> Pulsar`: onClick runs only if the button is active and interactable).
+// Plays an engine part for a scene or prefab button: its inspector-set onClick call (target, method,
+// optional argument; kept through Instantiate, run before the listeners code adds).
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public class BotonEscena : MonoBehaviour
@@ -24,10 +22,5 @@ public class BotonEscena : MonoBehaviour
         MethodInfo m = _objetivo.GetType().GetMethods().First(x => x.Name == _metodo && x.GetParameters().Length == (_argumento == null ? 0 : 1));
         try { m.Invoke(_objetivo, _argumento == null ? new object[0] : new object[] { _argumento }); }
         catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-    }
-
-    public void Pulsar()
-    {
-        GetComponent<Button>().OnPointerClick(new PointerEventData(EventSystem.current));
     }
 }

@@ -24,7 +24,7 @@ public static class GameHost
         Scenes.Register();
         Resources.PrefabTable = Prefabs.Get;
         SceneManager.LoadScene(FirstScene);
-        Engine.Frame(1f / 60f);
+        Engine.Run(2f / 60f);
     }
 
     /// Runs one typed line; returns what it prints, or null for quit.
@@ -37,7 +37,9 @@ public static class GameHost
             case "quit": Application.Quit(); return null;
             case "wait": Engine.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
             case "screen": return Screen();
-            case "tap": return Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
+            case "tap": return Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, BindingFlags.Public);
+            case "click": return Click(w[1]);
+            case "event": return Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, BindingFlags.Public | BindingFlags.NonPublic);
             case "drag": return Drag(w[1], new Vector2(float.Parse(w[2]), float.Parse(w[3])));
             case "release": return Release(w[1]);
             default: return "unknown command: " + w[0] + "\n";
@@ -57,13 +59,14 @@ public static class GameHost
         return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
     }
 
-    static string Tap(string objeto, string metodo, string argumento)
+    /// A public method, as a button calls it; with NonPublic too, an animation event of a clip.
+    static string Tap(string objeto, string metodo, string argumento, BindingFlags visibles)
     {
         GameObject go = GameObject.Find(objeto);
         if (go == null) return "no active object " + objeto + "\n";
         foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
         {
-            MethodInfo m = mb.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+            MethodInfo m = mb.GetType().GetMethods(visibles | BindingFlags.Instance)
                 .FirstOrDefault(x => x.Name == metodo && x.GetParameters().Length == (argumento == null ? 0 : 1));
             if (m == null) continue;
             object[] args = argumento == null ? new object[0] : new[] { Convertir(argumento, m.GetParameters()[0].ParameterType) };
@@ -73,6 +76,16 @@ public static class GameHost
             return "";
         }
         return "no method " + metodo + " on " + objeto + "\n";
+    }
+
+    /// A touch on a button: its onClick runs when it is active and interactable.
+    static string Click(string objeto)
+    {
+        GameObject go = GameObject.Find(objeto);
+        if (go == null || go.GetComponent<Button>() == null) return "no active button " + objeto + "\n";
+        go.GetComponent<Button>().OnPointerClick(new PointerEventData(EventSystem.current));
+        Engine.Frame(1f / 60f);
+        return "";
     }
 
     static object Convertir(string valor, Type tipo)

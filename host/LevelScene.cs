@@ -35,11 +35,10 @@ public static class LevelScene
 
     static void Build(string escena)
     {
-        DatosDeNivel datos = JsonUtility.FromJson<DatosDeNivel>(SaveLoad.LoadResourceTextfile("DatosDeNivel/", escena == "1_tutorial" ? "1" : escena));
+        DatosDeNivel datos = JsonUtility.FromJson<DatosDeNivel>(SaveLoad.LoadResourceTextfile("DatosDeNivel/", escena));
 
-        // The scene's GameController copy: it gives way to the one kept since the menu, whose prefab
-        // references the scene sets too; its Awake resets the run and creates the hero.
-        if (GameController._instanceRef != null) LevelPrefabs.Enlazar(GameController._instanceRef);
+        // The scene's GameController copy: it gives way to the one kept since the menu; its Awake resets
+        // the run and creates the hero.
         var gc = new GameObject("GameController") { tag = "GameController" };
         gc.AddComponent<DatosController>();
         gc.AddComponent<SceneManagerCustom>();

@@ -21,6 +21,7 @@ public static class MenuScene
         var sonido = Go("SoundController", gc.transform).AddComponent<SoundController>();
         sonido._gameplays = new[] { new AudioClip { name = "gameplay0" }, new AudioClip { name = "gameplay1" } };
         var juego = gc.AddComponent<GameController>();
+        LevelPrefabs.Enlazar(juego);
         juego._panelPremioPrefab = MenuPrefabs.Get("PanelPremio");
         juego._panelElementosPrefab = MenuPrefabs.Get("PanelElementos");
         juego._panelConfirmacionCompra = MenuPrefabs.Get("PanelConfirmacionCompra");
@@ -220,7 +221,7 @@ public static class MenuScene
         return t;
     }
     internal static Image Img(string name, Transform parent) { return Go(name, parent, typeof(Image)).GetComponent<Image>(); }
-    // A button the player touches (`tap <name> Pulsar`), with the call its inspector gives it, if any.
+    // A button the player touches (`click <name>`), with the call its inspector gives it, if any.
     internal static Button Boton(GameObject g, Component objetivo = null, string metodo = null, UnityEngine.Object argumento = null)
     {
         if (g.GetComponent<Button>() == null) g.AddComponent<Button>();

@@ -45,9 +45,9 @@ public class TutorialMenuTests
     public void TutorialAddRunasEquipaLaRunaYNoVuelve()
     {
         string carpeta = ArrancarTrasNiveles(1, 1, d => { d._tutorialAddRunasCompletado = false; d._tutorialNivel3 = false; d._tutorialMision = false; });
-        Run("tap DebugMisiones ConstruirRuna", "wait 1.5", "tap bocadillo Pulsar", "tap BotonHeroes Pulsar", "wait 1", "tap Helset Pulsar", "wait 1",
-            "tap Canvas/FichaHeroe(Clone)/runas/runaCont0/borde Pulsar", "wait 1", "tap 21 Pulsar", "tap botonEquipar Pulsar", "wait 1",
-            "tap bocadillo Pulsar", "tap cerrar Pulsar", "tap BotonMain Pulsar", "wait 1", "tap botonPlay Pulsar");
+        Run("tap DebugMisiones ConstruirRuna", "wait 1.5", "click bocadillo", "click BotonHeroes", "wait 1", "click Helset", "wait 1",
+            "click Canvas/FichaHeroe(Clone)/runas/runaCont0/borde", "wait 1", "click 21", "click botonEquipar", "wait 1",
+            "click bocadillo", "click cerrar", "click BotonMain", "wait 1", "click botonPlay");
         Assert.True(Paso("Empieza_carga_3"));
         Assert.Equal(21, Datos.GetParametroDeHeroe("Helset").GetRunaSlot(0)._referencia);
         Juego.Arrancar(carpeta: carpeta);
@@ -59,11 +59,11 @@ public class TutorialMenuTests
     public void TutorialCraftingFabricaYEquipaUnaRuna()
     {
         string carpeta = ArrancarTrasNiveles(2, 1, d => { d._tutorialCrafting = false; d._tutorialNivel3 = false; d._tutorialMision = false; });
-        Run("wait 1", "tap bocadillo Pulsar", "tap botonCrafting Pulsar", "wait 1", "tap 25 Pulsar", "tap BotonCrear Pulsar", "wait 1.5",
-            "tap bocadillo Pulsar", "wait 0.5", "tap BotonOkPanelPremio Pulsar", "tap slot0 Pulsar", "wait 1", "tap BotonOkPanelPremio Pulsar",
-            "tap cerrar Pulsar", "tap BotonHeroes Pulsar", "wait 1", "tap Helset Pulsar", "wait 1",
-            "tap Canvas/FichaHeroe(Clone)/runas/runaCont1/borde Pulsar", "wait 1", "tap 25 Pulsar", "tap botonEquipar Pulsar", "wait 1",
-            "tap bocadillo Pulsar", "tap cerrar Pulsar", "tap BotonMain Pulsar", "wait 1", "tap botonPlay Pulsar");
+        Run("wait 1", "click bocadillo", "click botonCrafting", "wait 1", "click 25", "click BotonCrear", "wait 1.5",
+            "click bocadillo", "wait 0.5", "click BotonOkPanelPremio", "click slot0", "wait 1", "click BotonOkPanelPremio",
+            "click cerrar", "click BotonHeroes", "wait 1", "click Helset", "wait 1",
+            "click Canvas/FichaHeroe(Clone)/runas/runaCont1/borde", "wait 1", "click 25", "click botonEquipar", "wait 1",
+            "click bocadillo", "click cerrar", "click BotonMain", "wait 1", "click botonPlay");
         Assert.True(Paso("Empieza_carga_5"));
         Assert.Equal(25, Datos.GetParametroDeHeroe("Helset").GetRunaSlot(1)._referencia);
         Juego.Arrancar(carpeta: carpeta);
@@ -74,10 +74,10 @@ public class TutorialMenuTests
     public void TutorialMisionLlevaAReclamarUnaMision()
     {
         ArrancarTrasNiveles(3, 1, d => { d._tutorialMision = false; d._tutorialGatchaDesbloquearHeroeTomoExp = true; });
-        Run("tap DebugMisiones SubirNivelDeHeroe", "tap DebugMisiones SubirNivelDeHeroe", "wait 1.5", "tap botonMisiones Pulsar", "wait 1",
-            "tap bocadillo Pulsar", "tap cerrar Pulsar", "tap BotonHeroes Pulsar", "wait 1", "tap Helset Pulsar", "tap magia0Subir Pulsar",
-            "tap magia0Subir Pulsar", "tap cerrar Pulsar", "tap BotonMain Pulsar", "wait 1", "tap botonMisiones Pulsar", "wait 1",
-            "tap boMiRec1 Pulsar", "tap cerrar Pulsar", "tap botonPlay Pulsar");
+        Run("tap DebugMisiones SubirNivelDeHeroe", "tap DebugMisiones SubirNivelDeHeroe", "wait 1.5", "click botonMisiones", "wait 1",
+            "click bocadillo", "click cerrar", "click BotonHeroes", "wait 1", "click Helset", "click magia0Subir",
+            "click magia0Subir", "click cerrar", "click BotonMain", "wait 1", "click botonMisiones", "wait 1",
+            "click boMiRec1", "click cerrar", "click botonPlay");
         Assert.Equal(157, Datos.GetGemasInventatio());
         Assert.True(Datos._datosDeUsuario._tutorialMision);
     }
@@ -88,10 +88,10 @@ public class TutorialMenuTests
         string carpeta = ArrancarTrasNiveles(3, 2, d => { d._tutorialNivel2 = true; });
         Datos.AddItemsAlInventarioYCantidad(Datos.GettokenDatosGenerales(Constantes.TIPO_HEROE.Eteria), 15);
         Datos.AddItemsAlInventarioYCantidad(Datos.GetCopiaDePocion(602), 1);
-        Run("wait 1.5", "tap botonRegalo Pulsar", "wait 1", "tap gatcha0 Pulsar", "tap DebugTienda CrearPanelPremio", "wait 1",
-            "tap BotonOkPanelPremio Pulsar", "tap BotonOkPanelPremio Pulsar", "wait 1", "tap bocadillo Pulsar", "tap BotonHeroes Pulsar", "wait 1",
-            "tap Eteria Pulsar", "wait 20", "tap bocadillo Pulsar", "tap Eteria Pulsar", "wait 1", "tap ButtonAbrirPanelTomosExp Pulsar", "wait 1",
-            "tap Button0 Pulsar", "wait 2.5", "tap bocadillo Pulsar", "tap cerrarPanelTomosExp Pulsar", "tap cerrar Pulsar");
+        Run("wait 1.5", "click botonRegalo", "wait 1", "click gatcha0", "tap DebugTienda CrearPanelPremio", "wait 1",
+            "click BotonOkPanelPremio", "click BotonOkPanelPremio", "wait 1", "click bocadillo", "click BotonHeroes", "wait 1",
+            "click Eteria", "wait 20", "click bocadillo", "click Eteria", "wait 1", "click ButtonAbrirPanelTomosExp", "wait 1",
+            "click Button0", "wait 2.5", "click bocadillo", "click cerrarPanelTomosExp", "click cerrar");
         Assert.True(Datos.HeroeDesbloqueado("Eteria"));
         Assert.Equal(50, Datos.GetParametroDeHeroe("Eteria").Experiencia);
         Juego.Arrancar(carpeta: carpeta);

@@ -12,7 +12,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> comps = new List<Component>();
         internal static int prefabDepth;
-        internal static bool inFrame;
         internal static string pendingScene;
         internal static event Action AfterUpdate;
         static int holding;
@@ -28,28 +27,23 @@ namespace UnityEngine
         /// <summary>Runs one frame.</summary>
         public static void Frame(float dt)
         {
-            inFrame = true;
-            try
+            Time.Advance(dt);
+            foreach (Component c in LiveComponents()) if (c is MonoBehaviour && !c.started && Running(c) && !Dying(c)) { c.started = true; Send(c, "Start"); }
+            try { Physics.Step(); } catch (Exception e) { Debug.LogException(e); }
+            foreach (Component c in LiveComponents()) if (Running(c)) try { c.EngineUpdate(); } catch (Exception e) { Debug.LogException(e); }
+            foreach (Component c in LiveComponents()) if (c is MonoBehaviour && c.started && Running(c)) Send(c, "Update");
+            RunCoroutines();
+            RunInvokes();
+            if (AfterUpdate != null) try { AfterUpdate(); } catch (Exception e) { Debug.LogException(e); }
+            foreach (Component c in LiveComponents()) if (c is MonoBehaviour && c.started && Running(c)) Send(c, "LateUpdate");
+            if (pendingScene != null) { string s = pendingScene; pendingScene = null; SceneManagement.SceneManager.Load(s); }
+            for (int guard = 0; guard < 20; guard++)
             {
-                Time.Advance(dt);
-                foreach (Component c in LiveComponents()) if (c is MonoBehaviour && !c.started && Running(c) && !Dying(c)) { c.started = true; Send(c, "Start"); }
-                try { Physics.Step(); } catch (Exception e) { Debug.LogException(e); }
-                foreach (Component c in LiveComponents()) if (Running(c)) try { c.EngineUpdate(); } catch (Exception e) { Debug.LogException(e); }
-                foreach (Component c in LiveComponents()) if (c is MonoBehaviour && c.started && Running(c)) Send(c, "Update");
-                RunCoroutines();
-                RunInvokes();
-                if (AfterUpdate != null) try { AfterUpdate(); } catch (Exception e) { Debug.LogException(e); }
-                foreach (Component c in LiveComponents()) if (c is MonoBehaviour && c.started && Running(c)) Send(c, "LateUpdate");
-                if (pendingScene != null) { string s = pendingScene; pendingScene = null; SceneManagement.SceneManager.Load(s); }
-                for (int guard = 0; guard < 20; guard++)
-                {
-                    var due = destroys.Where(d => d.Value <= Time.time).ToList();
-                    if (due.Count == 0) break;
-                    destroys.RemoveAll(d => d.Value <= Time.time);
-                    foreach (var d in due) DestroyNow(d.Key);
-                }
+                var due = destroys.Where(d => d.Value <= Time.time).ToList();
+                if (due.Count == 0) break;
+                destroys.RemoveAll(d => d.Value <= Time.time);
+                foreach (var d in due) DestroyNow(d.Key);
             }
-            finally { inFrame = false; }
         }
 
         /// <summary>Stand-in only: sends a message (e.g. OnApplicationPause, true) to every running MonoBehaviour.</summary>
@@ -286,7 +280,8 @@ namespace UnityEngine.SceneManagement
         /// <summary>Stand-in only: the builder that creates the named scene's objects.</summary>
         public static void RegisterScene(string name, Action build) { builders[name] = build; }
         public static Scene GetActiveScene() { return new Scene(active); }
-        public static void LoadScene(string sceneName) { if (Engine.inFrame) Engine.pendingScene = sceneName; else Load(sceneName); }
+        /// As in Unity, the scene loads at the end of the frame (the next one when called between frames).
+        public static void LoadScene(string sceneName) { Engine.pendingScene = sceneName; }
 
         internal static void Load(string name)
         {
