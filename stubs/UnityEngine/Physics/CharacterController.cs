@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.CharacterController: Move shifts the transform; no ground is modelled, so it cannot sink below the height it stood at when something else last placed it.
+// Stand-in for UnityEngine.CharacterController: Move shifts the transform unless a solid collider stops it; no ground is modelled, so it cannot sink below the height it stood at when something else last placed it.
 namespace UnityEngine
 {
     public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
@@ -18,6 +18,9 @@ namespace UnityEngine
             Vector3 n = p + motion; CollisionFlags f = CollisionFlags.None;
             if (n.y <= floorY) { n.y = floorY; f = CollisionFlags.Below; }
             isGrounded = f == CollisionFlags.Below || n.y <= floorY + 0.001f;
+            bool antes = Physics.Blocked(this);
+            transform.position = n;
+            if (!antes && Physics.Blocked(this)) { n = new Vector3(p.x, n.y, p.z); f |= CollisionFlags.Sides; }
             transform.position = last = n;
             float dt = Time.deltaTime; velocity = dt > 0f ? (n - p) / dt : Vector3.zero;
             return f;

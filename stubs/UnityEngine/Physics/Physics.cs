@@ -85,6 +85,13 @@ namespace UnityEngine
             return list;
         }
 
+        // A solid (non-trigger) collider outside the mover's own hierarchy that its shape meets.
+        internal static bool Blocked(Collider mover)
+        {
+            foreach (Collider c in Live()) if (!c.isTrigger && c.transform.root != mover.transform.root && Overlap(mover, c)) return true;
+            return false;
+        }
+
         static bool Overlap(Collider a, Collider b)
         {
             Vector3 ca, ea, cb, eb; float ra, rb;
