@@ -18,6 +18,7 @@ public static class Juego
     {
         carpeta = carpeta ?? Path.Combine(Path.GetTempPath(), "juego_" + Guid.NewGuid().ToString("N"));
         NuevoProceso();
+        UnityEngine.Random.InitState(1);
         GameHost.Start(carpeta, idioma);
         return carpeta;
     }

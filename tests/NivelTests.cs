@@ -1,0 +1,184 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The level jobs (L1..L9): the player picks level 1 in the menu, plays it and comes back.
+public class NivelTests
+{
+    internal static string Run(params string[] lineas)
+    {
+        string salida = "";
+        foreach (string l in lineas) salida += Juego.Run(l);
+        return salida;
+    }
+
+    /// From the start to level 1, with the profile's control type, until the hero can move.
+    internal static void JugarNivel1(int tipoDeControl = 2, Action<DatosController> perfil = null)
+    {
+        string carpeta = Juego.Arrancar();
+        DatosController._instanceRef._datosDeUsuario._tipoDeControl = tipoDeControl;
+        if (perfil != null) perfil(DatosController._instanceRef);
+        DatosController._instanceRef.SaveDatosDeUsuario();
+        Juego.Arrancar(carpeta: carpeta);
+        Run("tap Canvas IrACampain", "tap 1 CrearPanelNiveles", "tap Canvas/1/content/1 IrANivel", "tap PanelPrenivelInfo(Clone) Play", "wait 3");
+    }
+
+    internal static Vector3 Heroe { get { return PlayerController._instance.transform.position; } }
+    internal static Enemigo[] Enemigos { get { return UnityEngine.Object.FindObjectsOfType<Enemigo>(); } }
+
+    internal static void Espadazo()
+    {
+        Run("tap Ataque AtaqueBasicoDelHeroe", "event Player ColliderEspadaActiva", "wait 0.1", "event Player ColliderEspadaDesactiva", "wait 1");
+    }
+
+    [Fact]
+    public void ElNivelEmpiezaConElHeroeElHUDYLosDatosDelNivel()
+    {
+        JugarNivel1();
+        string s = Run("screen");
+        Assert.Equal("1", SceneManagerCustom.GetNombreEscenaActualSTATIC());
+        Assert.Contains("Canvas/TextoVida: 320", s);
+        Assert.Contains("Canvas/TextoCoins: 0", s);
+        Assert.True(PlayerController._instance._movimientoActivo);
+        DatosDeNivel datos = JsonUtility.FromJson<DatosDeNivel>(SaveLoad.LoadResourceTextfile("DatosDeNivel/", "1"));
+        Assert.Equal(datos._enemigos.Count, Enemigos.Length);
+    }
+
+    [Theory]
+    [InlineData(2)]
+    [InlineData(1)]
+    public void ElHeroeSeMueveConElJoystickDeCadaTipoDeControl(int tipo)
+    {
+        JugarNivel1(tipo);
+        Run("drag joystick 0 100", "wait 2");
+        Assert.True(Heroe.z > 6, "z = " + Heroe.z);
+        Run("release joystick", "wait 1");
+        float z = Heroe.z;
+        Run("wait 1");
+        Assert.Equal(z, Heroe.z, 1);
+    }
+
+    [Fact]
+    public void ElAtaqueYLaMagiaDanANLosEnemigosYGastanMana()
+    {
+        JugarNivel1();
+        Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
+        Enemigo[] enemigos = Enemigos;
+        float[] vidas = enemigos.Select(e => e._currVida).ToArray();
+        Espadazo();
+        Assert.All(enemigos.Select((e, i) => e._currVida < vidas[i]), Assert.True);
+        float mana = UserManager._instance.ManaActual;
+        Run("tap Frente_boton_0 EjecutarMagia", "event Player EjecutarParticulaSlot0", "wait 0.5");
+        Assert.Equal(mana - UserManager._instance.CosteManaMagia0, UserManager._instance.ManaActual);
+    }
+}
+
+public class NivelPartidaTests
+{
+    static string Run(params string[] l) { return NivelTests.Run(l); }
+    static GameController Juego_ { get { return GameController._instanceRef; } }
+
+    [Fact]
+    public void LosEnemigosPersiguenMuerenYDanExperiencia()
+    {
+        NivelTests.JugarNivel1();
+        Assert.All(NivelTests.Enemigos, e => Assert.Equal(Enemigo.ENEMY_STATE.PATROL, e.CurrentState));
+        Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
+        Assert.All(NivelTests.Enemigos, e => Assert.NotEqual(Enemigo.ENEMY_STATE.PATROL, e.CurrentState));
+        for (int i = 0; i < 6; i++) NivelTests.Espadazo();
+        Run("wait 5");
+        Assert.Empty(NivelTests.Enemigos);
+        Assert.Equal(14, Juego_.ExperienciaDeNivel);
+    }
+
+    [Fact]
+    public void UnEnemigoAturdidoVuelveEnSuTiempo()
+    {
+        NivelTests.JugarNivel1();
+        Enemigo e = NivelTests.Enemigos[0];
+        e.Paralizar(1f);
+        Run("wait 0.5");
+        Assert.Equal(Enemigo.ENEMY_STATE.STUNED, e.CurrentState);
+        Run("wait 1");
+        Assert.NotEqual(Enemigo.ENEMY_STATE.STUNED, e.CurrentState);
+    }
+
+    [Fact]
+    public void MonedasLlavePuertaYCheckpointSiguenAlHUD()
+    {
+        NivelTests.JugarNivel1();
+        Run("drag joystick 0 60", "wait 1.4");
+        Assert.Equal(1, Juego_.LlaveChica);
+        Run("wait 2", "release joystick", "wait 1");
+        string s = Run("screen");
+        Assert.Contains("Canvas/TextoCoins: 26", s);
+        Assert.Contains("Canvas/TextoLlaveChica: x0", s);
+        Assert.True(UnityEngine.Object.FindObjectOfType<PuertaChica>()._puertaAbierta);
+        Assert.NotNull(CheckPoint._checkpointActual);
+    }
+
+    [Fact]
+    public void LaLlaveChicaNoAbreLaPuertaGrande()
+    {
+        NivelTests.JugarNivel1();
+        PuertaGrande puerta = UnityEngine.Object.FindObjectOfType<PuertaGrande>();
+        Juego_.LlaveChica = 1;
+        PlayerController._instance.transform.position = puerta.transform.position - new UnityEngine.Vector3(0, 0, 3);
+        Run("drag joystick 0 60", "wait 2", "release joystick");
+        Assert.False(puerta._puertaAbierta);
+        Assert.Equal(1, Juego_.LlaveChica);
+        Assert.True(NivelTests.Heroe.z < puerta.transform.position.z);
+    }
+
+    [Fact]
+    public void UnProyectilConElementoFuerteHaceMasDano()
+    {
+        NivelTests.JugarNivel1(2, d => { d.GetParametroDeHeroe("Eteria")._desbloqueado = true; d.HeroeAJugar = "Eteria"; });
+        UnityEngine.Random.InitState(3);
+        UserManager heroe = UserManager._instance;
+        float[] danos = new float[2];
+        Constantes.TIPO_ELEMENTO[] elementos = { Constantes.TIPO_ELEMENTO.Tierra, Constantes.TIPO_ELEMENTO.Fuego };
+        for (int i = 0; i < 2; i++)
+        {
+            float vida = heroe.VidaActual;
+            var p = UnityEngine.Object.Instantiate(Prefabs.Get("Nivel/ProyectilElemental"), NivelTests.Heroe, UnityEngine.Quaternion.identity);
+            p.GetComponent<ProyectilElemental>().Init(elementos[i], 40);
+            Run("wait 0.2");
+            danos[i] = vida - heroe.VidaActual;
+        }
+        Assert.True(danos[0] > 0);
+        Assert.Equal(danos[0] * 2.5f, danos[1], 2);
+    }
+
+    [Fact]
+    public void LaPocionCuraYSinPocionesOConVidaLlenaNoSeGasta()
+    {
+        NivelTests.JugarNivel1();
+        Run("tap BotonPocionVida TomarPocion");
+        Assert.Equal(0, DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(600)._cantidad);
+        DatosController._instanceRef.AddItemsAlInventarioYCantidad(DatosController._instanceRef.GetCopiaDePocion(600), 2);
+        Run("tap BotonPocionVida TomarPocion");
+        Assert.Equal(2, DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(600)._cantidad);
+        Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2", "event minion_orco_guerrero DamageToPlayer", "wait 0.5");
+        float vida = UserManager._instance.VidaActual;
+        Assert.True(vida < UserManager._instance.VidaMaxima);
+        Pocion pociones = DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(600);
+        int antes = pociones._cantidad; // la caja de items del camino puede haber dado otra
+        Run("tap BotonPocionVida TomarPocion");
+        Assert.True(UserManager._instance.VidaActual > vida);
+        Assert.Equal(antes - 1, pociones._cantidad);
+    }
+
+    [Fact]
+    public void LaPausaParaElTiempoYVuelveAlMenu()
+    {
+        NivelTests.JugarNivel1();
+        Run("tap Canvas MostrarPanelPausa");
+        Assert.Equal(0f, UnityEngine.Time.timeScale);
+        Run("tap PanelPausa(Clone) Cerrar");
+        Assert.Equal(1f, UnityEngine.Time.timeScale);
+        Run("tap Canvas MostrarPanelPausa", "tap PanelPausa(Clone) IrAMenuPrincipal", "wait 1");
+        Assert.Equal("MenuPrincipal", SceneManagerCustom.GetNombreEscenaActualSTATIC());
+    }
+}
