@@ -182,3 +182,79 @@ public class NivelPartidaTests
         Assert.Equal("MenuPrincipal", SceneManagerCustom.GetNombreEscenaActualSTATIC());
     }
 }
+
+public class NivelFinalTests
+{
+    static string Run(params string[] l) { return NivelTests.Run(l); }
+
+    /// The hero walks into the laser of the checkpoint's turret until he dies.
+    static void Morir()
+    {
+        NivelTests.JugarNivel1();
+        Run("drag joystick 0 60", "wait 2.4", "drag joystick 60 0", "wait 3", "release joystick", "wait 12");
+        Assert.Equal(GameController.ESTADO_DE_JUEGO.GAMEOVER, GameController._instanceRef._estadoDeJuego);
+        Run("wait 4");
+    }
+
+    [Fact]
+    public void TrasMorirSeContinuaEnElCheckpointPorUnaGema()
+    {
+        Morir();
+        Assert.NotNull(GameObject.Find("PanelCkeckPoint(Clone)"));
+        Run("tap PanelCkeckPoint(Clone) ContinuarPagandoCoins", "wait 1");
+        Assert.Equal(149, DatosController._instanceRef.GetGemasInventatio());
+        Assert.Equal(GameController.ESTADO_DE_JUEGO.PLAYNIVEL, GameController._instanceRef._estadoDeJuego);
+        Assert.Equal(UserManager._instance.VidaMaxima, UserManager._instance.VidaActual);
+        Assert.Equal(CheckPoint._checkpointActual.transform.position.z, NivelTests.Heroe.z, 1);
+    }
+
+    [Fact]
+    public void TrasMorirSeContinuaViendoUnVideo()
+    {
+        Morir();
+        Run("tap PanelCkeckPoint(Clone) VerVideo", "wait 3");
+        Assert.Equal(150, DatosController._instanceRef.GetGemasInventatio());
+        Assert.Equal(GameController.ESTADO_DE_JUEGO.PLAYNIVEL, GameController._instanceRef._estadoDeJuego);
+        Assert.Equal(UserManager._instance.VidaMaxima, UserManager._instance.VidaActual);
+    }
+
+    [Fact]
+    public void TrasMorirComprarGemasFallaSinPagoYSePuedeVolverAlMenu()
+    {
+        Morir();
+        Run("tap PanelCkeckPoint(Clone) AccionBotonComprarGemas", "wait 1", "tap PanelTiendaGameplay(Clone) Comprar", "wait 1");
+        Assert.Equal(150, DatosController._instanceRef.GetGemasInventatio());
+        Run("tap PanelTiendaGameplay(Clone) Cerrar", "tap PanelCkeckPoint(Clone) IrAMain", "wait 1");
+        Assert.Equal("MenuPrincipal", SceneManagerCustom.GetNombreEscenaActualSTATIC());
+    }
+
+    [Fact]
+    public void AlLlegarAlFinalSeCompletaElNivelSeGuardaYSeDesbloqueaElSiguiente()
+    {
+        NivelTests.JugarNivel1();
+        Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
+        for (int i = 0; i < 6; i++) NivelTests.Espadazo();
+        Run("drag joystick 0 60", "wait 7.2", "release joystick", "wait 3");
+        Assert.Equal(GameController.ESTADO_DE_JUEGO.FINALNIVEL, GameController._instanceRef._estadoDeJuego);
+        Assert.Contains("PanelFinalNivel(Clone)/_textExperienciaNivel: Exp:14", Run("screen"));
+        Run("tap PanelFinalNivel(Clone) CambiarEscena", "wait 1");
+        string s = Run("screen");
+        Assert.Contains("Canvas/_textoCoins: 2526", s);
+        Juego.Arrancar(carpeta: Application.persistentDataPath);
+        Assert.True(DatosController._instanceRef.ComprobarNivelDesbloqueado("2"));
+        Assert.Equal(2526, DatosController._instanceRef.GetCoinsInventatio());
+    }
+
+    [Fact]
+    public void ElVideoDelFinalDuplicaElPremio()
+    {
+        NivelTests.JugarNivel1();
+        Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
+        for (int i = 0; i < 6; i++) NivelTests.Espadazo();
+        Run("drag joystick 0 60", "wait 7.2", "release joystick", "wait 3");
+        Run("tap PanelFinalNivel(Clone) VerVideo", "wait 3");
+        Assert.Contains("x2", Run("screen").Split('\n').Where(l => l.StartsWith("Canvas/PanelDuplicadorDePremios(Clone)")).Aggregate("", (a, b) => a + b));
+        Run("tap PanelDuplicadorDePremios(Clone) CambiarEscena", "wait 1");
+        Assert.Equal("MenuPrincipal", SceneManagerCustom.GetNombreEscenaActualSTATIC());
+    }
+}
