@@ -56,8 +56,13 @@ public static class Juego
         }
     }
 
-    public static string Run(string linea)
+    /// Runs typed lines as the player types them; returns what they print.
+    public static string Run(params string[] lineas)
     {
-        return GameHost.Execute(linea);
+        string salida = "";
+        foreach (string l in lineas) salida += GameHost.Execute(l);
+        return salida;
     }
+
+    public static DatosController Datos { get { return DatosController._instanceRef; } }
 }

@@ -6,38 +6,29 @@ using Xunit;
 // The menu jobs (M2..M16), run from the start as the player taps them.
 public class MenuTests
 {
-    static string Run(params string[] lineas)
-    {
-        string salida = "";
-        foreach (string l in lineas) salida += Juego.Run(l);
-        return salida;
-    }
-
-    static DatosController Datos { get { return DatosController._instanceRef; } }
-
     [Fact]
     public void LasPaginasYElHeroeDelMainCambian()
     {
         Juego.Arrancar();
         ScrollSnapRect paginas = Object.FindObjectOfType<ScrollSnapRect>();
-        Run("tap Canvas IrAShop", "wait 1");
+        Juego.Run("tap Canvas IrAShop", "wait 1");
         Assert.Equal(0, paginas._currentPage);
-        Run("tap Canvas IrACampain", "wait 1");
+        Juego.Run("tap Canvas IrACampain", "wait 1");
         Assert.Equal(3, paginas._currentPage);
-        Datos.GetParametroDeHeroe("Eteria")._desbloqueado = true;
-        Run("tap Canvas IrAMain", "tap Canvas/Paginas/Contenido/Main HeroeNext", "wait 1");
-        Assert.Contains("Player/modelo: Eteria", Run("screen"));
+        Juego.Datos.GetParametroDeHeroe("Eteria")._desbloqueado = true;
+        Juego.Run("tap Canvas IrAMain", "tap Canvas/Paginas/Contenido/Main HeroeNext", "wait 1");
+        Assert.Contains("Player/modelo: Eteria", Juego.Run("screen"));
     }
 
     [Fact]
     public void LaCampanaAbreLosNivelesYSuInformacion()
     {
         Juego.Arrancar();
-        string s = Run("tap Canvas IrACampain", "tap 1 CrearPanelNiveles", "wait 1", "screen");
+        string s = Juego.Run("tap Canvas IrACampain", "tap 1 CrearPanelNiveles", "wait 1", "screen");
         Assert.Contains("Canvas/1/_titulo: Mundo 1", s);
         Assert.Contains("Canvas/1/content/2/candado", s);
         Assert.DoesNotContain("Canvas/1/content/1/candado", s);
-        s = Run("tap Canvas/1/content/1 IrANivel", "wait 1", "screen");
+        s = Juego.Run("tap Canvas/1/content/1 IrANivel", "wait 1", "screen");
         Assert.Contains("_tituloNivel: Nivel 1", s);
     }
 
@@ -45,87 +36,78 @@ public class MenuTests
     public void UnHeroeSeDesbloqueaConFichasYSubeSuHabilidadConMonedas()
     {
         Juego.Arrancar();
-        Assert.Contains("Consigue más fichas para desbloquearlo", Run("tap Canvas IrAHeroes", "tap Eteria DesbloquearHeroe", "screen"));
-        Datos.AddItemsAlInventarioYCantidad(Datos.GettokenDatosGenerales(Constantes.TIPO_HEROE.Eteria), 15);
-        Run("tap Eteria DesbloquearHeroe", "wait 20");
-        Assert.True(Datos.HeroeDesbloqueado("Eteria"));
-        Assert.Equal(0, Datos.GetTokensDeInventario(Constantes.TIPO_HEROE.Eteria));
+        Assert.Contains("Consigue más fichas para desbloquearlo", Juego.Run("tap Canvas IrAHeroes", "tap Eteria DesbloquearHeroe", "screen"));
+        Juego.Datos.AddItemsAlInventarioYCantidad(Juego.Datos.GettokenDatosGenerales(Constantes.TIPO_HEROE.Eteria), 15);
+        Juego.Run("tap Eteria DesbloquearHeroe", "wait 20");
+        Assert.True(Juego.Datos.HeroeDesbloqueado("Eteria"));
+        Assert.Equal(0, Juego.Datos.GetTokensDeInventario(Constantes.TIPO_HEROE.Eteria));
 
-        Run("tap Helset SeleccionarHeroe", "wait 1");
-        Assert.Contains("Sube de nivel al héroe", Run("tap FichaHeroe(Clone) SubirNivelSkill0", "screen"));
-        Run("tap DebugMisiones SubirNivelDeHeroe", "tap FichaHeroe(Clone) SubirNivelSkill0", "wait 1");
-        Assert.Equal(2300, Datos.GetCoinsInventatio());
-        Assert.Equal(1, Datos.GetParametroDeHeroe("Helset")._nivelMagia0);
+        Juego.Run("tap Helset SeleccionarHeroe", "wait 1");
+        Assert.Contains("Sube de nivel al héroe", Juego.Run("tap FichaHeroe(Clone) SubirNivelSkill0", "screen"));
+        Juego.Run("tap DebugMisiones SubirNivelDeHeroe", "tap FichaHeroe(Clone) SubirNivelSkill0", "wait 1");
+        Assert.Equal(2300, Juego.Datos.GetCoinsInventatio());
+        Assert.Equal(1, Juego.Datos.GetParametroDeHeroe("Helset")._nivelMagia0);
     }
 }
 
 public class MenuHeroeTests
 {
-    static string Run(params string[] lineas)
-    {
-        string salida = "";
-        foreach (string l in lineas) salida += Juego.Run(l);
-        return salida;
-    }
-
-    static DatosController Datos { get { return DatosController._instanceRef; } }
-
     [Fact]
     public void UnaRunaSeEquipaYSeQuitaDelHeroe()
     {
         Juego.Arrancar();
-        Datos.AddRunaDeInventarioYCantidad(Datos.GetCopiaDeRuna(21), 1);
-        float vida = Datos.GetParametroDeHeroe("Helset").VidaMax;
-        Run("tap Canvas IrAHeroes", "tap Helset SeleccionarHeroe", "wait 1", "tap FichaHeroe(Clone) CrearPanelAddRunas runaCont0", "wait 1");
-        string s = Run("tap PanelSeleccionRunas(Clone) AccionDeBoton 21", "tap PanelSeleccionRunas(Clone) AsignarRuna", "wait 1", "screen");
-        Assert.Equal(vida + 20, Datos.GetParametroDeHeroe("Helset").VidaMax);
+        Juego.Datos.AddRunaDeInventarioYCantidad(Juego.Datos.GetCopiaDeRuna(21), 1);
+        float vida = Juego.Datos.GetParametroDeHeroe("Helset").VidaMax;
+        Juego.Run("tap Canvas IrAHeroes", "tap Helset SeleccionarHeroe", "wait 1", "tap FichaHeroe(Clone) CrearPanelAddRunas runaCont0", "wait 1");
+        string s = Juego.Run("tap PanelSeleccionRunas(Clone) AccionDeBoton 21", "tap PanelSeleccionRunas(Clone) AsignarRuna", "wait 1", "screen");
+        Assert.Equal(vida + 20, Juego.Datos.GetParametroDeHeroe("Helset").VidaMax);
         Assert.Contains("+ 20", s);
-        Assert.Equal(0, ((Item)Datos._datosDeUsuario.Inventario.GetRunaConReferencia(21))._cantidad());
+        Assert.Equal(0, ((Item)Juego.Datos._datosDeUsuario.Inventario.GetRunaConReferencia(21))._cantidad());
 
-        Run("tap FichaHeroe(Clone) CrearPanelAddRunas runaCont0", "wait 1", "tap PanelSeleccionRunas(Clone) QuitarRuna", "wait 1");
-        Assert.Equal(vida, Datos.GetParametroDeHeroe("Helset").VidaMax);
-        Assert.Equal(1, ((Item)Datos._datosDeUsuario.Inventario.GetRunaConReferencia(21))._cantidad());
+        Juego.Run("tap FichaHeroe(Clone) CrearPanelAddRunas runaCont0", "wait 1", "tap PanelSeleccionRunas(Clone) QuitarRuna", "wait 1");
+        Assert.Equal(vida, Juego.Datos.GetParametroDeHeroe("Helset").VidaMax);
+        Assert.Equal(1, ((Item)Juego.Datos._datosDeUsuario.Inventario.GetRunaConReferencia(21))._cantidad());
     }
 
     [Fact]
     public void UnTomoSubeLaExperienciaDelHeroeYSinTomosAvisa()
     {
         Juego.Arrancar();
-        Run("tap Canvas IrAHeroes", "tap Helset SeleccionarHeroe", "wait 1", "tap FichaHeroe(Clone) AbrirPopTomosExperiencia", "wait 1");
-        Assert.Contains("No te queda", Run("tap PopTomosExperiencia(Clone) AccionBoton0", "screen"));
-        Datos.AddItemsAlInventarioYCantidad(Datos.GetCopiaDePocion(602), 2);
-        Datos.AddItemsAlInventarioYCantidad(Datos.GetCopiaDePocion(604), 1);
-        Run("tap PopTomosExperiencia(Clone) AccionBoton0", "wait 2");
-        Assert.Equal(50, Datos.GetParametroDeHeroe("Helset").Experiencia);
-        Assert.Equal(1, Datos._datosDeUsuario.Inventario.GetPocionConReferencia(602)._cantidad);
-        Run("tap PopTomosExperiencia(Clone) AccionBoton2", "wait 2");
-        Assert.Equal(5, Datos.GetParametroDeHeroe("Helset")._nivelHeroe);
-        Assert.Equal(0, Datos._datosDeUsuario.Inventario.GetPocionConReferencia(604)._cantidad);
+        Juego.Run("tap Canvas IrAHeroes", "tap Helset SeleccionarHeroe", "wait 1", "tap FichaHeroe(Clone) AbrirPopTomosExperiencia", "wait 1");
+        Assert.Contains("No te queda", Juego.Run("tap PopTomosExperiencia(Clone) AccionBoton0", "screen"));
+        Juego.Datos.AddItemsAlInventarioYCantidad(Juego.Datos.GetCopiaDePocion(602), 2);
+        Juego.Datos.AddItemsAlInventarioYCantidad(Juego.Datos.GetCopiaDePocion(604), 1);
+        Juego.Run("tap PopTomosExperiencia(Clone) AccionBoton0", "wait 2");
+        Assert.Equal(50, Juego.Datos.GetParametroDeHeroe("Helset").Experiencia);
+        Assert.Equal(1, Juego.Datos._datosDeUsuario.Inventario.GetPocionConReferencia(602)._cantidad);
+        Juego.Run("tap PopTomosExperiencia(Clone) AccionBoton2", "wait 2");
+        Assert.Equal(5, Juego.Datos.GetParametroDeHeroe("Helset")._nivelHeroe);
+        Assert.Equal(0, Juego.Datos._datosDeUsuario.Inventario.GetPocionConReferencia(604)._cantidad);
     }
 
     [Fact]
     public void UnaRunaSeFabricaConMonedasYFragmentosYSeTerminaConGemas()
     {
         Juego.Arrancar();
-        Run("tap Canvas CrearPanelFabricaRunas", "wait 1");
-        Assert.Contains("Canvas/PopupTextoGenerico(Clone)", Run("tap PanelCreacionRunas(Clone) CrearRuna", "screen"));
-        Datos.AddRunaDeInventarioYCantidad(Datos.GetCopiaDeRuna(1), 6);
-        Run("tap PanelCreacionRunas(Clone) SeleccionaTipoDeRunas Canvas/PanelCreacionRunas(Clone)/elementos/1",
+        Juego.Run("tap Canvas CrearPanelFabricaRunas", "wait 1");
+        Assert.Contains("Canvas/PopupTextoGenerico(Clone)", Juego.Run("tap PanelCreacionRunas(Clone) CrearRuna", "screen"));
+        Juego.Datos.AddRunaDeInventarioYCantidad(Juego.Datos.GetCopiaDeRuna(1), 6);
+        Juego.Run("tap PanelCreacionRunas(Clone) SeleccionaTipoDeRunas Canvas/PanelCreacionRunas(Clone)/elementos/1",
             "tap PanelCreacionRunas(Clone) AcctionDeBoton 25", "tap PanelCreacionRunas(Clone) CrearRuna", "wait 2");
-        Assert.Equal(2380, Datos.GetCoinsInventatio());
-        Assert.Equal(1, ((Item)Datos._datosDeUsuario.Inventario.GetRunaConReferencia(1))._cantidad());
-        string s = Run("tap slot0 AccionDeBoton", "wait 2", "screen");
-        Assert.Equal(149, Datos.GetGemasInventatio());
+        Assert.Equal(2380, Juego.Datos.GetCoinsInventatio());
+        Assert.Equal(1, ((Item)Juego.Datos._datosDeUsuario.Inventario.GetRunaConReferencia(1))._cantidad());
+        string s = Juego.Run("tap slot0 AccionDeBoton", "wait 2", "screen");
+        Assert.Equal(149, Juego.Datos.GetGemasInventatio());
         Assert.Contains("PanelPremio(Clone)/_textoInfo: Runa de Ataque de Fuego I", s);
-        Assert.Equal(1, ((Item)Datos._datosDeUsuario.Inventario.GetRunaConReferencia(25))._cantidad());
+        Assert.Equal(1, ((Item)Juego.Datos._datosDeUsuario.Inventario.GetRunaConReferencia(25))._cantidad());
     }
 
     [Fact]
     public void ElInventarioMuestraElItemPulsado()
     {
         Juego.Arrancar();
-        Datos.AddRunaDeInventarioYCantidad(Datos.GetCopiaDeRuna(21), 1);
-        string s = Run("tap Canvas CrearInventario", "wait 1", "tap PanelInventario(Clone) AccionDeBoton 21", "screen");
+        Juego.Datos.AddRunaDeInventarioYCantidad(Juego.Datos.GetCopiaDeRuna(21), 1);
+        string s = Juego.Run("tap Canvas CrearInventario", "wait 1", "tap PanelInventario(Clone) AccionDeBoton 21", "screen");
         Assert.Contains("Runa de Vida de Fuego I", s);
         Assert.Contains("+ 20", s);
     }
@@ -133,42 +115,33 @@ public class MenuHeroeTests
 
 public class MenuTiendaYMisionesTests
 {
-    static string Run(params string[] lineas)
-    {
-        string salida = "";
-        foreach (string l in lineas) salida += Juego.Run(l);
-        return salida;
-    }
-
-    static DatosController Datos { get { return DatosController._instanceRef; } }
-
     [Fact]
     public void UnaMisionCumplidaPagaGemasYSinCumplirAvisa()
     {
         Juego.Arrancar();
-        Datos._datosDeUsuario.AddMisionEnCurso(Datos._misionManager.GetMisionAlcanzarNivelHabilidad_N_ConAlgunHeroe());
-        Run("tap Canvas CrearPanelMisiones", "wait 1");
-        Assert.Contains("Completa antes la misión", Run("tap mision0 ReclamarPremio", "screen"));
-        Run("tap PanelMisiones(Clone) Cerrar", "tap DebugMisiones SubirNivelHabilidad", "tap DebugMisiones SubirNivelHabilidad",
+        Juego.Datos._datosDeUsuario.AddMisionEnCurso(Juego.Datos._misionManager.GetMisionAlcanzarNivelHabilidad_N_ConAlgunHeroe());
+        Juego.Run("tap Canvas CrearPanelMisiones", "wait 1");
+        Assert.Contains("Completa antes la misión", Juego.Run("tap mision0 ReclamarPremio", "screen"));
+        Juego.Run("tap PanelMisiones(Clone) Cerrar", "tap DebugMisiones SubirNivelHabilidad", "tap DebugMisiones SubirNivelHabilidad",
             "wait 1", "tap Canvas CrearPanelMisiones", "wait 1", "tap mision0 ReclamarPremio", "wait 1");
-        Assert.Equal(157, Datos.GetGemasInventatio());
-        Assert.Empty(Datos._datosDeUsuario._misionesEnCurso);
+        Assert.Equal(157, Juego.Datos.GetGemasInventatio());
+        Assert.Empty(Juego.Datos._datosDeUsuario._misionesEnCurso);
     }
 
     [Fact]
     public void LaTiendaVendeOroPorGemasYLosPaquetesDePagoFallanSinPago()
     {
         Juego.Arrancar();
-        Run("tap Canvas IrAShop", "wait 1");
+        Juego.Run("tap Canvas IrAShop", "wait 1");
         string celdas = "Canvas/Paginas/Contenido/Tienda/Celdas/";
-        Assert.Contains("No tienes gemas suficientes", Run("tap " + celdas + "Celda1x6(Clone)/boton5 OnPurchaseClicked", "tap PanelConfirmacionCompra(Clone) Comprar", "screen"));
-        Run("wait 1", "tap " + celdas + "Celda1x6(Clone)/boton0 OnPurchaseClicked", "tap PanelConfirmacionCompra(Clone) Comprar", "wait 1");
-        Assert.Equal(3500, Datos.GetCoinsInventatio());
-        Assert.Equal(130, Datos.GetGemasInventatio());
+        Assert.Contains("No tienes gemas suficientes", Juego.Run("tap " + celdas + "Celda1x6(Clone)/boton5 OnPurchaseClicked", "tap PanelConfirmacionCompra(Clone) Comprar", "screen"));
+        Juego.Run("wait 1", "tap " + celdas + "Celda1x6(Clone)/boton0 OnPurchaseClicked", "tap PanelConfirmacionCompra(Clone) Comprar", "wait 1");
+        Assert.Equal(3500, Juego.Datos.GetCoinsInventatio());
+        Assert.Equal(130, Juego.Datos.GetGemasInventatio());
 
-        Run("tap " + celdas + "Celda0x3(Clone)/boton0 OnPurchaseClicked", "wait 1");
-        Assert.Equal(3500, Datos.GetCoinsInventatio());
-        Assert.Equal(130, Datos.GetGemasInventatio());
+        Juego.Run("tap " + celdas + "Celda0x3(Clone)/boton0 OnPurchaseClicked", "wait 1");
+        Assert.Equal(3500, Juego.Datos.GetCoinsInventatio());
+        Assert.Equal(130, Juego.Datos.GetGemasInventatio());
     }
 
     [Fact]
@@ -176,31 +149,31 @@ public class MenuTiendaYMisionesTests
     {
         Juego.Arrancar();
         ScrollSnapRect paginas = Object.FindObjectOfType<ScrollSnapRect>();
-        Assert.Contains("_textPremiosTiempo: 0h 60m", Run("screen"));
-        Run("tap Canvas PulsarBotonRegaloEnMain", "wait 1");
+        Assert.Contains("_textPremiosTiempo: 0h 60m", Juego.Run("screen"));
+        Juego.Run("tap Canvas PulsarBotonRegaloEnMain", "wait 1");
         Assert.Equal(2, paginas._currentPage);
-        Datos._datosDeUsuario.SetTiempoGatchaGratis(-1);
-        Run("tap Canvas PulsarBotonRegaloEnMain", "wait 1");
+        Juego.Datos._datosDeUsuario.SetTiempoGatchaGratis(-1);
+        Juego.Run("tap Canvas PulsarBotonRegaloEnMain", "wait 1");
         Assert.Equal(4, paginas._currentPage);
-        Assert.Contains("PanelPremio(Clone)", Run("tap DebugTienda CrearPanelPremio", "wait 1", "screen"));
+        Assert.Contains("PanelPremio(Clone)", Juego.Run("tap DebugTienda CrearPanelPremio", "wait 1", "screen"));
     }
 
     [Fact]
     public void LasNotificacionesSiguenALasMisiones()
     {
         Juego.Arrancar();
-        Assert.DoesNotContain("notificacionMisiones", Run("wait 1", "screen"));
-        Run("tap DebugMisiones AddMision", "wait 2");
-        Assert.Contains("notificacionMisiones", Run("screen"));
+        Assert.DoesNotContain("notificacionMisiones", Juego.Run("wait 1", "screen"));
+        Juego.Run("tap DebugMisiones AddMision", "wait 2");
+        Assert.Contains("notificacionMisiones", Juego.Run("screen"));
     }
 
     [Fact]
     public void LasAnaliticasRecogenLosEventosYLosSuben()
     {
         Juego.Arrancar();
-        Run("tap Canvas IrAShop");
+        Juego.Run("tap Canvas IrAShop");
         Assert.Contains(DDNA.Instance.StandInQueue, e => e.Contains("screenChange"));
-        Run("tap Canvas IrANivelSiguiente");
+        Juego.Run("tap Canvas IrANivelSiguiente");
         Assert.Empty(DDNA.Instance.StandInQueue);
     }
 
@@ -209,7 +182,7 @@ public class MenuTiendaYMisionesTests
     {
         Juego.Arrancar();
         Assert.True(SoundController._instanceRef.GetSourceMusicaBackground().isPlaying);
-        Run("tap DebugQA IniciarItems", "wait 1");
+        Juego.Run("tap DebugQA IniciarItems", "wait 1");
         Assert.Equal(999, DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(600)._cantidad);
     }
 }

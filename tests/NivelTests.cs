@@ -6,13 +6,6 @@ using Xunit;
 // The level jobs (L1..L9): the player picks level 1 in the menu, plays it and comes back.
 public class NivelTests
 {
-    internal static string Run(params string[] lineas)
-    {
-        string salida = "";
-        foreach (string l in lineas) salida += Juego.Run(l);
-        return salida;
-    }
-
     /// From the start to level 1, with the profile's control type, until the hero can move.
     internal static void JugarNivel1(int tipoDeControl = 2, Action<DatosController> perfil = null)
     {
@@ -21,7 +14,7 @@ public class NivelTests
         if (perfil != null) perfil(DatosController._instanceRef);
         DatosController._instanceRef.SaveDatosDeUsuario();
         Juego.Arrancar(carpeta: carpeta);
-        Run("tap Canvas IrACampain", "tap 1 CrearPanelNiveles", "tap Canvas/1/content/1 IrANivel", "tap PanelPrenivelInfo(Clone) Play", "wait 3");
+        Juego.Run("tap Canvas IrACampain", "tap 1 CrearPanelNiveles", "tap Canvas/1/content/1 IrANivel", "tap PanelPrenivelInfo(Clone) Play", "wait 3");
     }
 
     internal static Vector3 Heroe { get { return PlayerController._instance.transform.position; } }
@@ -29,14 +22,14 @@ public class NivelTests
 
     internal static void Espadazo()
     {
-        Run("tap Ataque AtaqueBasicoDelHeroe", "event Player ColliderEspadaActiva", "wait 0.1", "event Player ColliderEspadaDesactiva", "wait 1");
+        Juego.Run("tap Ataque AtaqueBasicoDelHeroe", "event Player ColliderEspadaActiva", "wait 0.1", "event Player ColliderEspadaDesactiva", "wait 1");
     }
 
     [Fact]
     public void ElNivelEmpiezaConElHeroeElHUDYLosDatosDelNivel()
     {
         JugarNivel1();
-        string s = Run("screen");
+        string s = Juego.Run("screen");
         Assert.Equal("1", SceneManagerCustom.GetNombreEscenaActualSTATIC());
         Assert.Contains("Canvas/TextoVida: 320", s);
         Assert.Contains("Canvas/TextoCoins: 0", s);
@@ -51,11 +44,11 @@ public class NivelTests
     public void ElHeroeSeMueveConElJoystickDeCadaTipoDeControl(int tipo)
     {
         JugarNivel1(tipo);
-        Run("drag joystick 0 100", "wait 2");
+        Juego.Run("drag joystick 0 100", "wait 2");
         Assert.True(Heroe.z > 6, "z = " + Heroe.z);
-        Run("release joystick", "wait 1");
+        Juego.Run("release joystick", "wait 1");
         float z = Heroe.z;
-        Run("wait 1");
+        Juego.Run("wait 1");
         Assert.Equal(z, Heroe.z, 1);
     }
 
@@ -63,20 +56,19 @@ public class NivelTests
     public void ElAtaqueYLaMagiaDanANLosEnemigosYGastanMana()
     {
         JugarNivel1();
-        Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
+        Juego.Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
         Enemigo[] enemigos = Enemigos;
         float[] vidas = enemigos.Select(e => e._currVida).ToArray();
         Espadazo();
         Assert.All(enemigos.Select((e, i) => e._currVida < vidas[i]), Assert.True);
         float mana = UserManager._instance.ManaActual;
-        Run("tap Frente_boton_0 EjecutarMagia", "event Player EjecutarParticulaSlot0", "wait 0.5");
+        Juego.Run("tap Frente_boton_0 EjecutarMagia", "event Player EjecutarParticulaSlot0", "wait 0.5");
         Assert.Equal(mana - UserManager._instance.CosteManaMagia0, UserManager._instance.ManaActual);
     }
 }
 
 public class NivelPartidaTests
 {
-    static string Run(params string[] l) { return NivelTests.Run(l); }
     static GameController Juego_ { get { return GameController._instanceRef; } }
 
     [Fact]
@@ -84,10 +76,10 @@ public class NivelPartidaTests
     {
         NivelTests.JugarNivel1();
         Assert.All(NivelTests.Enemigos, e => Assert.Equal(Enemigo.ENEMY_STATE.PATROL, e.CurrentState));
-        Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
+        Juego.Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
         Assert.All(NivelTests.Enemigos, e => Assert.NotEqual(Enemigo.ENEMY_STATE.PATROL, e.CurrentState));
         for (int i = 0; i < 6; i++) NivelTests.Espadazo();
-        Run("wait 5");
+        Juego.Run("wait 5");
         Assert.Empty(NivelTests.Enemigos);
         Assert.Equal(14, Juego_.ExperienciaDeNivel);
     }
@@ -98,9 +90,9 @@ public class NivelPartidaTests
         NivelTests.JugarNivel1();
         Enemigo e = NivelTests.Enemigos[0];
         e.Paralizar(1f);
-        Run("wait 0.5");
+        Juego.Run("wait 0.5");
         Assert.Equal(Enemigo.ENEMY_STATE.STUNED, e.CurrentState);
-        Run("wait 1");
+        Juego.Run("wait 1");
         Assert.NotEqual(Enemigo.ENEMY_STATE.STUNED, e.CurrentState);
     }
 
@@ -108,10 +100,10 @@ public class NivelPartidaTests
     public void MonedasLlavePuertaYCheckpointSiguenAlHUD()
     {
         NivelTests.JugarNivel1();
-        Run("drag joystick 0 60", "wait 1.4");
+        Juego.Run("drag joystick 0 60", "wait 1.4");
         Assert.Equal(1, Juego_.LlaveChica);
-        Run("wait 2", "release joystick", "wait 1");
-        string s = Run("screen");
+        Juego.Run("wait 2", "release joystick", "wait 1");
+        string s = Juego.Run("screen");
         Assert.Contains("Canvas/TextoCoins: 26", s);
         Assert.Contains("Canvas/TextoLlaveChica: x0", s);
         Assert.True(UnityEngine.Object.FindObjectOfType<PuertaChica>()._puertaAbierta);
@@ -125,7 +117,7 @@ public class NivelPartidaTests
         PuertaGrande puerta = UnityEngine.Object.FindObjectOfType<PuertaGrande>();
         Juego_.LlaveChica = 1;
         PlayerController._instance.transform.position = puerta.transform.position - new UnityEngine.Vector3(0, 0, 3);
-        Run("drag joystick 0 60", "wait 2", "release joystick");
+        Juego.Run("drag joystick 0 60", "wait 2", "release joystick");
         Assert.False(puerta._puertaAbierta);
         Assert.Equal(1, Juego_.LlaveChica);
         Assert.True(NivelTests.Heroe.z < puerta.transform.position.z);
@@ -144,7 +136,7 @@ public class NivelPartidaTests
             float vida = heroe.VidaActual;
             var p = UnityEngine.Object.Instantiate(Prefabs.Get("Nivel/ProyectilElemental"), NivelTests.Heroe, UnityEngine.Quaternion.identity);
             p.GetComponent<ProyectilElemental>().Init(elementos[i], 40);
-            Run("wait 0.2");
+            Juego.Run("wait 0.2");
             danos[i] = vida - heroe.VidaActual;
         }
         Assert.True(danos[0] > 0);
@@ -155,17 +147,17 @@ public class NivelPartidaTests
     public void LaPocionCuraYSinPocionesOConVidaLlenaNoSeGasta()
     {
         NivelTests.JugarNivel1();
-        Run("tap BotonPocionVida TomarPocion");
+        Juego.Run("tap BotonPocionVida TomarPocion");
         Assert.Equal(0, DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(600)._cantidad);
         DatosController._instanceRef.AddItemsAlInventarioYCantidad(DatosController._instanceRef.GetCopiaDePocion(600), 2);
-        Run("tap BotonPocionVida TomarPocion");
+        Juego.Run("tap BotonPocionVida TomarPocion");
         Assert.Equal(2, DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(600)._cantidad);
-        Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2", "event minion_orco_guerrero DamageToPlayer", "wait 0.5");
+        Juego.Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2", "event minion_orco_guerrero DamageToPlayer", "wait 0.5");
         float vida = UserManager._instance.VidaActual;
         Assert.True(vida < UserManager._instance.VidaMaxima);
         Pocion pociones = DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(600);
         int antes = pociones._cantidad; // la caja de items del camino puede haber dado otra
-        Run("tap BotonPocionVida TomarPocion");
+        Juego.Run("tap BotonPocionVida TomarPocion");
         Assert.True(UserManager._instance.VidaActual > vida);
         Assert.Equal(antes - 1, pociones._cantidad);
     }
@@ -174,26 +166,25 @@ public class NivelPartidaTests
     public void LaPausaParaElTiempoYVuelveAlMenu()
     {
         NivelTests.JugarNivel1();
-        Run("tap Canvas MostrarPanelPausa");
+        Juego.Run("tap Canvas MostrarPanelPausa");
         Assert.Equal(0f, UnityEngine.Time.timeScale);
-        Run("tap PanelPausa(Clone) Cerrar");
+        Juego.Run("tap PanelPausa(Clone) Cerrar");
         Assert.Equal(1f, UnityEngine.Time.timeScale);
-        Run("tap Canvas MostrarPanelPausa", "tap PanelPausa(Clone) IrAMenuPrincipal", "wait 1");
+        Juego.Run("tap Canvas MostrarPanelPausa", "tap PanelPausa(Clone) IrAMenuPrincipal", "wait 1");
         Assert.Equal("MenuPrincipal", SceneManagerCustom.GetNombreEscenaActualSTATIC());
     }
 }
 
 public class NivelFinalTests
 {
-    static string Run(params string[] l) { return NivelTests.Run(l); }
 
     /// The hero walks into the laser of the checkpoint's turret until he dies.
     static void Morir()
     {
         NivelTests.JugarNivel1();
-        Run("drag joystick 0 60", "wait 2.4", "drag joystick 60 0", "wait 3", "release joystick", "wait 12");
+        Juego.Run("drag joystick 0 60", "wait 2.4", "drag joystick 60 0", "wait 3", "release joystick", "wait 12");
         Assert.Equal(GameController.ESTADO_DE_JUEGO.GAMEOVER, GameController._instanceRef._estadoDeJuego);
-        Run("wait 4");
+        Juego.Run("wait 4");
     }
 
     [Fact]
@@ -201,7 +192,7 @@ public class NivelFinalTests
     {
         Morir();
         Assert.NotNull(GameObject.Find("PanelCkeckPoint(Clone)"));
-        Run("tap PanelCkeckPoint(Clone) ContinuarPagandoCoins", "wait 1");
+        Juego.Run("tap PanelCkeckPoint(Clone) ContinuarPagandoCoins", "wait 1");
         Assert.Equal(149, DatosController._instanceRef.GetGemasInventatio());
         Assert.Equal(GameController.ESTADO_DE_JUEGO.PLAYNIVEL, GameController._instanceRef._estadoDeJuego);
         Assert.Equal(UserManager._instance.VidaMaxima, UserManager._instance.VidaActual);
@@ -212,7 +203,7 @@ public class NivelFinalTests
     public void TrasMorirSeContinuaViendoUnVideo()
     {
         Morir();
-        Run("tap PanelCkeckPoint(Clone) VerVideo", "wait 3");
+        Juego.Run("tap PanelCkeckPoint(Clone) VerVideo", "wait 3");
         Assert.Equal(150, DatosController._instanceRef.GetGemasInventatio());
         Assert.Equal(GameController.ESTADO_DE_JUEGO.PLAYNIVEL, GameController._instanceRef._estadoDeJuego);
         Assert.Equal(UserManager._instance.VidaMaxima, UserManager._instance.VidaActual);
@@ -222,9 +213,9 @@ public class NivelFinalTests
     public void TrasMorirComprarGemasFallaSinPagoYSePuedeVolverAlMenu()
     {
         Morir();
-        Run("tap PanelCkeckPoint(Clone) AccionBotonComprarGemas", "wait 1", "tap PanelTiendaGameplay(Clone) Comprar", "wait 1");
+        Juego.Run("tap PanelCkeckPoint(Clone) AccionBotonComprarGemas", "wait 1", "tap PanelTiendaGameplay(Clone) Comprar", "wait 1");
         Assert.Equal(150, DatosController._instanceRef.GetGemasInventatio());
-        Run("tap PanelTiendaGameplay(Clone) Cerrar", "tap PanelCkeckPoint(Clone) IrAMain", "wait 1");
+        Juego.Run("tap PanelTiendaGameplay(Clone) Cerrar", "tap PanelCkeckPoint(Clone) IrAMain", "wait 1");
         Assert.Equal("MenuPrincipal", SceneManagerCustom.GetNombreEscenaActualSTATIC());
     }
 
@@ -232,13 +223,13 @@ public class NivelFinalTests
     public void AlLlegarAlFinalSeCompletaElNivelSeGuardaYSeDesbloqueaElSiguiente()
     {
         NivelTests.JugarNivel1();
-        Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
+        Juego.Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
         for (int i = 0; i < 6; i++) NivelTests.Espadazo();
-        Run("drag joystick 0 60", "wait 7.2", "release joystick", "wait 3");
+        Juego.Run("drag joystick 0 60", "wait 7.2", "release joystick", "wait 3");
         Assert.Equal(GameController.ESTADO_DE_JUEGO.FINALNIVEL, GameController._instanceRef._estadoDeJuego);
-        Assert.Contains("PanelFinalNivel(Clone)/_textExperienciaNivel: Exp:14", Run("screen"));
-        Run("tap PanelFinalNivel(Clone) CambiarEscena", "wait 1");
-        string s = Run("screen");
+        Assert.Contains("PanelFinalNivel(Clone)/_textExperienciaNivel: Exp:14", Juego.Run("screen"));
+        Juego.Run("tap PanelFinalNivel(Clone) CambiarEscena", "wait 1");
+        string s = Juego.Run("screen");
         Assert.Contains("Canvas/_textoCoins: 2526", s);
         Juego.Arrancar(carpeta: Application.persistentDataPath);
         Assert.True(DatosController._instanceRef.ComprobarNivelDesbloqueado("2"));
@@ -249,12 +240,12 @@ public class NivelFinalTests
     public void ElVideoDelFinalDuplicaElPremio()
     {
         NivelTests.JugarNivel1();
-        Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
+        Juego.Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
         for (int i = 0; i < 6; i++) NivelTests.Espadazo();
-        Run("drag joystick 0 60", "wait 7.2", "release joystick", "wait 3");
-        Run("tap PanelFinalNivel(Clone) VerVideo", "wait 3");
-        Assert.Contains("x2", Run("screen").Split('\n').Where(l => l.StartsWith("Canvas/PanelDuplicadorDePremios(Clone)")).Aggregate("", (a, b) => a + b));
-        Run("tap PanelDuplicadorDePremios(Clone) CambiarEscena", "wait 1");
+        Juego.Run("drag joystick 0 60", "wait 7.2", "release joystick", "wait 3");
+        Juego.Run("tap PanelFinalNivel(Clone) VerVideo", "wait 3");
+        Assert.Contains("x2", Juego.Run("screen").Split('\n').Where(l => l.StartsWith("Canvas/PanelDuplicadorDePremios(Clone)")).Aggregate("", (a, b) => a + b));
+        Juego.Run("tap PanelDuplicadorDePremios(Clone) CambiarEscena", "wait 1");
         Assert.Equal("MenuPrincipal", SceneManagerCustom.GetNombreEscenaActualSTATIC());
     }
 }

@@ -6,25 +6,16 @@ using Xunit;
 // The menu tutorials (T2): each runs its steps while its profile flag is unset, and sets it at the end.
 public class TutorialMenuTests
 {
-    static string Run(params string[] lineas)
-    {
-        string salida = "";
-        foreach (string l in lineas) salida += Juego.Run(l);
-        return salida;
-    }
-
-    static DatosController Datos { get { return DatosController._instanceRef; } }
-
     /// A profile saved as the player leaves it after the given levels, then the game started again.
     static string ArrancarTrasNiveles(int niveles, int tipoDeControl, Action<DatosDeUsuario> flags)
     {
         string carpeta = Juego.Arrancar();
-        for (int n = 1; n <= niveles; n++) Datos.DesbloquearSiguienteNivel(n.ToString());
-        DatosDeUsuario d = Datos._datosDeUsuario;
+        for (int n = 1; n <= niveles; n++) Juego.Datos.DesbloquearSiguienteNivel(n.ToString());
+        DatosDeUsuario d = Juego.Datos._datosDeUsuario;
         d._tipoDeControl = tipoDeControl;
         d._tutorialNivel1 = true;
         flags(d);
-        Datos.SaveDatosDeUsuario();
+        Juego.Datos.SaveDatosDeUsuario();
         Juego.Arrancar(carpeta: carpeta);
         return carpeta;
     }
@@ -38,71 +29,71 @@ public class TutorialMenuTests
     public void UnPerfilNuevoNoVeTutorialesDeMenu()
     {
         Juego.Arrancar();
-        Assert.DoesNotContain("bocadillo", Run("wait 2", "screen"));
+        Assert.DoesNotContain("bocadillo", Juego.Run("wait 2", "screen"));
     }
 
     [Fact]
     public void TutorialAddRunasEquipaLaRunaYNoVuelve()
     {
         string carpeta = ArrancarTrasNiveles(1, 1, d => { d._tutorialAddRunasCompletado = false; d._tutorialNivel3 = false; d._tutorialMision = false; });
-        Run("tap DebugMisiones ConstruirRuna", "wait 1.5", "click bocadillo", "click BotonHeroes", "wait 1", "click Helset", "wait 1",
+        Juego.Run("tap DebugMisiones ConstruirRuna", "wait 1.5", "click bocadillo", "click BotonHeroes", "wait 1", "click Helset", "wait 1",
             "click Canvas/FichaHeroe(Clone)/runas/runaCont0/borde", "wait 1", "click 21", "click botonEquipar", "wait 1",
             "click bocadillo", "click cerrar", "click BotonMain", "wait 1", "click botonPlay");
         Assert.True(Paso("Empieza_carga_3"));
-        Assert.Equal(21, Datos.GetParametroDeHeroe("Helset").GetRunaSlot(0)._referencia);
+        Assert.Equal(21, Juego.Datos.GetParametroDeHeroe("Helset").GetRunaSlot(0)._referencia);
         Juego.Arrancar(carpeta: carpeta);
-        Assert.True(Datos._datosDeUsuario._tutorialAddRunasCompletado);
-        Assert.DoesNotContain("bocadillo", Run("wait 2", "screen"));
+        Assert.True(Juego.Datos._datosDeUsuario._tutorialAddRunasCompletado);
+        Assert.DoesNotContain("bocadillo", Juego.Run("wait 2", "screen"));
     }
 
     [Fact]
     public void TutorialCraftingFabricaYEquipaUnaRuna()
     {
         string carpeta = ArrancarTrasNiveles(2, 1, d => { d._tutorialCrafting = false; d._tutorialNivel3 = false; d._tutorialMision = false; });
-        Run("wait 1", "click bocadillo", "click botonCrafting", "wait 1", "click 25", "click BotonCrear", "wait 1.5",
+        Juego.Run("wait 1", "click bocadillo", "click botonCrafting", "wait 1", "click 25", "click BotonCrear", "wait 1.5",
             "click bocadillo", "wait 0.5", "click BotonOkPanelPremio", "click slot0", "wait 1", "click BotonOkPanelPremio",
             "click cerrar", "click BotonHeroes", "wait 1", "click Helset", "wait 1",
             "click Canvas/FichaHeroe(Clone)/runas/runaCont1/borde", "wait 1", "click 25", "click botonEquipar", "wait 1",
             "click bocadillo", "click cerrar", "click BotonMain", "wait 1", "click botonPlay");
         Assert.True(Paso("Empieza_carga_5"));
-        Assert.Equal(25, Datos.GetParametroDeHeroe("Helset").GetRunaSlot(1)._referencia);
+        Assert.Equal(25, Juego.Datos.GetParametroDeHeroe("Helset").GetRunaSlot(1)._referencia);
         Juego.Arrancar(carpeta: carpeta);
-        Assert.True(Datos._datosDeUsuario._tutorialCrafting);
+        Assert.True(Juego.Datos._datosDeUsuario._tutorialCrafting);
     }
 
     [Fact]
     public void TutorialMisionLlevaAReclamarUnaMision()
     {
         ArrancarTrasNiveles(3, 1, d => { d._tutorialMision = false; d._tutorialGatchaDesbloquearHeroeTomoExp = true; });
-        Run("tap DebugMisiones SubirNivelDeHeroe", "tap DebugMisiones SubirNivelDeHeroe", "wait 1.5", "click botonMisiones", "wait 1",
+        Juego.Run("tap DebugMisiones SubirNivelDeHeroe", "tap DebugMisiones SubirNivelDeHeroe", "wait 1.5", "click botonMisiones", "wait 1",
             "click bocadillo", "click cerrar", "click BotonHeroes", "wait 1", "click Helset", "click magia0Subir",
             "click magia0Subir", "click cerrar", "click BotonMain", "wait 1", "click botonMisiones", "wait 1",
             "click boMiRec1", "click cerrar", "click botonPlay");
-        Assert.Equal(157, Datos.GetGemasInventatio());
-        Assert.True(Datos._datosDeUsuario._tutorialMision);
+        Assert.Equal(157, Juego.Datos.GetGemasInventatio());
+        Assert.True(Juego.Datos._datosDeUsuario._tutorialMision);
     }
 
     [Fact]
     public void TutorialGatHerExpDesbloqueaAEteriaYLeDaExperiencia()
     {
         string carpeta = ArrancarTrasNiveles(3, 2, d => { d._tutorialNivel2 = true; });
-        Datos.AddItemsAlInventarioYCantidad(Datos.GettokenDatosGenerales(Constantes.TIPO_HEROE.Eteria), 15);
-        Datos.AddItemsAlInventarioYCantidad(Datos.GetCopiaDePocion(602), 1);
-        Run("wait 1.5", "click botonRegalo", "wait 1", "click gatcha0", "tap DebugTienda CrearPanelPremio", "wait 1",
+        Juego.Datos.AddItemsAlInventarioYCantidad(Juego.Datos.GettokenDatosGenerales(Constantes.TIPO_HEROE.Eteria), 15);
+        Juego.Datos.AddItemsAlInventarioYCantidad(Juego.Datos.GetCopiaDePocion(602), 1);
+        Juego.Run("wait 1.5", "click botonRegalo", "wait 1", "click gatcha0", "tap DebugTienda CrearPanelPremio", "wait 1",
             "click BotonOkPanelPremio", "click BotonOkPanelPremio", "wait 1", "click bocadillo", "click BotonHeroes", "wait 1",
             "click Eteria", "wait 20", "click bocadillo", "click Eteria", "wait 1", "click ButtonAbrirPanelTomosExp", "wait 1",
             "click Button0", "wait 2.5", "click bocadillo", "click cerrarPanelTomosExp", "click cerrar");
-        Assert.True(Datos.HeroeDesbloqueado("Eteria"));
-        Assert.Equal(50, Datos.GetParametroDeHeroe("Eteria").Experiencia);
+        Assert.True(Juego.Datos.HeroeDesbloqueado("Eteria"));
+        Assert.Equal(50, Juego.Datos.GetParametroDeHeroe("Eteria").Experiencia);
         Juego.Arrancar(carpeta: carpeta);
-        Assert.True(Datos._datosDeUsuario._tutorialGatchaDesbloquearHeroeTomoExp);
+        Assert.True(Juego.Datos._datosDeUsuario._tutorialGatchaDesbloquearHeroeTomoExp);
     }
 
     [Fact]
     public void TutorialFTUEManagerApuntaLaVueltaAlMenu()
     {
         ArrancarTrasNiveles(1, 2, d => { });
-        Run("wait 1");
+        Juego.Run("wait 1");
         Assert.True(Paso("Termina_carga_2"));
     }
 }
