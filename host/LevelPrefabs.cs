@@ -57,7 +57,7 @@ public static class LevelPrefabs
         Add("llave_grande", g => { LevelScene.Caja(g, new Vector3(2, 4, 2)); g.AddComponent<llave>(); });
         Add("JarronRoto", g => Rellenar(g.AddComponent<ObjetoDestruido>()));
         Add("ImagenItemPremio", g => g.AddComponent<ImagenItemPremio>());
-        Add("CofreMision", g =>
+        Add("AICofre", g =>
         {
             g.AddComponent<NavMeshAgent>();
             var c = g.AddComponent<AICofre>();
@@ -91,7 +91,7 @@ public static class LevelPrefabs
             p._estrellas = Enumerable.Range(0, 3).Select(i => Img("estrella" + i, g.transform).gameObject).ToArray();
             p._imagenItemPrefab = ItemPremio(g.transform);
             p._panelCargaVideoPrefab = Get("PanelCargaDeVideo");
-            Go("botonOKPanelFinalNivel", g.transform, typeof(Image), typeof(Button));
+            Boton(Go("botonOKPanelFinalNivel", g.transform, typeof(Image)), p, "CambiarEscena");
         });
         AddUi("Nivel/PanelDuplicadorDePremios", g => g.AddComponent<PanelDuplicadorDePremios>()._imagenItemPrefab = ItemPremio(g.transform));
 
@@ -106,10 +106,12 @@ public static class LevelPrefabs
         AddUi("Nivel/ControlTipo2", g =>
         {
             Controles(g, true);
-            var j = Go("joystick", g.transform).AddComponent<JoystickControllerTipo2>();
+            var j = Go("joystick", Go("initTouch", g.transform).transform).AddComponent<JoystickControllerTipo2>();
             j._JoistickBack = Img("fondoJoystick", j.transform);
             j._JoistickBack.rectTransform.sizeDelta = new Vector2(400, 400);
-            Go("Ataque", g.transform, typeof(Image), typeof(Button)).AddComponent<AtaqueBasico>();
+            // The attack button sits two levels down its frame (the level-1 tutorial looks for it there).
+            var ataque = Go("Ataque", g.transform).AddComponent<AtaqueBasico>();
+            Boton(Go("BotonAtaque", Go("mascaraAtaque", ataque.transform).transform, typeof(Image)), ataque, "AtaqueBasicoDelHeroe");
         });
 
         // The heroes, one prefab for each ascension: it carries both movers, and PlayerController uses
@@ -167,8 +169,10 @@ public static class LevelPrefabs
         for (int s = 0; s < 2; s++)
         {
             Image marco = Img("Marco_" + s, g.transform);
-            GameObject frente = Go("Frente_boton_" + s, marco.transform, typeof(Image), typeof(Button));
-            frente.AddComponent<BotonMagia>()._slot = (BotonMagia.SLOT)s;
+            GameObject frente = Go("Frente_boton_" + s, Go("relleno" + s, Go("mascaraSlot" + s, marco.transform).transform).transform, typeof(Image));
+            var magia = frente.AddComponent<BotonMagia>();
+            magia._slot = (BotonMagia.SLOT)s;
+            Boton(frente, magia, "EjecutarMagia");
             Image[] imagenes = { marco, frente.GetComponent<Image>() };
             if (s == 0) { ic._marcoSlot0 = marco; ic._imagenesSlot0 = imagenes; ic._botonMagia0GO = marco.gameObject; }
             else { ic._marcoSlot1 = marco; ic._imagenesSlot1 = imagenes; ic._botonMagia1GO = marco.gameObject; }

@@ -32,16 +32,16 @@ public class AnaliticsPack
         //Nivel 1 (TutorialNivel1)
         "Termina_Carga_1", "Aparece_popUp_1", "Pulsa_popUp_1", "Aparece_popUp_2", "Pulsa_popUp_2",
         "Mata_bicho_1", "Coge_cofre_1", "Pulsa_espada_para_bicho_2", "Coge_cofre_2",
-        "Coge_llave_1", "Mete_llave_1", "Llega_a_boton_1", "Coge_llave_2", "Mete_llave_2",
+        "Coge_llave_1", "Mete_llave_1", "Coge_llave_2", "Mete_llave_2", "Llega_a_boton_1",
         "Aparece_menu_estrellas_1", "Pulsa_ok_1", "Empieza_Carga_2",
         //Menu: equipar runas (TutorialAddRunas)
         "Termina_Carga_2", "Aparece_popUp_3", "Pulsa_popUp_3", "Pulsa_en_casco_1", "Pulsa_muñeco_1",
         "Aparece_menu_1", "Pulsa_en_mas_1", "Pulsa_runa_roja_1", "Pulsa_equipar_1", "Aparece_popUp_4",
         "Pulsa_popUp_4", "Pulsa_en_cerrar_1", "Pulsa_puerta_1", "Pulsa_play_1", "Empieza_carga_3",
         //Nivel 2 (TutorialNivel2)
-        "Termina_carga_3", "Pulsa_boton_azul_suelo", "Coge_corazon_1", "Coge_corazon_2", "Coge_llave_3",
-        "Mete_llave_3", "Mete_llave_4", "Coge_llave_4", "Aparece_popUp_5", "Pulsa_popUp_5",
-        "Pulsa_boton_correr", "Aparece_menu_estrellas_2", "Pulsa_mapa", "Pulsa_ok_2", "Empieza_carga_4",
+        "Termina_carga_3", "Coge_llave_3", "Coge_corazon_1", "Mete_llave_3", "Coge_llave_4",
+        "Coge_corazon_2", "Aparece_popUp_5", "Pulsa_popUp_5", "Pulsa_boton_correr", "Pulsa_mapa",
+        "Mete_llave_4", "Pulsa_boton_azul_suelo", "Aparece_menu_estrellas_2", "Pulsa_ok_2", "Empieza_carga_4",
         //Menu: artesania de runas (TutorialCrafting)
         "Termina_carga_4", "Aparece_popUp_6", "Pulsa_popUp_6", "Pulsa_artesania", "Pulsa_runa_roja_2",
         "Pulsa_crea_1", "Aparece_popUp_7", "Pulsa_popUp_7", "Aparece_puñado_de_gemas", "Pulsa_ok_3",
@@ -49,8 +49,8 @@ public class AnaliticsPack
         "Pulsa_en_muñeco_2", "Pulsa_en_mas_2", "Pulsa_en_runas_1", "Pulsa_equipar_2", "Aparece_popUp_8",
         "Pulsa_popUp_8", "Pulsa_cerrar_3", "Pulsa_puerta_2", "Pulsa_play_2", "Empieza_carga_5",
         //Nivel 3 (TutorialNivel3)
-        "Termina_carga_5", "Coge_corazon_3", "Coge_llave_5", "Mete_llave_5", "Aparece_popUp_9",
-        "Pulsa_popUp_9", "Alcanza_cofre_movil", "Aparece_popUp_10", "Pulsa_popUp_10", "Empieza_carga_6",
+        "Termina_carga_5", "Aparece_popUp_9", "Pulsa_popUp_9", "Coge_llave_5", "Coge_corazon_3",
+        "Alcanza_cofre_movil", "Aparece_popUp_10", "Pulsa_popUp_10", "Mete_llave_5", "Empieza_carga_6",
         //Menu: misiones (TutorialMision)
         "Termina_carga_6", "Aparece_popUp_11", "Pulsa_misiones_1", "Aparece_popUp_12", "Pulsa_popUp_12",
         "Pulsa_en_cerrar_4", "Pulsa_en_casco_3", "Pulsa_en_muñeco_3", "Pulsa_subir_1", "Pulsa_subir_2",
@@ -63,17 +63,17 @@ public class AnaliticsPack
         "Inicio_ftue",
         //Nivel 1 (TutorialNivel1TipoControl2)
         "Termina_carga_1", "Aparece_popUp_1", "Pulsa_popUp_1", "Aparece_popUp_2", "Pulsa_popUp_2",
-        "Aparece_popUp_3", "Pulsa_popUp_3", "Pulsa_dedo_1", "Pulsa_dedo_2", "Aparece_popUp_4",
-        "Pulsa_popUp_4", "Mata_bicho_1", "Aparece_popUp_5", "Pulsa_popUp_5", "Pulsa_dedo_3",
-        "Coge_cofre_1", "Coge_cofre_2", "Coge_llave_1", "Mete_llave_1", "Llega_a_boton_1",
-        "Coge_llave_2", "Mete_llave_2", "Aparece_menu_estrellas_1", "Empieza_carga_2",
+        "Pulsa_dedo_1", "Aparece_popUp_3", "Pulsa_popUp_3", "Pulsa_dedo_2", "Aparece_popUp_4",
+        "Pulsa_popUp_4", "Mata_bicho_1", "Coge_cofre_1", "Aparece_popUp_5", "Pulsa_popUp_5",
+        "Pulsa_dedo_3", "Coge_cofre_2", "Coge_llave_1", "Mete_llave_1", "Coge_llave_2",
+        "Mete_llave_2", "Llega_a_boton_1", "Aparece_menu_estrellas_1", "Empieza_carga_2",
         //Menu y nivel 2 (TutorialFTUEManager, PanelPrenivelInfo, TutorialFTUEN2)
         "Termina_carga_2", "Pulsa_play_1", "Empieza_carga_3",
-        "Termina_carga_3", "Coge_llave_3", "Coge_llave_4", "Mete_llave_3", "Mete_llave_4",
+        "Termina_carga_3", "Coge_llave_3", "Mete_llave_3", "Coge_llave_4", "Mete_llave_4",
         "Llega_a_boton_2", "Aparece_menu_estrellas_2", "Empieza_carga_4",
         //Menu y nivel 3 (TutorialFTUEN3)
         "Termina_carga_4", "Pulsa_play_2", "Empieza_carga_5",
-        "Termina_carga_5", "Coge_llave_5", "Coge_llave_6", "Mete_llave_5", "Mete_llave_6",
+        "Termina_carga_5", "Coge_llave_5", "Mete_llave_5", "Coge_llave_6", "Mete_llave_6",
         "Llega_a_boton_3", "Aparece_menu_estrellas_3", "Empieza_carga_6",
         //Menu: invocacion, heroe nuevo y tomos (TutorialGatHerExp)
         "Termina_carga_6", "Pulsa_en_premio", "Pulsa_en_invocación_de_oro", "Aparece_fragmento_eteria",
@@ -83,7 +83,7 @@ public class AnaliticsPack
         "Aparece_popUp_8", "Pulsa_popUp_8", "Cierra_ventana_tomo", "Cierra_info_del_heroe",
         "Pulsa_play_3", "Empieza_carga_7",
         //Nivel 4 (TutorialFTUEN4)
-        "Termina_carga_7", "Coge_llave_7", "Coge_llave_8", "Mete_llave_7", "Mete_llave_8",
+        "Termina_carga_7", "Coge_llave_7", "Mete_llave_7", "Coge_llave_8", "Mete_llave_8",
         "Llega_a_boton_4", "Llega_a_boton_5", "Llega_a_boton_6", "Aparece_menu_estrellas_4",
         "Empieza_carga_8", "Fin_ftue"
     };

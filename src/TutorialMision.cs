@@ -41,7 +41,10 @@ public class TutorialMision : MonoBehaviour
         }
     }
 
+    bool _iniciado;
+
     void Init() {
+        _iniciado = true;
         DatosController._instanceRef._datosDeUsuario.PasoFTUE("Termina_carga_6");
     }
 
@@ -288,7 +291,7 @@ public class TutorialMision : MonoBehaviour
 
     private void OnDestroy()
     {
-        if (DatosController._instanceRef._datosDeUsuario._tutorialNivel3)
+        if (_iniciado && DatosController._instanceRef._datosDeUsuario._tutorialNivel3)
         {
             DatosController._instanceRef._datosDeUsuario.PasoFTUE("End_ftue");
         }

@@ -157,7 +157,7 @@ public class TutorialNivel1 : MonoBehaviour {
         AnaliticsController._analiticsPack.commonTutorialActive = true;
         DatosController._instanceRef._datosDeUsuario.PasoFTUE("Pulsa_ok_1");
         AnaliticsController._analiticsPack.commonTutorialActive = false;
-        Invoke("IniciaPantallaCarga", 0.3f);
+        IniciaPantallaCarga();
     }
 
     void IniciaPantallaCarga()

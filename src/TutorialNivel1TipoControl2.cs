@@ -171,7 +171,7 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
         AnaliticsController._analiticsPack.commonTutorialActive = true;
         AnaliticsController._analiticsPack.commonTutorialActive = false;
 
-        Invoke("IniciaPantallaCarga", 0.3f);
+        IniciaPantallaCarga();
     }
 
     private void IniciaPantallaCarga()

@@ -64,6 +64,7 @@ public class TutorialNivel2 : MonoBehaviour
         {
             Destroy(_valla_0.gameObject);
             Destroy(gameObject.transform.parent.gameObject);
+            return;
         }
 
         if (!DatosController._instanceRef._datosDeUsuario._tutorialNivel2)
@@ -119,7 +120,7 @@ public class TutorialNivel2 : MonoBehaviour
             PocionDeVida_00();
         }
 
-        if(_compruebaManaPlayer && _soundController.PlayNoMagia() && !_pestilloMana)
+        if(_compruebaManaPlayer && _soundController._noMagia.isPlaying && !_pestilloMana)
         {
             _pestilloMana = true;
             Pocion_Mana_Paso_00();
@@ -166,7 +167,7 @@ public class TutorialNivel2 : MonoBehaviour
         }
 
         llave llaveGrande = FindObjectOfType<llave>();
-        if (llaveGrande != null && !_pestilloCogerLlaveGrande && _pestilloCogerLlave)
+        if (llaveGrande != null && llaveGrande._cogida && !_pestilloCogerLlaveGrande && _pestilloCogerLlave)
         {
             _pestilloCogerLlaveGrande = true;
 
@@ -200,6 +201,7 @@ public class TutorialNivel2 : MonoBehaviour
 
     void ApuntarConManoUIAHeroes(Vector3 posicion)
     {
+        if (_manoUI == null) InstanciarManoUI();
         _manoUI.transform.position = posicion;
     }
 
@@ -295,10 +297,10 @@ public class TutorialNivel2 : MonoBehaviour
     {
         AnaliticsController._analiticsPack.commonTutorialActive = true;
         DatosController._instanceRef._datosDeUsuario.PasoFTUE("Pulsa_popUp_5");
-        _botonMagiaScrip._tiempoDeEspera = 0.0f;
+        _botonMagiaScrip1._tiempoDeEspera = 0.0f;
         _botonSlot1GO.SetActive(true);
         _botonSlot1.interactable = true;
-        _botonMagiaScrip._disponible = true;
+        _botonMagiaScrip1._disponible = true;
 
         InstanciarManoUI();
         ApuntarConManoUIAHeroes(_botonSlot1GO.transform.position);
@@ -401,7 +403,8 @@ public class TutorialNivel2 : MonoBehaviour
         DatosController._instanceRef._datosDeUsuario.PasoFTUE("Pulsa_ok_2");
 
         DatosController._instanceRef._datosDeUsuario._tutorialNivel2 = true;
-        Invoke("IniciaPantallaCarga", 0.3f);
+        DatosController._instanceRef.SaveDatosDeUsuario();
+        IniciaPantallaCarga();
     }
 
     void IniciaPantallaCarga()
