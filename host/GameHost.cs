@@ -12,7 +12,7 @@ using UnityEngine.UI;
 
 public static class GameHost
 {
-    public const string FirstScene = "MenuPrincipal";
+    public const string FirstScene = "inicio_splash_screen";
     static PointerEventData _drag;
 
     /// Sets the save folder and the language, registers scenes and prefabs, loads the first scene.
@@ -24,7 +24,7 @@ public static class GameHost
         Scenes.Register();
         Resources.PrefabTable = Prefabs.Get;
         SceneManager.LoadScene(FirstScene);
-        Engine.Run(2f / 60f);
+        Engine.Run(3f / 60f);
     }
 
     /// Runs one typed line; returns what it prints, or null for quit.
@@ -83,7 +83,8 @@ public static class GameHost
     {
         GameObject go = GameObject.Find(objeto);
         if (go == null || go.GetComponent<Button>() == null) return "no active button " + objeto + "\n";
-        go.GetComponent<Button>().OnPointerClick(new PointerEventData(EventSystem.current));
+        try { go.GetComponent<Button>().OnPointerClick(new PointerEventData(EventSystem.current)); }
+        catch (Exception e) { Debug.LogException(e); }
         Engine.Frame(1f / 60f);
         return "";
     }

@@ -36,19 +36,8 @@ public static class LevelScene
     {
         DatosDeNivel datos = JsonUtility.FromJson<DatosDeNivel>(SaveLoad.LoadResourceTextfile("DatosDeNivel/", escena));
 
-        // The scene's GameController copy: it gives way to the one kept since the menu; its Awake resets
-        // the run and creates the hero.
-        var gc = new GameObject("GameController") { tag = "GameController" };
-        gc.AddComponent<DatosController>();
-        gc.AddComponent<SceneManagerCustom>();
-        GameObject sonido = new GameObject("SoundController");
-        sonido.transform.SetParent(gc.transform, false);
-        sonido.AddComponent<SoundController>()._gameplays = new[] { new AudioClip { name = "gameplay0" }, new AudioClip { name = "gameplay1" } };
-        var juego = gc.AddComponent<GameController>();
-        LevelPrefabs.Enlazar(juego);
-        juego._panelPremioPrefab = MenuPrefabs.Get("PanelPremio");
-        juego._panelElementosPrefab = MenuPrefabs.Get("PanelElementos");
-        juego._panelConfirmacionCompra = MenuPrefabs.Get("PanelConfirmacionCompra");
+        // The scene's GameController copy: its Awake resets the run and creates the hero.
+        MenuScene.ObjetoGameController();
 
         Obj("EventSystem", Vector3.zero).AddComponent<EventSystem>();
         string[] elementos = { "fuego", "tierra", "aire", "oscuro", "agua" };

@@ -10,11 +10,10 @@ public static class MenuScene
 {
     public static readonly string[] Heroes = { "Helset", "Eteria", "Geris", "Mondo", "Venon", "Teko" };
 
-    public static void Build()
+    /// The "GameController" object every scene holds (the copy gives way to the one kept since the first
+    /// scene): DatosController first, SceneManagerCustom, the SoundController child, GameController.
+    public static GameController ObjetoGameController()
     {
-        // CSVReader wakes first; DatosController (before GameController) and the SoundController child
-        // (before GameController's ReiniciarParametros) follow, in creation order.
-        new GameObject("CSVReader").AddComponent<CSVReader>();
         var gc = new GameObject("GameController") { tag = "GameController" };
         gc.AddComponent<DatosController>();
         gc.AddComponent<SceneManagerCustom>();
@@ -25,6 +24,15 @@ public static class MenuScene
         juego._panelPremioPrefab = MenuPrefabs.Get("PanelPremio");
         juego._panelElementosPrefab = MenuPrefabs.Get("PanelElementos");
         juego._panelConfirmacionCompra = MenuPrefabs.Get("PanelConfirmacionCompra");
+        return juego;
+    }
+
+    public static void Build()
+    {
+        // CSVReader wakes first; DatosController (before GameController) and the SoundController child
+        // (before GameController's ReiniciarParametros) follow, in creation order.
+        new GameObject("CSVReader").AddComponent<CSVReader>();
+        ObjetoGameController();
         new GameObject("GraficosController").AddComponent<GraficosController>()._sprites = Sprites();
         var escenario = new GameObject("EscenarioDesbloqueo");
         escenario.AddComponent<DesbloqueoHeroes>();

@@ -13,14 +13,19 @@ using Xunit;
 
 public static class Juego
 {
-    /// Starts the game from its first scene with a new, empty save folder (or the one given).
-    public static string Arrancar(SystemLanguage idioma = SystemLanguage.Spanish, string carpeta = null)
+    /// Starts the game from its first scene with a new save folder (or the one given). A new player is
+    /// taken past the level-1 tutorial, which a new profile starts in, unless the test wants to play it.
+    public static string Arrancar(SystemLanguage idioma = SystemLanguage.Spanish, string carpeta = null, bool conTutorialNivel1 = false)
     {
+        bool nueva = carpeta == null;
         carpeta = carpeta ?? Path.Combine(Path.GetTempPath(), "juego_" + Guid.NewGuid().ToString("N"));
         NuevoProceso();
         UnityEngine.Random.InitState(1);
         GameHost.Start(carpeta, idioma);
-        return carpeta;
+        if (!nueva || conTutorialNivel1) return carpeta;
+        Datos._datosDeUsuario._tutorialNivel1 = true;
+        Datos.SaveDatosDeUsuario();
+        return Arrancar(idioma, carpeta);
     }
 
     /// As a new run of the program: every static field of the engine stand-in, the game and the host
