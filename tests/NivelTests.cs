@@ -249,3 +249,24 @@ public class NivelFinalTests
         Assert.Equal("MenuPrincipal", SceneManagerCustom.GetNombreEscenaActualSTATIC());
     }
 }
+
+public class NivelesTests
+{
+    [Fact]
+    public void CadaNivelSeConstruyeConLosEnemigosDeSuFicheroYElJefeSueltaLaLlaveFinal()
+    {
+        Juego.Arrancar();
+        for (int n = 1; n <= 31; n++)
+        {
+            Juego.Run("tap GameController CargarEscena " + n, "wait 1");
+            DatosDeNivel datos = JsonUtility.FromJson<DatosDeNivel>(SaveLoad.LoadResourceTextfile("DatosDeNivel/", n.ToString()));
+            Enemigo[] enemigos = NivelTests.Enemigos;
+            Assert.Equal(datos._enemigos.Select(e => e._nombre).OrderBy(x => x), enemigos.Select(e => e.name).OrderBy(x => x));
+            Assert.All(enemigos, e => Assert.Equal(datos._enemigos.First(d => d._nombre == e.name).Vida, e.MaxVida));
+        }
+        Enemigo jefe = NivelTests.Enemigos.First(e => e.name.StartsWith("boss"));
+        jefe.DecreasedVida(jefe._currVida);
+        Juego.Run("wait 1");
+        Assert.NotNull(GameObject.Find("llave_grande(Clone)"));
+    }
+}
