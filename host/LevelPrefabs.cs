@@ -114,27 +114,32 @@ public static class LevelPrefabs
             Boton(Go("BotonAtaque", Go("mascaraAtaque", ataque.transform).transform, typeof(Image)), ataque, "AtaqueBasicoDelHeroe");
         });
 
-        // The heroes, one prefab for each ascension: it carries both movers, and PlayerController uses
-        // the one of the control type.
+        // The heroes, one prefab for each ascension and control type: the NavMeshAgent version of Helset
+        // and Eteria for type 1, their Character version with CharacterController and Navegacion for type 2.
         foreach (string h in Heroes)
             for (int a = 0; a < 3; a++)
             {
                 string heroe = h;
-                Prefabs.Add("Prefabs/Heroes/" + h + "/" + a + "/Player", () => Prefab.Create("Player", g => Heroe(g, heroe)));
+                Prefabs.AddPorTipoDeControl("Prefabs/Heroes/" + h + "/" + a + "/Player", tipo => Prefab.Create("Player", g => Heroe(g, heroe, tipo)));
             }
     }
 
-    static void Heroe(GameObject g, string nombre)
+    static void Heroe(GameObject g, string nombre, int tipoDeControl)
     {
         g.tag = "Player";
         g.AddComponent<UserManager>();
         g.AddComponent<PlayerController>();
         g.AddComponent<Animator>();
-        g.AddComponent<CharacterController>();
-        g.AddComponent<Navegacion>();
+        if (tipoDeControl == 2)
+        {
+            g.AddComponent<CharacterController>();
+            g.AddComponent<Navegacion>();
+        }
+        else LevelScene.Caja(g, new Vector3(1, 2, 1), false);
         g.AddComponent<NavMeshAgent>();
         new GameObject("Piel", typeof(MeshRenderer)).transform.SetParent(g.transform, false);
-        Type clase = nombre == "Helset" ? typeof(HeroeHelsetCharacter) : nombre == "Eteria" ? typeof(HeroeEteriaCharacter) : typeof(Heroe).Assembly.GetType("Heroe" + nombre);
+        string version = tipoDeControl == 2 && (nombre == "Helset" || nombre == "Eteria") ? "Character" : "";
+        Type clase = typeof(Heroe).Assembly.GetType("Heroe" + nombre + version);
         var heroe = (Heroe)g.AddComponent(clase);
         Campo(heroe, "_misilPrefab", Get("ProyectilHeroe"));
         Campo(heroe, "_partiSlot0ProyectilPrefab", Get("ProyectilTeko"));
