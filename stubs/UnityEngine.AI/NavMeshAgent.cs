@@ -4,16 +4,12 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed { get; set; } = 3.5f;
-        public float angularSpeed { get; set; } = 120f;
-        public float acceleration { get; set; } = 8f;
         public float stoppingDistance { get; set; }
         public bool updateRotation { get; set; } = true;
         public bool isStopped { get; set; }
         [System.NonSerialized] bool path;
         [System.NonSerialized] Vector3 target, vel;
         public bool hasPath { get { return path; } }
-        public bool pathPending { get { return false; } }
-        public bool isOnNavMesh { get { return true; } }
         public Vector3 destination { get { return path ? target : transform.position; } set { SetDestination(value); } }
         public Vector3 velocity { get { return vel; } set { vel = value; } }
         // Distance left on the flat; 0 with no path.
@@ -22,7 +18,6 @@ namespace UnityEngine.AI
         public void ResetPath() { path = false; vel = Vector3.zero; }
         public void Stop() { isStopped = true; }
         public void Resume() { isStopped = false; }
-        public bool Warp(Vector3 position) { transform.position = position; path = false; vel = Vector3.zero; return true; }
         static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
 
         internal override void EngineUpdate()
@@ -51,7 +46,6 @@ namespace UnityEngine.AI
 
     public static class NavMesh
     {
-        public const int AllAreas = -1;
         public static int pathfindingIterationsPerFrame { get; set; } = 100;
         // No mesh is modelled: every point is on it.
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)

@@ -14,16 +14,12 @@ namespace UnityEngine
         [System.NonSerialized] string _state;
         [System.NonSerialized] float _stateTime;
         Dictionary<string, object> P { get { return _params ?? (_params = new Dictionary<string, object>()); } }
-        T Get<T>(string name) { object v; return P.TryGetValue(name, out v) && v is T ? (T)v : default(T); }
 
         public void SetTrigger(string name) { P[name] = true; _state = name; _stateTime = 0f; }
         public void ResetTrigger(string name) { P[name] = false; }
         public void SetBool(string name, bool value) { P[name] = value; }
-        public bool GetBool(string name) { return Get<bool>(name); }
         public void SetInteger(string name, int value) { P[name] = value; }
-        public int GetInteger(string name) { return Get<int>(name); }
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { P[name] = value; }
-        public float GetFloat(string name) { return Get<float>(name); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {

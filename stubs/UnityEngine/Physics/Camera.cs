@@ -25,9 +25,5 @@ namespace UnityEngine
             Vector3 l = new Vector3((v.x - 0.5f) * 2f * orthographicSize * Aspect, (v.y - 0.5f) * 2f * orthographicSize, v.z);
             return transform.position + transform.rotation * l;
         }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        { Vector3 v = WorldToViewportPoint(p); return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
-        public Vector3 ScreenToWorldPoint(Vector3 s)
-        { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
     }
 }
