@@ -40,7 +40,7 @@ public static class GameHost
             case "tap": return Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, BindingFlags.Public);
             case "click": return Click(w[1]);
             case "event": return Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, BindingFlags.Public | BindingFlags.NonPublic);
-            case "drag": return Drag(w[1], new Vector2(float.Parse(w[2]), float.Parse(w[3])));
+            case "drag": return Drag(w[1], new Vector2(float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(w[3], System.Globalization.CultureInfo.InvariantCulture)));
             case "release": return Release(w[1]);
             default: return "unknown command: " + w[0] + "\n";
         }

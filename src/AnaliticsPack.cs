@@ -8,7 +8,7 @@ using UnityEngine;
 public class AnaliticsPack
 {
     public enum SCREEN_TYPE { main, game, hero, map, store, summon }
-    public enum VIRTUAL_CURRENCY_TYPE { GRIND, PREMIUM, FREE }
+    public enum VIRTUAL_CURRENCY_TYPE { GRIND, PREMIUM }
     public enum VIRTUAL_CURRENCY_NAME { GOLD, GEM }
     public enum TRANSACTION_TYPE { BUY, LOSS, OTHER, PURCHASE, REWARD }
     public enum ITEM_TYPE { ABSTRACT, CONSUMABLE, RUNE, TOKEN }

@@ -65,8 +65,6 @@ public class PlayerController : ExtendedCustomMonoBehavior
     {
         _tipoDeControl = DatosController._instanceRef._datosDeUsuario._tipoDeControl;
         _navegacion = GetComponent<Navegacion>();
-        //  El prefab lleva los dos movimientos: Navegacion (control tipo 2) y NavMeshAgent (tipo 1)
-        if (_navegacion != null) _navegacion.enabled = _tipoDeControl != 1;
         if (_navAgent != null)
         {
             _navAgent.speed = _userManager.VelocidadCorrer;

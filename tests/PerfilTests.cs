@@ -6,7 +6,6 @@ public class PerfilTests
     public void UnPerfilNuevoEmpiezaConSusValores()
     {
         Juego.Arrancar();
-        DatosDeUsuario d = DatosController._instanceRef._datosDeUsuario;
         Assert.Equal(2500, DatosController._instanceRef.GetCoinsInventatio());
         Assert.Contains("Canvas/_textoGemas: 150", Juego.Run("screen"));
     }
