@@ -13,6 +13,7 @@ namespace FyberPlugin
         public static event Action<AdResult> AdFinished;
 
         // Runs a on the engine's AfterUpdate at least one frame later.
+        // Runs an action that many frames later (also used by the billing stand-in).
         internal static void Later(int hops, Action a)
         {
             Action h = null;

@@ -47,14 +47,7 @@ namespace UnityEngine.Purchasing
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             StandInStore store = new StandInStore(listener, builder.products);
-            Later(2, () => listener.OnInitialized(store, store));
-        }
-
-        internal static void Later(int hops, Action a)
-        {
-            Action h = null;
-            h = () => { Engine.AfterUpdate -= h; if (hops > 1) Later(hops - 1, a); else try { a(); } catch (Exception e) { Debug.LogException(e); } };
-            Engine.AfterUpdate += h;
+            FyberPlugin.FyberCallback.Later(2, () => listener.OnInitialized(store, store));
         }
     }
 
@@ -67,7 +60,7 @@ namespace UnityEngine.Purchasing
         // Answers on a later frame: OnPurchaseFailed while unpaid, ProcessPurchase with a receipt when a test set StandInPaid.
         public void InitiatePurchase(Product product)
         {
-            UnityPurchasing.Later(2, () =>
+            FyberPlugin.FyberCallback.Later(2, () =>
             {
                 if (!UnityPurchasing.StandInPaid) listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
                 else
