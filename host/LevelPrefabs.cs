@@ -50,6 +50,7 @@ public static class LevelPrefabs
             Prefabs.Add(p, () => Prefab.Create(p.Split('/')[1], g => g.AddComponent<ParticleSystem>()));
         Add("ProyectilHeroe", g => Proyectil<Proyectiles>(g, "proyectil"));
         Add("ProyectilTeko", g => Proyectil<ProyectilTeko>(g, "proyectil"));
+        Add("ProyectilMagia0", g => Proyectil<ProyectilMagia0>(g, "proyectil"));
         Add("ProyectilEnemigo", g => Proyectil<ProyectilEnemigo>(g, "Untagged"));
         Add("ProyectilElemental", g => Proyectil<ProyectilElemental>(g, "Untagged"));
         Add("BarreraTeko", g => g.AddComponent<TekoMagia1>());
@@ -144,6 +145,7 @@ public static class LevelPrefabs
         Campo(heroe, "_misilPrefab", Get("ProyectilHeroe"));
         Campo(heroe, "_partiSlot0ProyectilPrefab", Get("ProyectilTeko"));
         if (nombre == "Teko") Campo(heroe, "_partiSlot1Prefab", Get("BarreraTeko"));
+        if (nombre == "Eteria" || nombre == "Mondo") Campo(heroe, "_magia_0_misilPrefab", Get("ProyectilMagia0"));
         // Helset's sword: a trigger in front of him that his attack's animation events turn on and off.
         if (nombre == "Helset")
         {
@@ -187,7 +189,7 @@ public static class LevelPrefabs
             string n = tipo == BotonPocion.TIPO_POCION.VIDA ? "Vida" : "Mana";
             GameObject cont = Go("Pocion" + n + "Cont", g.transform);
             GameObject boton = Go("BotonPocion" + n, cont.transform, typeof(Image), typeof(Button));
-            if (botonPocion) boton.AddComponent<BotonPocion>()._tipo = tipo;
+            if (botonPocion) { var pocion = boton.AddComponent<BotonPocion>(); pocion._tipo = tipo; Boton(boton, pocion, "TomarPocion"); }
             Text texto = Txt("TextoPocion" + n, cont.transform);
             if (tipo == BotonPocion.TIPO_POCION.VIDA) { ic._botonPocionVida = boton.GetComponent<Button>(); ic._tectPocionVida = texto; ic._botonPocionVidaGO = cont; }
             else { ic._botonPocionMana = boton.GetComponent<Button>(); ic._tectPocionMana = texto; ic._botonPocionManaGO = cont; }

@@ -126,7 +126,7 @@ public static class LevelScene
         ui._ControlTipo2Prefab = LevelPrefabs.Get("ControlTipo2");
         ui._particulasCoinsAtractor = MenuPrefabs.Get("ParticulasGuiadas");
         ui._partiPocionVida = ui._partiPocionMana = LevelPrefabs.Get("Efecto");
-        ui._botonPausa = Go("BotonPausa", canvas.transform, typeof(Image), typeof(Button)).GetComponent<Button>();
+        ui._botonPausa = Boton(Go("BotonPausa", canvas.transform, typeof(Image)), ui, "MostrarPanelPausa");
         ui._textoBarraVida = Txt("TextoVida", canvas.transform);
         ui._textoBarraMana = Txt("TextoMana", canvas.transform);
         ui._textCoins = Txt("TextoCoins", canvas.transform, "0");

@@ -31,6 +31,7 @@ public class Cofre : MonoBehaviour
     void Abrir(Transform player)
     {
         _abierto = true;
+        DatosController._instanceRef._datosDeUsuario._cofresAbiertos[0]++;
         Collider collider = GetComponent<Collider>();
         if (collider != null)
         {

@@ -198,6 +198,7 @@ public class Enemigo : ExtendedCustomMonoBehavior
         battleManager.BorrarEnemigoVencido(_id);
         battleManager.AddExperienciaDeNivel(_experienciaParaHeroe);
         GameController._instanceRef._numeroDeEnemigosEnNivel--;
+        DatosController._instanceRef._datosDeUsuario._enemigosVencidos[0]++;
 
         if (_llevaLlaveFinal)
         {

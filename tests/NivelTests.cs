@@ -65,6 +65,28 @@ public class NivelTests
         Juego.Run("tap Frente_boton_0 EjecutarMagia", "event Player EjecutarParticulaSlot0", "wait 0.5");
         Assert.Equal(mana - UserManager._instance.CosteManaMagia0, UserManager._instance.ManaActual);
     }
+
+    [Fact]
+    public void LaMagia0DeEteriaQuitaVidaAUnEnemigo()
+    {
+        JugarNivel1(2, d => { d.GetParametroDeHeroe("Eteria")._desbloqueado = true; d.HeroeAJugar = "Eteria"; });
+        Juego.Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
+        float vida = Enemigos.Sum(e => e._currVida);
+        Juego.Run("click Frente_boton_0", "event Player Magia0Paso1", "wait 1");
+        Assert.True(Enemigos.Sum(e => e._currVida) < vida);
+    }
+
+    [Fact]
+    public void MatarEnemigosYAbrirCofresAvanzanSusMisiones()
+    {
+        JugarNivel1(2, d => { foreach (var t in new[] { MisionManager.TipoDeMision.Derrotar_N_Enemigos, MisionManager.TipoDeMision.Abrir_N_Cofres })
+            d._datosDeUsuario.AddMisionEnCurso(new Mision(t.ToString()) { _tipoDeMision = t, _elementosRequeridos = 6 }); });
+        Juego.Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
+        for (int i = 0; i < 6; i++) Espadazo();
+        string s = Juego.Run("click BotonPausa", "tap PanelPausa(Clone) IrAMenuPrincipal", "wait 1", "tap Canvas CrearPanelMisiones", "wait 1", "screen");
+        Assert.Contains("mision0/_textoElementos: 2/6", s);
+        Assert.Contains("mision1/_textoElementos: 1/6", s);
+    }
 }
 
 public class NivelPartidaTests
