@@ -20,13 +20,3 @@ public static class Scenes
         new GameObject("Inicio").AddComponent<PasoDeInicio>();
     }
 }
-
-/// The splash scene's hand-over, whose script the project does not hold: a player who has not played the
-/// level-1 tutorial goes to it (the FTUE steps begin there), any other to the menu.
-public class PasoDeInicio : MonoBehaviour
-{
-    void Start()
-    {
-        GameController._instanceRef.CargarEscena(DatosController._instanceRef._datosDeUsuario._tutorialNivel1 ? "MenuPrincipal" : "1_tutorial");
-    }
-}
