@@ -41,6 +41,7 @@ public static class MenuScene
         canvas.tag = "CanvasPrincipalMenu";
         ((RectTransform)canvas.transform).sizeDelta = new Vector2(1080, 1920);
         var ui = canvas.AddComponent<UIController>();
+        ui._canvasGroupelCanvas = canvas.AddComponent<CanvasGroup>();
         ui._EscenarioDesbloqueo = escenario;
         ui._panelInventarioPrefab = MenuPrefabs.Get("PanelInventario");
         ui._panelMisionesPrefab = MenuPrefabs.Get("PanelMisiones");

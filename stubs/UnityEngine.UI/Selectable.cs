@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.UI.Selectable and Button: interactable, and onClick fired by a pointer click while interactable.
+// Stand-in for UnityEngine.UI.Selectable and Button: interactable (and, as in the engine, every enabled CanvasGroup above
+// it interactable), and onClick fired by a pointer click while interactable.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -6,6 +7,13 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
+
+        public bool IsInteractable()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+                foreach (CanvasGroup g in t.GetComponents<CanvasGroup>()) if (g.enabled && !g.interactable) return false;
+            return interactable;
+        }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -18,7 +26,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (isActiveAndEnabled && interactable) m_OnClick.Invoke();
+            if (isActiveAndEnabled && IsInteractable()) m_OnClick.Invoke();
         }
     }
 }
