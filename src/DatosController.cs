@@ -76,6 +76,13 @@ public class DatosController : MonoBehaviour
         {
             datos.Inventario = new InventarioUsuario();
         }
+        //Los textos de runas y pociones se toman del catalogo, en el idioma de esta sesion
+        foreach (Item item in datos.Inventario.GetTodosLosItems())
+        {
+            Item delCatalogo = _datosGenerales.GetCopiaDeItemDeDiccionario(item._referencia());
+            if (item is Runa) { ((Runa)item)._nombre = delCatalogo._nombre(); ((Runa)item)._descripcion = delCatalogo._descripcion(); }
+            if (item is Pocion) { ((Pocion)item)._nombre = delCatalogo._nombre(); ((Pocion)item)._descripcion = delCatalogo._descripcion(); }
+        }
         return datos;
     }
 

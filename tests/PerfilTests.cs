@@ -22,4 +22,16 @@ public class PerfilTests
         Assert.Equal(antes, UnityEngine.JsonUtility.ToJson(DatosController._instanceRef._datosDeUsuario));
         Assert.Contains("Canvas/_textoGemas: 157", Juego.Run("screen"));
     }
+
+    [Fact]
+    public void LosNombresDeLosItemsSalenEnElIdiomaDeLaSesion()
+    {
+        string carpeta = Juego.Arrancar(UnityEngine.SystemLanguage.Spanish);
+        Juego.Datos.AddRunaDeInventarioYCantidad(Juego.Datos.GetCopiaDeRuna(21), 1);
+        Juego.Datos.SaveDatosDeUsuario();
+        Juego.Arrancar(UnityEngine.SystemLanguage.English, carpeta);
+        string s = Juego.Run("tap Canvas CrearInventario", "wait 1", "screen");
+        Assert.Contains("_textoNombreitem: Fire Rune of Life I", s);
+        Assert.Contains("_textoDescripcionitem: Raises the hero's health.", s);
+    }
 }
