@@ -34,7 +34,7 @@ public static class GameHost
         if (w.Length == 0) return "";
         switch (w[0])
         {
-            case "quit": Application.Quit(); return null;
+            case "quit": Engine.SendToAll("OnApplicationPause", true); Application.Quit(); return null;
             case "wait": Engine.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
             case "screen": return Screen();
             case "tap": return Tap(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, BindingFlags.Public);

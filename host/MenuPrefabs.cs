@@ -48,6 +48,7 @@ public static class MenuPrefabs
             var p = g.AddComponent<PanelInventario>();
             p._padreDeBotones = Go("botones", g.transform);
             p._botonPrefab = Celda("botonItem", p._padreDeBotones.transform, typeof(Text));
+            Boton(p._botonPrefab, p, "AccionDeBoton", p._botonPrefab);
             p._perchaInformacion = Go("perchaInformacion", g.transform);
             Img("imagen", p._perchaInformacion.transform);
         });
@@ -209,7 +210,7 @@ public static class MenuPrefabs
         c._botonesCompras = Enumerable.Range(0, botones).Select(i =>
         {
             var b = Go("boton" + i, g.transform, typeof(Image), typeof(Button)).AddComponent<TiendaBotonCompra>();
-            b._boton = b.GetComponent<Button>();
+            b._boton = Boton(b.gameObject, b, "OnPurchaseClicked");
             for (int s = 0; s < subceldas; s++)
             {
                 b._textCantidadSubCelda.Add(Txt("cantidad" + s, b.transform));

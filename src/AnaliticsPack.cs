@@ -30,8 +30,9 @@ public class AnaliticsPack
     {
         "Inicio_ftue",
         //Nivel 1 (TutorialNivel1)
-        "Termina_Carga_1", "Aparece_popUp_1", "Pulsa_popUp_1", "Aparece_popUp_2", "Pulsa_popUp_2",
-        "Mata_bicho_1", "Coge_cofre_1", "Pulsa_espada_para_bicho_2", "Coge_cofre_2",
+        "Termina_Carga_1", "Aparece_popUp_1", "Pulsa_popUp_1", "Pulsa_en_dedo_1", "Aparece_popUp_2", "Pulsa_popUp_2",
+        "Mata_bicho_1", "Pulsa_en_dedo_2", "Coge_cofre_1", "Pulsa_en_dedo_3", "Pulsa_espada_para_bicho_2", "Pulsa_en_dedo_4",
+        "Coge_cofre_2", "Pulsa_en_dedo_5",
         "Coge_llave_1", "Mete_llave_1", "Coge_llave_2", "Mete_llave_2", "Llega_a_boton_1",
         "Aparece_menu_estrellas_1", "Pulsa_ok_1", "Empieza_Carga_2",
         //Menu: equipar runas (TutorialAddRunas)
