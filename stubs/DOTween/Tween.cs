@@ -14,7 +14,7 @@ namespace DG.Tweening
     public delegate void TweenCallback();
     public enum Ease { Linear, InQuad, OutQuad, OutCubic, OutQuint, OutExpo, OutBack, InFlash }
     public enum RotateMode { Fast, LocalAxisAdd }
-    public enum AutoPlay { None, AutoPlaySequences, AutoPlayTweeners, All }
+    public enum AutoPlay { AutoPlaySequences = 1, AutoPlayTweeners, All }
 
     public abstract class Tween
     {

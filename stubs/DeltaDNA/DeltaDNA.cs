@@ -111,7 +111,7 @@ namespace DeltaDNA
 
     public class Logger
     {
-        public enum Level { DEBUG, INFO, WARNING, ERROR }
+        public enum Level { WARNING }
     }
 
     public static class Settings

@@ -10,7 +10,6 @@ namespace UnityEngine.AI
         [System.NonSerialized] bool path;
         [System.NonSerialized] Vector3 target, vel;
         public bool hasPath { get { return path; } }
-        public Vector3 destination { get { return path ? target : transform.position; } set { SetDestination(value); } }
         public Vector3 velocity { get { return vel; } set { vel = value; } }
         // Distance left on the flat; 0 with no path.
         public float remainingDistance { get { return path ? Flat(target - transform.position).magnitude : 0f; } }
@@ -40,7 +39,6 @@ namespace UnityEngine.AI
     public struct NavMeshHit
     {
         public Vector3 position { get; set; }
-        public float distance { get; set; }
         public bool hit { get; set; }
     }
 

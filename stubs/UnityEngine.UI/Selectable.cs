@@ -11,7 +11,7 @@ namespace UnityEngine.UI
         public bool IsInteractable()
         {
             for (Transform t = transform; t != null; t = t.parent)
-                foreach (CanvasGroup g in t.GetComponents<CanvasGroup>()) if (g.enabled && !g.interactable) return false;
+                foreach (CanvasGroup g in t.gameObject.GetComponents<CanvasGroup>()) if (g.enabled && !g.interactable) return false;
             return interactable;
         }
     }

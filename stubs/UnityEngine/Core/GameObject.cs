@@ -12,7 +12,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)))
         {
@@ -31,7 +30,6 @@ namespace UnityEngine
         public Transform transform { get { return (Transform)comps[0]; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.par == null || transform.par.go.activeInHierarchy); } }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -76,12 +74,6 @@ namespace UnityEngine
         IEnumerable<Component> Below(bool inactive) { return Engine.Tree(this).Where(g => inactive || g.activeInHierarchy).SelectMany(g => g.comps); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return Below(includeInactive).OfType<T>().FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Below(includeInactive).OfType<T>().ToArray(); }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.par)
-                if (t.go.activeInHierarchy) { T c = t.go.GetComponent<T>(); if (c != null) return c; }
-            return default(T);
-        }
 
         public static GameObject Find(string name)
         {

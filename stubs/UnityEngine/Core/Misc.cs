@@ -41,7 +41,7 @@ namespace UnityEngine
     }
 
     public enum SystemLanguage { English = 10, Spanish = 34, Unknown = 42 }
-    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     public abstract class PropertyAttribute : Attribute { }

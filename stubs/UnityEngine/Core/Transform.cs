@@ -18,10 +18,8 @@ namespace UnityEngine
         public Vector3 position { get { return par == null ? lp : par.TransformPoint(lp); } set { lp = par == null ? value : par.InverseTransformPoint(value); } }
         public Quaternion rotation { get { return par == null ? lr : par.rotation * lr; } set { lr = par == null ? value : Quaternion.Inverse(par.rotation) * value; } }
         public Vector3 lossyScale { get { return par == null ? ls : Vector3.Scale(par.lossyScale, ls); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Transform parent { get { return par; } set { SetParent(value, true); } }
         public Transform root { get { Transform t = this; while (t.par != null) t = t.par; return t; } }
@@ -63,10 +61,8 @@ namespace UnityEngine
         public Vector3 TransformPoint(Vector3 p) { Vector3 v = lp + lr * Vector3.Scale(ls, p); return par == null ? v : par.TransformPoint(v); }
         public Vector3 InverseTransformPoint(Vector3 p) { Vector3 v = par == null ? p : par.InverseTransformPoint(p); return Div(Quaternion.Inverse(lr) * (v - lp), ls); }
         public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
         public void LookAt(Vector3 worldPosition, Vector3 worldUp) { Vector3 d = worldPosition - position; if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d, worldUp); }
-        public void Rotate(Vector3 eulers) { lr = lr * Quaternion.Euler(eulers); }
 
         static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z); }
     }
@@ -79,7 +75,6 @@ namespace UnityEngine
         public Vector2 anchorMin { get { return amin; } set { amin = value; } }
         public Vector2 anchorMax { get { return amax; } set { amax = value; } }
         public Vector2 sizeDelta { get { return size; } set { size = value; } }
-        public Vector2 pivot { get { return piv; } set { piv = value; } }
         public Vector2 anchoredPosition
         {
             get { Vector2 r = AnchorRef(); return new Vector2(lp.x - r.x, lp.y - r.y); }

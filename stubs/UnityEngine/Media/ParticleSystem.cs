@@ -13,7 +13,6 @@ namespace UnityEngine
         [System.NonSerialized] List<Particle> _parts;
         List<Particle> Parts { get { return _parts ?? (_parts = new List<Particle>()); } }
 
-        public bool isPlaying { get { return _playing; } }
         public MainModule main { get { return new MainModule(this); } }
         public EmissionModule emission { get { return new EmissionModule(this); } }
 

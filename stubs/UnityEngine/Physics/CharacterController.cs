@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.CharacterController: Move shifts the transform unless a solid collider stops it; no ground is modelled, so it cannot sink below the height it stood at when something else last placed it.
 namespace UnityEngine
 {
-    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+    public enum CollisionFlags { None = 0, Sides = 1, Below = 4 }
 
     public class CharacterController : Collider
     {

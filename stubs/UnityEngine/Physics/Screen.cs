@@ -8,7 +8,7 @@ namespace UnityEngine
         public static float dpi { get { return 420f; } }
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Input
     {
