@@ -131,11 +131,18 @@ public static class MenuScene
         ui._botonRegalo = Boton(Go("botonRegalo", pagina.transform, typeof(Image)), ui, "PulsarBotonRegaloEnMain");
     }
 
-    // The summon page's two summon buttons (gold and video); their controller is not among the scripts.
+    // The summon page: its two summon buttons and the draw tables that the scene's assets hold.
     static void Invocar(GameObject pagina)
     {
-        Boton(Go("gatcha0", pagina.transform, typeof(Image)));
-        Boton(Go("gatchaVideo", pagina.transform, typeof(Image)));
+        var sorteo = pagina.AddComponent<PanelSorteo>();
+        sorteo._rdsSorteo = pagina.AddComponent<RDSSorteo>();
+        Func<string, RDSScriptableTable> tabla = n => JsonUtility.FromJson<RDSScriptableTable>(Resources.Load<TextAsset>("Sorteos/" + n).text);
+        sorteo._rdsSorteo._sorteo0 = tabla("sorteo0");
+        sorteo._rdsSorteo._sorteo1 = tabla("sorteo1");
+        sorteo._rdsSorteo._sorteo2 = tabla("sorteo2");
+        sorteo._panelCargaVideoPrefab = LevelPrefabs.Get("PanelCargaDeVideo");
+        Boton(Go("gatcha0", pagina.transform, typeof(Image)), sorteo, "SorteoGratis");
+        Boton(Go("gatchaVideo", pagina.transform, typeof(Image)), sorteo, "SorteoVideo");
     }
 
     // The menu tutorials, one object each; each one's Awake destroys it when the profile says it is not due.

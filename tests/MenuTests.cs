@@ -159,6 +159,27 @@ public class MenuTiendaYMisionesTests
     }
 
     [Fact]
+    public void LosSorteosGratisYDeVideoDanPremiosYReinicianSuTiempo()
+    {
+        string carpeta = Juego.Arrancar();
+        System.Func<int> unidades = () => Juego.Datos._datosDeUsuario._inventario.GetTodosLosItems().Sum(i => i._cantidad()) + Juego.Datos.GetCoinsInventatio();
+        int antes = unidades();
+        Juego.Run("tap Canvas IrARegalos", "wait 1", "click gatcha0", "wait 1");
+        Assert.Equal(antes, unidades());
+        Assert.Contains("PanelPremio(Clone)/_textoInfo", Juego.Run("click gatchaVideo", "wait 3", "screen"));
+        Assert.True(unidades() > antes);
+        Assert.False(Juego.Datos._datosDeUsuario.EsHoraDeGatchaVideo());
+        antes = unidades();
+        Juego.Datos._datosDeUsuario.SetTiempoGatchaGratis(-1);
+        Juego.Run("click gatcha0", "wait 1");
+        Assert.True(unidades() > antes);
+        antes = unidades();
+        Juego.Arrancar(carpeta: carpeta);
+        Assert.Equal(antes, unidades());
+        Assert.False(Juego.Datos._datosDeUsuario.EsHoraDeGatchaGratis());
+    }
+
+    [Fact]
     public void LasNotificacionesSiguenALasMisiones()
     {
         Juego.Arrancar();

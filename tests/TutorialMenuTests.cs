@@ -77,9 +77,7 @@ public class TutorialMenuTests
     public void TutorialGatHerExpDesbloqueaAEteriaYLeDaExperiencia()
     {
         string carpeta = ArrancarTrasNiveles(3, 2, d => { d._tutorialNivel2 = true; });
-        Juego.Datos.AddItemsAlInventarioYCantidad(Juego.Datos.GettokenDatosGenerales(Constantes.TIPO_HEROE.Eteria), 15);
-        Juego.Datos.AddItemsAlInventarioYCantidad(Juego.Datos.GetCopiaDePocion(602), 1);
-        Juego.Run("wait 1.5", "click botonRegalo", "wait 1", "click gatcha0", "tap DebugTienda CrearPanelPremio", "wait 1",
+        Juego.Run("wait 1.5", "click botonRegalo", "wait 1", "click gatcha0", "wait 1",
             "click BotonOkPanelPremio", "click BotonOkPanelPremio", "wait 1", "click bocadillo", "click BotonHeroes", "wait 1",
             "click Eteria", "wait 20", "click bocadillo", "click Eteria", "wait 1", "click ButtonAbrirPanelTomosExp", "wait 1",
             "click Button0", "wait 2.5", "click bocadillo", "click cerrarPanelTomosExp", "click cerrar");
