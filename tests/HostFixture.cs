@@ -34,21 +34,22 @@ public static class Juego
 
     static Juego()
     {
-        foreach (Assembly a in new[] { typeof(Engine).Assembly, typeof(GameController).Assembly, typeof(GameHost).Assembly })
-            foreach (Type t in a.GetTypes())
+        // Every class constructor runs first, so that the hooks they set (the tweens' frame hook) are in the snapshot.
+        Type[] tipos = new[] { typeof(Engine).Assembly, typeof(GameController).Assembly, typeof(GameHost).Assembly }
+            .SelectMany(a => a.GetTypes()).Where(t => !t.ContainsGenericParameters).ToArray();
+        foreach (Type t in tipos) RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+        foreach (Type t in tipos)
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (t.ContainsGenericParameters) continue;
-                RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsLiteral) continue;
-                    object v = f.GetValue(null);
-                    object[] items = null;
-                    if (v is IDictionary) { var l = new List<object>(); var e = ((IDictionary)v).GetEnumerator(); while (e.MoveNext()) l.Add(e.Entry); items = l.ToArray(); }
-                    else if (v is IList) items = ((IList)v).Cast<object>().ToArray();
-                    _inicial.Add(Tuple.Create(f, v, items));
-                }
+                if (f.IsLiteral) continue;
+                object v = f.GetValue(null);
+                object[] items = null;
+                if (v is IDictionary) { var l = new List<object>(); var e = ((IDictionary)v).GetEnumerator(); while (e.MoveNext()) l.Add(e.Entry); items = l.ToArray(); }
+                else if (v is IList) items = ((IList)v).Cast<object>().ToArray();
+                _inicial.Add(Tuple.Create(f, v, items));
             }
+        }
     }
 
     static void NuevoProceso()

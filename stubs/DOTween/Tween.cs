@@ -30,7 +30,7 @@ namespace DG.Tweening
             AutoPlay a = DOTween.defaultAutoPlay;
             playing = a == AutoPlay.All || a == (isSequence ? AutoPlay.AutoPlaySequences : AutoPlay.AutoPlayTweeners);
             unscaled = DOTween.defaultTimeScaleIndependent;
-            TweenManager.Add(this);
+            TweenManager.active.Add(this);
         }
 
         // Sets the tween to position pos (0..duration) of its current loop.
@@ -184,12 +184,7 @@ namespace DG.Tweening
     {
         internal static readonly List<Tween> active = new List<Tween>();
 
-        // Hooked to the frames again whenever the list was empty: a fresh start (tests) clears the engine's hooks.
-        internal static void Add(Tween t)
-        {
-            if (active.Count == 0) { Engine.AfterUpdate -= Update; Engine.AfterUpdate += Update; }
-            active.Add(t);
-        }
+        static TweenManager() { Engine.AfterUpdate += Update; }
 
         static void Update()
         {

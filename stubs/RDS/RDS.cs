@@ -23,7 +23,6 @@ public class RDSScriptableTable
     public List<RDSScriptableProperty> GetRdsResult()
     {
         List<RDSScriptableProperty> resultado = rdsContents.FindAll(p => p.rdsAlways);
-        if (resultado.Count > rdsCount) resultado.RemoveRange(rdsCount, resultado.Count - rdsCount);
         float total = 0;
         foreach (RDSScriptableProperty p in rdsContents) total += p.rdsProbability;
         while (resultado.Count < rdsCount && total > 0)
