@@ -11,7 +11,7 @@ public class Barra : MonoBehaviour
 
     public void SetAmountBar(float amount)
     {
-        DOTween.Kill(_barra, true);
+        DOTween.Kill(_idAnimacion, true);
         Sequence sequence = DOTween.Sequence().SetId(_idAnimacion);
         sequence.AppendInterval(0.2f);
         sequence.Append(_barra.DOFillAmount(amount, 0.7f));

@@ -374,7 +374,7 @@ public class BotonHeroe : MonoBehaviour
             tokensDeDesBloqueo = 75;
         }
 
-        if (tokensDeInventario >= tokensDeDesBloqueo)
+        if (ascension < 2 && tokensDeInventario >= tokensDeDesBloqueo)
         {
             puedoAscender = true;
         }

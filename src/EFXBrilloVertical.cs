@@ -10,11 +10,12 @@ public class EFXBrilloVertical : MonoBehaviour {
 
     public void IniciarEfecto(bool iniciar)
     {
+        DOTween.Kill(this);
         if (iniciar)
         {
             _imagen.enabled = true;
 
-            Sequence s = DOTween.Sequence();
+            Sequence s = DOTween.Sequence().SetId(this);
 
             s.Append(transform.DOScaleY(0, 2.0f).SetEase(Ease.Linear));
             s.Insert(0, _imagen.DOFade(0.0f, 2.0f));

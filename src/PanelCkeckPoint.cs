@@ -136,7 +136,7 @@ public class PanelCkeckPoint : MonoBehaviour
 
             PanelCargaDeVideo.FactoryCrearPanel(_panelCargaVideoPrefab, GameObject.Find("Canvas"));
 
-            DOTween.Kill("animBarraFinaNivel", false);
+            _pestilloBarraAnimacion=false;
             FinalDeBarraDescendente();
         }
 

@@ -22,7 +22,13 @@ public class PanelCreacionRunas : MonoBehaviour
         _instance = this;
         RecuperarRunas(tipoElemento);
 
-        _imagenesElementosBack[0].sprite = _spriteElementoResaltada;
+        foreach (Image i in _imagenesElementosBack)
+        {
+            if (Constantes.StringAInt(i.name) == (int)tipoElemento)
+            {
+                i.sprite = _spriteElementoResaltada;
+            }
+        }
 
         _datosController = DatosController._instanceRef;
 

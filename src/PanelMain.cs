@@ -197,9 +197,9 @@ public class PanelMain: MonoBehaviour
 		}
 		else
 		{
-			System.TimeSpan tiempoRestanteMision = datosController._datosDeUsuario.GetTiempoRestanteCofreMision();
+			System.TimeSpan tiempoRestanteMision = datosController._datosDeUsuario.GetTiempoRestanteCofreMision().Add(System.TimeSpan.FromMinutes(1));
 			
-			_textMisionesTiempo.text = tiempoRestanteMision.Hours.ToString () + "h " + (tiempoRestanteMision.Minutes+1).ToString() + "m";
+			_textMisionesTiempo.text = tiempoRestanteMision.Hours.ToString () + "h " + tiempoRestanteMision.Minutes.ToString() + "m";
 		}
 
 		if(datosController._datosDeUsuario.EsHoraDeGatchaGratis ())
@@ -208,9 +208,9 @@ public class PanelMain: MonoBehaviour
 		}
 		else
 		{
-			System.TimeSpan tiempoRestanteGatcha = datosController._datosDeUsuario.GetTiempoRestanteGatchaGratis ();
+			System.TimeSpan tiempoRestanteGatcha = datosController._datosDeUsuario.GetTiempoRestanteGatchaGratis ().Add(System.TimeSpan.FromMinutes(1));
 			
-			_textPremiosTiempo.text = tiempoRestanteGatcha.Hours.ToString () + "h " + (tiempoRestanteGatcha.Minutes+1).ToString() + "m";
+			_textPremiosTiempo.text = tiempoRestanteGatcha.Hours.ToString () + "h " + tiempoRestanteGatcha.Minutes.ToString() + "m";
 		}
 	}
 }

@@ -149,6 +149,10 @@ public class PanelPremio : MonoBehaviour
                 {
                     Cerrar();
                 }
+                else
+                {
+                    SiguientePremioDeLaLista();
+                }
             }
         }
         else if (_listaRunas != null)

@@ -41,6 +41,11 @@ public class PanelSeleccionNivel : MonoBehaviour
         _botonesNiveles[0] = _prefabBoton.GetComponent<BotonNivel>();
     }
 
+    void OnDestroy()
+    {
+        _panelesStaticos.Remove(this);
+    }
+
     void Start()
     {
         _imagenMundo.sprite = GraficosController._instanceRef.GetSprite("Isla" + _mundo.ToString());
