@@ -461,6 +461,7 @@ public class TutorialCrafting : MonoBehaviour {
     {
         AnaliticsController._analiticsPack.commonTutorialActive = true;
         DatosController._instanceRef._datosDeUsuario.PasoFTUE("Pulsa_puerta_2");
+        _botonMain.onClick.RemoveListener(PasoVolverMain_2);
 
         Invoke("PasoVolverMain_3", 0.3f);
 
