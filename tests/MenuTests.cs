@@ -149,7 +149,7 @@ public class MenuTiendaYMisionesTests
     {
         Juego.Arrancar();
         ScrollSnapRect paginas = Object.FindObjectOfType<ScrollSnapRect>();
-        Assert.Contains("_textPremiosTiempo: 0h 60m", Juego.Run("screen"));
+        Assert.Contains("_textPremiosTiempo: 1h 0m", Juego.Run("screen"));
         Juego.Run("tap Canvas PulsarBotonRegaloEnMain", "wait 1");
         Assert.Equal(2, paginas._currentPage);
         Juego.Datos._datosDeUsuario.SetTiempoGatchaGratis(-1);
