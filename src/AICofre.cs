@@ -108,28 +108,28 @@ public class AICofre : ExtendedCustomMonoBehavior
                 //   X
                 if (_myTransform.position.x > player.position.x)
                 {
-                    xPos = Random.Range(_myTransform.position.x, menosY * -40.0f);
+                    xPos = Random.Range(_myTransform.position.x, _myTransform.position.x + menosY * -40.0f);
                 }else
                 {
-                    xPos = Random.Range(_myTransform.position.x, menosY * 40.0f);
+                    xPos = Random.Range(_myTransform.position.x, _myTransform.position.x + menosY * 40.0f);
                 }
                 //  Y
                 if (_myTransform.position.y > player.position.y)
                 {
-                    yPos = Random.Range(_myTransform.position.y, menosY * -40.0f);
+                    yPos = Random.Range(_myTransform.position.y, _myTransform.position.y + menosY * -40.0f);
                 }
                 else
                 {
-                    yPos = Random.Range(_myTransform.position.y, menosY * 40.0f);
+                    yPos = Random.Range(_myTransform.position.y, _myTransform.position.y + menosY * 40.0f);
                 }
                 //  Z
                 if (_myTransform.position.z > player.position.z)
                 {
-                    zPos = Random.Range(_myTransform.position.z, menosY * -40.0f);
+                    zPos = Random.Range(_myTransform.position.z, _myTransform.position.z + menosY * -40.0f);
                 }
                 else
                 {
-                    zPos = Random.Range(_myTransform.position.z, menosY * 40.0f);
+                    zPos = Random.Range(_myTransform.position.z, _myTransform.position.z + menosY * 40.0f);
                 }
 
                 Vector3 finalPosition = new Vector3(xPos, yPos, zPos);
@@ -219,7 +219,6 @@ public class AICofre : ExtendedCustomMonoBehavior
     private void AddMisionADatosDeUsuario()
     {
         DatosDeUsuario datosDeUsuario = DatosController._instanceRef._datosDeUsuario;
-        datosDeUsuario.NumeroDeCofresDeMisionAtrapados++;
         datosDeUsuario.AddMisionEnCurso(_mision);
 
         //  Analitica; mision empieza
@@ -257,6 +256,7 @@ public class AICofre : ExtendedCustomMonoBehavior
             tiempoActual = 60;
 
         }
+        datosDeUsuario.NumeroDeCofresDeMisionAtrapados++;
 
 
         datosDeUsuario.SetTiempoSiguienteCofreMision(tiempoActual);

@@ -263,12 +263,14 @@ public class AIEnemyCobraMinion : Enemigo
 
     public void PlayAudioVoide()
     {
+        if (_audioVocesSources == null) return;
         int random = Random.Range(0, _audioVocesSources.Length);
         _audioVocesSources[random].Play();
     }
 
     public void PlayAudioImpacto()
     {
+        if (_audioEspadaSources == null) return;
         int random = Random.Range(0, _audioEspadaSources.Length);
         _audioEspadaSources[random].Play();
     }

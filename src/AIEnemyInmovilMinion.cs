@@ -103,7 +103,8 @@ public class AIEnemyInmovilMinion : Enemigo
 
                 _navmeshAgent.stoppingDistance = _distanciaDeParado;
 
-                if (Vector3.Distance(_myTransform.position, _playerTransform.position) <= _distanciaDeAtaque)
+                if (Vector3.Distance(_myTransform.position, _playerTransform.position) <= _distanciaDeAtaque ||
+                    !_thisLineSightV2.CanSeeTarget)
                 {
                     if (!_thisLineSightV2.CanSeeTarget)
                     {

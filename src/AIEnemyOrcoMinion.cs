@@ -226,12 +226,14 @@ public class AIEnemyOrcoMinion : Enemigo
 
     public void PlayAudioVoide()
     {
+        if (_audioVocesSources == null) return;
         int random = Random.Range(0, _audioVocesSources.Length);
         _audioVocesSources[random].Play();
     }
 
     public void PlayAudioImpacto()
     {
+        if (_audioEspadaSources == null) return;
         int random = Random.Range(0, _audioEspadaSources.Length);
         _audioEspadaSources[random].Play();
     }

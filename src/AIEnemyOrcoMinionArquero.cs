@@ -163,7 +163,7 @@ public class AIEnemyOrcoMinionArquero : Enemigo
             {
 
                 if (_navmeshAgent != null)// quick fix because of bug
-                    if (_navmeshAgent.enabled = true)
+                    if (_navmeshAgent.enabled == true)
                     {
                         _navmeshAgent.isStopped = false;
                         _navmeshAgent.stoppingDistance = 1;
@@ -283,12 +283,14 @@ public class AIEnemyOrcoMinionArquero : Enemigo
 
     public void PlayAudioVoide()
     {
+        if (_audioVocesSources == null) return;
         var randomValue = Random.Range(0, _audioVocesSources.Length);
         _audioVocesSources[randomValue].Play();
     }
 
     public void PlayAudioImpacto()
     {
+        if (_audioEspadaSources == null) return;
         var randomValue = Random.Range(0, _audioEspadaSources.Length);
         _audioEspadaSources[randomValue].Play();
     }
@@ -318,7 +320,7 @@ public class AIEnemyOrcoMinionArquero : Enemigo
                 _tiempoDeActualizarNuevaPosicion = 0;
                 if (_navmeshAgent != null)// quick fix because of bug
                     if (_navmeshAgent.enabled == true)
-                        _navmeshAgent.SetDestination(NuevaDireccion(_myTransform.position, 5, LayerMask.NameToLayer("Walkable")));
+                        _navmeshAgent.SetDestination(NuevaDireccion(_myTransform.position, 5, 1 << NavMesh.GetAreaFromName("Walkable")));
             }
 
         }

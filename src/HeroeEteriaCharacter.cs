@@ -106,6 +106,7 @@ public class HeroeEteriaCharacter : Heroe
 	public void DispararProyectil()
 	{
 		Vector3 position = new Vector3 (_playerTransform.position.x, _playerTransform.position.y + 1, _playerTransform.position.z);
+		Physics.Raycast( position , _playerTransform.forward , out hit );
 
 		GameObject misil = Instantiate( _misilPrefab , position , _playerTransform.rotation ) as GameObject;
 		misil.GetComponent<Rigidbody>().AddForce( misil.transform.forward * 800f);

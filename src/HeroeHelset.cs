@@ -80,8 +80,10 @@ public class HeroeHelset : Heroe {
 		Enemigo enemigo = _globalBattleManager.GetEnemigoActual();
 		if (enemigo!=null && _playerController.PuedeVerAEnemigo(enemigo)){
 			if (_playerController.EsAlcanceCuerpoACuerpo(enemigo.transform)){
-				int aleatorio = Random.Range(0,_audioGolpeEspadaSources.Length);
-				_audioGolpeEspadaSources[aleatorio].Play();
+				if (_audioGolpeEspadaSources!=null){
+					int aleatorio = Random.Range(0,_audioGolpeEspadaSources.Length);
+					_audioGolpeEspadaSources[aleatorio].Play();
+				}
 				SetDamageAEnemigo(enemigo,_userManager.DamageBasico,_userManager.Elemento,_userManager.ProbabiCritico,_userManager.DamageCritico);
 				EjecutarParticulaGolpeEspada(enemigo);
 				GameController._instanceRef.ReducirDeltaTime(.15f,0.02f);
@@ -89,6 +91,7 @@ public class HeroeHelset : Heroe {
 		}
 	}
 	public void PlayEspadaSwosh(){
+		if (_audioEspadaSwoshSources == null) return;
 		int aleatorio = Random.Range(0,_audioEspadaSwoshSources.Length);
 		_audioEspadaSwoshSources[aleatorio].Play();
 	}
@@ -162,6 +165,7 @@ public class HeroeHelset : Heroe {
 		Destroy(_particulaAura.gameObject,3);
 	}
 	public void SonidosPisadas(){
+		if (_audioPisadaSources == null) return;
 		int aleatorio = Random.Range(0,_audioPisadaSources.Length);
 		_audioPisadaSources[aleatorio].Play();	
 	}

@@ -115,12 +115,15 @@ public class HeroeHelsetCharacter : Heroe {
 	public void PlayEspada(){
 		Transform enemigo = _globalBattleManager._transformEnemigoActual;
 		if (enemigo!=null && _playerController.EsAlcanceCuerpoACuerpo(enemigo)){
-			int aleatorio = Random.Range(0,_audioGolpeEspadaSources.Length);
-			_audioGolpeEspadaSources[aleatorio].Play();
+			if (_audioGolpeEspadaSources!=null){
+				int aleatorio = Random.Range(0,_audioGolpeEspadaSources.Length);
+				_audioGolpeEspadaSources[aleatorio].Play();
+			}
 			EjecutarParticulaGolpeEspada();
 		}
 	}
 	public void PlayEspadaSwosh(){
+		if (_audioEspadaSwoshSources == null) return;
 		int aleatorio = Random.Range(0,_audioEspadaSwoshSources.Length);
 		_audioEspadaSwoshSources[aleatorio].Play();
 	}
@@ -198,6 +201,7 @@ public class HeroeHelsetCharacter : Heroe {
 		}
 	}
 	public void SonidosPisadas(){
+		if (_audioPisadaSources == null) return;
 		int aleatorio = Random.Range(0,_audioPisadaSources.Length);
 		_audioPisadaSources[aleatorio].Play();	
 	}

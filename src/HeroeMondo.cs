@@ -70,6 +70,7 @@ public class HeroeMondo : Heroe {
 	}
 	public void DispararProyectil(){
 		Vector3 posi = new Vector3(_playerTransform.position.x,_playerTransform.position.y+1,_playerTransform.position.z);
+		Physics.Raycast(posi,_playerTransform.forward,out hit);
 		GameObject proyec = Instantiate(_misilPrefab,posi,_playerTransform.rotation);	
 		proyec.GetComponent<Rigidbody>().AddForce(proyec.transform.forward*400);
 		proyec.GetComponent<Proyectiles>().impactNormal= hit.normal;

@@ -126,6 +126,10 @@ public class JoystickControllerTipo2 : MonoBehaviour, IBeginDragHandler, IEndDra
        
         _JoistickFront.rectTransform.anchoredPosition = _posicionActualDelTouch;
         _destinoParaPlayer = new Vector3(_posicionActualDelTouch.x / (_distanciaDelVector * _porcDeMaxVelocidad), 0, _posicionActualDelTouch.y / (_distanciaDelVector * _porcDeMaxVelocidad));
+        if (_posicionActualDelTouch.magnitude < _disRadioMuerto)
+        {
+            _destinoParaPlayer = Vector3.zero;
+        }
     }
 
 

@@ -29,7 +29,7 @@ public class UserManager : MonoBehaviour
         get 
         {
             bool save = false;           
-            float num = UnityEngine.Random.Range(0f, 1.1f);
+            float num = UnityEngine.Random.Range(0f, 1f);
             if (num <= _heroeParametros.ProbabiCritico)
             {
                 save = true;
