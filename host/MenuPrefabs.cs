@@ -184,12 +184,14 @@ public static class MenuPrefabs
             s._boton = Boton(s.gameObject, s, "AccionDeBoton");
             s.slot = i;
             p._perchasSlotsRunasTiempo[i] = Go("percha", s.transform);
+            s._rectPercha = (RectTransform)p._perchasSlotsRunasTiempo[i].transform;
             // The countdown lives in the time panel; the gem price and the claim label in the lower panel.
             s._panelTiempo = Go("panelTiempo", s.transform);
             s._textoTiempo = Txt("tiempo", s._panelTiempo.transform);
             s._panelBajo = Go("panelBajo", s.transform);
             s._textoInfo = Txt("info", s._panelBajo.transform);
             s._textCantidadHardCoins = Txt("gemas", s._panelBajo.transform);
+            s._imagenGema = Img("gema", s._panelBajo.transform);
             s._textoTermninar = Txt("terminar", s._panelBajo.transform);
         }
     }

@@ -1,7 +1,7 @@
 /*
  * Each frame casts a ray of up to 30 units from this object toward the player. A blocking renderer
  * on the CanHide layer is faded to half alpha and remembered, and that object goes back to full
- * alpha when the ray hits something else.
+ * alpha when the ray hits something else, another hideable object included.
  */
 using UnityEngine;
 
@@ -29,6 +29,12 @@ public class CameraOpacity : MonoBehaviour
 			if ( hit.collider.gameObject.layer == LayerMask.NameToLayer ( "CanHide" )  )
 			{
 				Debug.Log  ( "Aqui" );
+				if ( o != null && o != hit.collider.gameObject )
+				{
+					Color anterior = o.GetComponent <Renderer>().material.color;
+					anterior.a = 1f;
+					o.GetComponent <Renderer>().material.color = anterior;
+				}
 				o = hit.collider.gameObject;
 				Color color = o.GetComponent <Renderer>().material.color;
 				color.a = 0.5f;

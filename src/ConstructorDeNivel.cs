@@ -68,6 +68,7 @@ public class ConstructorDeNivel : MonoBehaviour
                     _enemigosEscenaList[j].Tipo = _datosNivel._enemigos[i]._tipo;
                     _enemigosEscenaList[j]._experienciaParaHeroe = _datosNivel._enemigos[i].ExperienciaParaHeroe;
                     _enemigosEscenaList.RemoveAt(j);
+                    break;
                 }
             }
         }

@@ -789,13 +789,13 @@ public class DatosDeUsuario
     public void SetTiempoGatchaGratis(int minutos)
     {
         System.DateTime dT = System.DateTime.UtcNow.AddMinutes(minutos);
-        _fechaSiguienteGatcha0 = dT.ToString();
+        _fechaSiguienteGatcha0 = dT.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public System.TimeSpan GetTiempoRestanteGatchaGratis()
     {
         System.DateTime fTFin;
-        System.DateTime.TryParse(_fechaSiguienteGatcha0, out fTFin);
+        System.DateTime.TryParse(_fechaSiguienteGatcha0, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fTFin);
         System.TimeSpan tspan = fTFin - System.DateTime.UtcNow;
 
         return tspan;
@@ -815,13 +815,13 @@ public class DatosDeUsuario
     public void SetTiempoGatchaVideo(int minutos)
     {
         System.DateTime dT = System.DateTime.UtcNow.AddMinutes(minutos);
-        _fechaSiguienteGatchaVideo = dT.ToString();
+        _fechaSiguienteGatchaVideo = dT.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public System.TimeSpan GetTiempoRestanteGatchaVideo()
     {
         System.DateTime fTFin;
-        System.DateTime.TryParse(_fechaSiguienteGatchaVideo, out fTFin);
+        System.DateTime.TryParse(_fechaSiguienteGatchaVideo, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fTFin);
         System.TimeSpan tspan = fTFin - System.DateTime.UtcNow;
 
         return tspan;
@@ -850,13 +850,13 @@ public class DatosDeUsuario
     public void SetTiempoSiguienteCofreMision(int minutos)
     {
         System.DateTime dT = System.DateTime.UtcNow.AddMinutes(minutos);
-        _fechaSiguienteCofreDeMision = dT.ToString();
+        _fechaSiguienteCofreDeMision = dT.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public System.TimeSpan GetTiempoRestanteCofreMision()
     {
         System.DateTime fTFin;
-        System.DateTime.TryParse(_fechaSiguienteCofreDeMision, out fTFin);
+        System.DateTime.TryParse(_fechaSiguienteCofreDeMision, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fTFin);
         System.TimeSpan tspan = fTFin - System.DateTime.UtcNow;
 
         return tspan;
@@ -902,7 +902,7 @@ public class DatosDeUsuario
         actualUTC.AddMinutes(resto);
 
         System.DateTime dT = System.DateTime.UtcNow.AddMinutes(totalMinutos);
-        _fechaSiguienteCofreDeMisionEspecial = dT.ToString();
+        _fechaSiguienteCofreDeMisionEspecial = dT.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public System.TimeSpan GetTiempoRestanteCofreMisionEspecial()
@@ -913,7 +913,7 @@ public class DatosDeUsuario
         }
 
         System.DateTime fTFin;
-        System.DateTime.TryParse(_fechaSiguienteCofreDeMisionEspecial, out fTFin);
+        System.DateTime.TryParse(_fechaSiguienteCofreDeMisionEspecial, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fTFin);
         System.TimeSpan tspan = fTFin - System.DateTime.UtcNow;
 
         return tspan;

@@ -328,10 +328,10 @@ public class FichaHeroe : MonoBehaviour
 
     void AsignarImagenesDeMagias(string nombreHeroe)
     {
-        Sprite magia0 = GraficosController._instanceRef.GetSprite(DatosController._instanceRef._datosDeUsuario._heroeAJugar + "0");
+        Sprite magia0 = GraficosController._instanceRef.GetSprite(nombreHeroe + "0");
         _magia0Image.sprite = magia0;
 
-        Sprite magia1 = GraficosController._instanceRef.GetSprite(DatosController._instanceRef._datosDeUsuario._heroeAJugar + "1");
+        Sprite magia1 = GraficosController._instanceRef.GetSprite(nombreHeroe + "1");
         _magia1Image.sprite = magia1;
     }
 

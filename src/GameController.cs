@@ -86,7 +86,7 @@ public class GameController : MonoBehaviour {
     public string _identificadorUUID = string.Empty;
 
     /// <summary>
-    /// Only ParametrosInicialesDeComienzoDePartida sets these in this class, and only to true, when
+    /// Only ParametrosInicialesDeComienzoDePartida sets these in this class, at each run: true when
     /// the saved level still lacks that medal.
     /// </summary>
     public bool _disponibleMedallaCofre=false;
@@ -296,7 +296,8 @@ public class GameController : MonoBehaviour {
         _numLlavesPlateadasUsadas = 0;
 
         // Each medal still missing from the saved level becomes available for this run; a medal
-        // already earned leaves its flag as it was.
+        // already earned is not.
+        _disponibleMedallaCofre = _disponibleMedallaTerminado = _disponibleMedallaEnemigo = false;
         if (DatosController._instanceRef.GetNivel(SceneManagerCustom.GetNombreEscenaActualSTATIC()).CofreUnicoAbierto==false)
         {
             _disponibleMedallaCofre = true;

@@ -209,8 +209,9 @@ public class GlobalBattleManager : MonoBehaviour
 
         int tipoQueAtacaAlEnemigo = (int)tipoAtacante;
         tipoQueAtacaAlEnemigo++;
-        if (tipoQueAtacaAlEnemigo >= 5)
-            tipoQueAtacaAlEnemigo = 0;
+        // Tierra wraps round to Fuego; Oscuro stays outside the cycle.
+        if (tipoQueAtacaAlEnemigo == 5)
+            tipoQueAtacaAlEnemigo = 1;
 
 
         if(tipoQueAtacaAlEnemigo == (int)tipoAtacado)

@@ -335,8 +335,7 @@ public class HeroeParametros {
 		}
 	}
 	/// <summary>
-	/// Sums only the level formula and the slotted runes' _velocidad; fused runes do not enter this
-	/// total.
+	/// Running speed adds the runes' _velocidad from slots and fusions to the scaled base.
 	/// </summary>
 	public float VelocidadCorrer {
 		get {
@@ -344,6 +343,8 @@ public class HeroeParametros {
 			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
 			float velocidadCorrerTotal = Funciones.FormulaEstadisticasHeroes(_velocidadCorrer, _nivelHeroe, _multVelocidad);
 			velocidadCorrerTotal += parse._velocidadCorrer;
+			AddValoresDeRunasYaFusionadas();
+			velocidadCorrerTotal += _velocidadCorrerRYF;
 			return velocidadCorrerTotal;
 		}
 		set {

@@ -121,11 +121,11 @@ public class MisionManager
             _datosController = DatosController._instanceRef;
         }
         Mision mision = new Mision(Funciones.GeneradorUUID());
-        int numerorandom = Random.Range(0, System.Enum.GetValues(typeof(TipoDeMision)).Length);
+        int numerorandom = Random.Range(0, System.Enum.GetValues(typeof(TipoDeMision)).Length - 1);
         TipoDeMision tipo = (TipoDeMision)numerorandom;
         while (ComprobarSiYaHayMisionEnCursoDeEsteTipo(tipo))
         {
-            numerorandom = Random.Range(0, System.Enum.GetValues(typeof(TipoDeMision)).Length);
+            numerorandom = Random.Range(0, System.Enum.GetValues(typeof(TipoDeMision)).Length - 1);
             tipo = (TipoDeMision)numerorandom;
         }
         switch (tipo)
@@ -321,7 +321,7 @@ public class MisionManager
         List<HeroeParametros> heroes = _datosController._datosDeUsuario.Heroes;
         foreach (HeroeParametros p in heroes)
         {
-            if (p._nivelMagia0 != 0)
+            if (p._nivelMagia0 > nivelSkillMasAlto)
             {
                 nivelSkillMasAlto = p._nivelMagia0;
             }
@@ -537,7 +537,7 @@ public class MisionManager
         List<HeroeParametros> heroes = _datosController._datosDeUsuario.Heroes;
         foreach (HeroeParametros p in heroes)
         {
-            if (p._nivelMagia0 != 0)
+            if (p._nivelMagia0 > nivelSkillMasAlto)
             {
                 nivelSkillMasAlto = p._nivelMagia0;
             }

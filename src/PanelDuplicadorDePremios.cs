@@ -184,6 +184,7 @@ public class PanelDuplicadorDePremios : MonoBehaviour
 
     public void Cerrar()
     {
+        DOTween.Kill("SecFinalNivelDuplciador");
         Destruir();
     }
     #endregion

@@ -37,7 +37,7 @@ public class SlotRunaCraftDatos
 	public void SetTiempoYRuna( int minutos , int runaRef )
 	{
 		DateTime myDateTime = System.DateTime.UtcNow.AddMinutes(minutos);
-		_fechaFinalizacionConstruccion = myDateTime.ToString();
+		_fechaFinalizacionConstruccion = myDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		_runaRef = runaRef;
 		_estado = Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Activo;
 	}
@@ -45,7 +45,7 @@ public class SlotRunaCraftDatos
 	public TimeSpan GetTiempoRestante()
 	{
 		DateTime myDateTime;
-		System.DateTime.TryParse(_fechaFinalizacionConstruccion ,out myDateTime);
+		System.DateTime.TryParse(_fechaFinalizacionConstruccion , System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out myDateTime);
 		TimeSpan timer = myDateTime - System.DateTime.UtcNow;
 		return timer;
 	}
@@ -85,7 +85,7 @@ public class SlotRunaCraftDatos
 	{
 		_runaRef = 0;
 		DateTime myDateTime = System.DateTime.UtcNow.AddMinutes(-1);
-		_fechaFinalizacionConstruccion = myDateTime.ToString();
+		_fechaFinalizacionConstruccion = myDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 }

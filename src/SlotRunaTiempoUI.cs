@@ -32,6 +32,11 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 
 	public void Refresco()
 	{
+		// La runa de la percha se vuelve a crear segun el estado.
+		foreach(Transform child in _rectPercha)
+		{
+			GameObject.Destroy( child.gameObject );
+		}
 		Estado(DatosController._instanceRef._datosDeUsuario.GetEstadoSlotsCraft(slot));
 	}
 
@@ -49,6 +54,9 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 			_panelTiempo.SetActive(true);
 			_panelBajo.SetActive(true);
 			_boton.interactable = true;
+			_textoInfo.text = string.Empty;
+			_textCantidadHardCoins.enabled = true;
+			_imagenGema.enabled = true;
 			RecuperarTiempoDeSlot();
 			SlotRunaCraftDatos datos = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCrafdatos(slot);
 			Runa runa = _datosController.GetCopiaDeRuna( datos._runaRef);

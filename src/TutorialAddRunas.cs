@@ -111,6 +111,7 @@ public class TutorialAddRunas : MonoBehaviour {
 	}
 
 	void Texto_03(){
+		CancelInvoke ("CrearCuadroDeRuna");
 		Destroy (_panelPremioSoloCuadro);
 		AnaliticsController._analiticsPack.commonTutorialActive = true;
 		DatosController._instanceRef._datosDeUsuario.PasoFTUE("Pulsa_popUp_3");

@@ -194,6 +194,7 @@ public class TutorialGatHerExp : MonoBehaviour
 
     void Paso_09_delay()
     {
+        _botonHeroes.onClick.RemoveListener(Paso_09_delay);
         _datosController._datosDeUsuario.PasoFTUE("Pulsa_en_casco");
         Invoke("Paso_10_apuntarEteria", .5f);
         if (_manoUI != null)

@@ -48,6 +48,10 @@ public class InventarioTests
         DatosController._instanceRef.SaveDatosDeUsuario();
 
         Juego.Arrancar(carpeta: carpeta);
-        Assert.Equal(vida + 40, DatosController._instanceRef.GetParametroDeHeroe("Helset").VidaMax);
+        h = DatosController._instanceRef.GetParametroDeHeroe("Helset");
+        Assert.Equal(vida + 40, h.VidaMax);
+        float velocidad = h.VelocidadCorrer;
+        h._runasYaFusionadas.Add(37);
+        Assert.Equal(velocidad + 0.1f, h.VelocidadCorrer, 3);
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using DeltaDNA;
 using UnityEngine;
@@ -103,6 +104,33 @@ public class MenuHeroeTests
     }
 
     [Fact]
+    public void LosSlotsDeFabricacionGuardanSuTiempoYSeRefrescanAlReclamar()
+    {
+        CultureInfo cultura = CultureInfo.CurrentCulture;
+        try
+        {
+            // Two runes in the making, saved on a Spanish phone and read back on an English one.
+            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+            string carpeta = Juego.Arrancar();
+            Juego.Datos.AddRunaDeInventarioYCantidad(Juego.Datos.GetCopiaDeRuna(1), 16);
+            Juego.Run("tap Canvas CrearPanelFabricaRunas", "wait 1", "tap PanelCreacionRunas(Clone) SeleccionaTipoDeRunas Canvas/PanelCreacionRunas(Clone)/elementos/1",
+                "tap PanelCreacionRunas(Clone) AcctionDeBoton 25", "tap PanelCreacionRunas(Clone) CrearRuna", "wait 2", "tap PanelCreacionRunas(Clone) CrearRuna", "wait 2");
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Juego.Arrancar(carpeta: carpeta);
+            Assert.Equal(Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Activo, Juego.Datos._datosDeUsuario.GetEstadoSlotsCraft(1));
+
+            // Slot 0 done and claimed; slot 1 keeps one rune on its hanger; slot 0 crafts again with its gem price.
+            Juego.Datos._datosDeUsuario.GetRunaSlotCrafdatos(0).SetTiempoYRuna(-1, 25);
+            Juego.Run("tap Canvas CrearPanelFabricaRunas", "wait 1", "tap slot0 AccionDeBoton", "wait 1", "click BotonOkPanelPremio", "wait 1");
+            string s = Juego.Run("tap PanelCreacionRunas(Clone) AcctionDeBoton 25", "tap PanelCreacionRunas(Clone) CrearRuna", "wait 2", "screen");
+            Assert.All(Object.FindObjectsOfType<SlotRunaTiempoUI>().Where(x => x.slot < 2), x => Assert.Equal(1, x._rectPercha.childCount));
+            Assert.Contains("slot0/panelBajo/gemas: 1", s);
+            Assert.DoesNotContain("slot0/panelBajo/info: Reclamar", s);
+        }
+        finally { CultureInfo.CurrentCulture = cultura; }
+    }
+
+    [Fact]
     public void ElInventarioMuestraElItemPulsado()
     {
         Juego.Arrancar();
@@ -119,6 +147,9 @@ public class MenuTiendaYMisionesTests
     public void UnaMisionCumplidaPagaGemasYSinCumplirAvisa()
     {
         Juego.Arrancar();
+        // The target counts from the highest skill of any hero, not from the last hero's.
+        Juego.Datos._datosDeUsuario.Heroes[0]._nivelMagia0 = 3;
+        Juego.Datos._datosDeUsuario.Heroes.Last()._nivelMagia0 = 1;
         Juego.Datos._datosDeUsuario.AddMisionEnCurso(Juego.Datos._misionManager.GetMisionAlcanzarNivelHabilidad_N_ConAlgunHeroe());
         Juego.Run("tap Canvas CrearPanelMisiones", "wait 1");
         Assert.Contains("Completa antes la misión", Juego.Run("tap mision0 ReclamarPremio", "screen"));

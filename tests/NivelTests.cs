@@ -66,14 +66,18 @@ public class NivelTests
         Assert.Equal(mana - UserManager._instance.CosteManaMagia0, UserManager._instance.ManaActual);
     }
 
-    [Fact]
-    public void LaMagia0DeEteriaQuitaVidaAUnEnemigo()
+    /// Level 1's enemies are Fuego: Eteria (Agua) hits them plainly, Mondo (Tierra) with the element bonus.
+    [Theory]
+    [InlineData("Eteria", "45")]
+    [InlineData("Mondo", "75")]
+    public void LaMagia0DeEteriaYDeMondoQuitaVidaAUnEnemigo(string heroe, string dano)
     {
-        JugarNivel1(2, d => { d.GetParametroDeHeroe("Eteria")._desbloqueado = true; d.HeroeAJugar = "Eteria"; });
+        JugarNivel1(2, d => { d.GetParametroDeHeroe(heroe)._desbloqueado = true; d.HeroeAJugar = heroe; });
         Juego.Run("drag joystick 0 60", "wait 3.6", "release joystick", "wait 2");
         float vida = Enemigos.Sum(e => e._currVida);
-        Juego.Run("click Frente_boton_0", "event Player Magia0Paso1", "wait 1");
+        string s = Juego.Run("click Frente_boton_0", "event Player Magia0Paso1", "wait 0.5", "screen");
         Assert.True(Enemigos.Sum(e => e._currVida) < vida);
+        Assert.Contains("PopupConTodo(Clone)/_text: " + dano, s);
     }
 
     [Fact]

@@ -83,6 +83,9 @@ public class TutorialMenuTests
             "click Button0", "wait 2.5", "click bocadillo", "click cerrarPanelTomosExp", "click cerrar");
         Assert.True(Juego.Datos.HeroeDesbloqueado("Eteria"));
         Assert.Equal(50, Juego.Datos.GetParametroDeHeroe("Eteria").Experiencia);
+        // Once the tutorial is over, the heroes button no longer runs its step (which locked every other button).
+        Juego.Run("wait 1", "click BotonHeroes", "wait 1", "click Helset", "wait 1");
+        Assert.NotNull(UnityEngine.GameObject.Find("FichaHeroe(Clone)"));
         Juego.Arrancar(carpeta: carpeta);
         Assert.True(Juego.Datos._datosDeUsuario._tutorialGatchaDesbloquearHeroeTomoExp);
     }
