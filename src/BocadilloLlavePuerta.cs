@@ -67,6 +67,7 @@ public class BocadilloLlavePuerta : ExtendedCustomMonoBehavior
 
     void Aparecer()
     {
+        DOTween.Kill("animBocaLlaDESAparecer", true);
         DOTween.Kill("animBocaLlaAparecer", true);
         DOTween.Kill("loopSecuenciaBocadillo", true);
 

@@ -978,9 +978,9 @@ public class DatosDeUsuario
         if (totalMayor >= 2000)
         {
             //subimos de nivel
-            Jugador_Nivel++;
+            Jugador_Nivel += totalMayor / 2000;
             //dividimos la experiencia restante
-            int div = totalMayor - 2000;
+            int div = totalMayor % 2000;
             Jugador_Exp = div;
         }
         else

@@ -161,6 +161,7 @@ public class HeroeTeko : Heroe
     public void PlayEspadaSwosh(){
         // Random.Range with int bounds excludes the maximum, so with three sources ran is 0, 1 or
         // 2.
+        if (_audioEspadaSwoshSources == null) return;
         var ran = Random.Range(0, _audioEspadaSwoshSources.Length);
         _audioEspadaSwoshSources[ran].Play();
     }
@@ -257,6 +258,7 @@ public class HeroeTeko : Heroe
     public void SonidosPisadas(){
         // Called by an animation event on each step; a random source keeps the footsteps from
         // repeating.
+        if (_audioPisadaSources == null) return;
         var ran = Random.Range(0, _audioPisadaSources.Length);
         _audioPisadaSources[ran].Play();
     }

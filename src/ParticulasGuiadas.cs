@@ -101,7 +101,7 @@ public class ParticulasGuiadas : MonoBehaviour
         _ps.SetParticles(_m_Particles, numParticlesAlive);
 
 
-        if (numParticlesAlive <= 0 && !_pestilloFinal)
+        if (numParticlesAlive <= 0 && !_pestilloFinal && !_pestilloDeParticulaDeInicio)
         {
             _pestilloFinal = true;
             _audioFinAS.Play();

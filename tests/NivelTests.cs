@@ -147,6 +147,13 @@ public class NivelPartidaTests
         Assert.False(puerta._puertaAbierta);
         Assert.Equal(1, Juego_.LlaveChica);
         Assert.True(NivelTests.Heroe.z < puerta.transform.position.z);
+        // The key bubble hidden and shown again at once stays shown.
+        BocadilloLlavePuerta bocadillo = BocadilloLlavePuerta._instanceRef;
+        bocadillo.Ejecutar(false, true);
+        Juego.Run("wait 0.1");
+        bocadillo.Ejecutar(true, true);
+        Juego.Run("wait 1");
+        Assert.Equal(1f, bocadillo._imagen.color.a, 2);
     }
 
     [Fact]
