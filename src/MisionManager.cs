@@ -54,7 +54,7 @@ public class MisionManager
     {
         //Pongo el momento en que se volvera a crear la mision
         DatosController._instanceRef._datosDeUsuario.SetTiempoSiguienteCofreMisionEspecial();
-        System.TimeSpan tiempoHastaProximaMision = DatosController._instanceRef._datosDeUsuario.GetTiempoRestanteCofreMisionEspecial();
+        System.TimeSpan tiempoHastaProximaMision = DatosController._instanceRef._datosDeUsuario.GetTiempoRestanteCofreMisionEspecial().Add(System.TimeSpan.FromMinutes(1));
 
         DatosController._instanceRef._datosDeUsuario._numeroDeMisionesCompletadas = 0;
 
@@ -73,8 +73,8 @@ public class MisionManager
         mision._textoTitulo = CSVReader._localizacion["POP_MISION_SLOT_PART_1"] + " " +
                                mision._elementosRequeridos + " " + CSVReader._localizacion["POP_MISION_SLOT_PART_2"];
         mision._textoDescripcion = CSVReader._localizacion["POP_MISION_SLOT_TIEMPO"] + " "
-                                    + tiempoHastaProximaMision.Hours + "h "
-                                    + (tiempoHastaProximaMision.Minutes + 1) + "m";
+                                    + (int)tiempoHastaProximaMision.TotalHours + "h "
+                                    + tiempoHastaProximaMision.Minutes + "m";
 
         return mision;
     }
