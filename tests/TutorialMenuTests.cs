@@ -36,10 +36,12 @@ public class TutorialMenuTests
     public void TutorialAddRunasEquipaLaRunaYNoVuelve()
     {
         string carpeta = ArrancarTrasNiveles(1, 1, d => { d._tutorialAddRunasCompletado = false; d._tutorialNivel3 = false; d._tutorialMision = false; });
-        Juego.Run("tap DebugMisiones ConstruirRuna", "wait 1.5", "click bocadillo", "click BotonHeroes", "wait 1", "click Helset", "wait 1",
+        // The first bubble is passed before its rune picture shows: the picture no longer comes up afterwards.
+        Juego.Run("tap DebugMisiones ConstruirRuna", "wait 0.7", "click bocadillo", "click BotonHeroes", "wait 1", "click Helset", "wait 1",
             "click Canvas/FichaHeroe(Clone)/runas/runaCont0/borde", "wait 1", "click 21", "click botonEquipar", "wait 1",
             "click bocadillo", "click cerrar", "click BotonMain", "wait 1", "click botonPlay");
         Assert.True(Paso("Empieza_carga_3"));
+        Assert.Null(UnityEngine.GameObject.Find("PanelPremioSoloCuadro(Clone)"));
         Assert.Equal(21, Juego.Datos.GetParametroDeHeroe("Helset").GetRunaSlot(0)._referencia);
         Juego.Arrancar(carpeta: carpeta);
         Assert.True(Juego.Datos._datosDeUsuario._tutorialAddRunasCompletado);
