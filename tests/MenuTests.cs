@@ -4,7 +4,7 @@ using DeltaDNA;
 using UnityEngine;
 using Xunit;
 
-// The menu jobs (M2..M16), run from the start as the player taps them.
+// The menu jobs, run from the start as the player taps them.
 public class MenuTests
 {
     [Fact]

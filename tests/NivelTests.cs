@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The level jobs (L1..L9): the player picks level 1 in the menu, plays it and comes back.
+// The level jobs: the player picks level 1 in the menu, plays it and comes back.
 public class NivelTests
 {
     /// From the start to level 1, with the profile's control type, until the hero can move.

@@ -3,7 +3,7 @@ using System.Linq;
 using DeltaDNA;
 using Xunit;
 
-// The menu tutorials (T2): each runs its steps while its profile flag is unset, and sets it at the end.
+// The menu tutorials: each runs its steps while its profile flag is unset, and sets it at the end.
 public class TutorialMenuTests
 {
     /// A profile saved as the player leaves it after the given levels, then the game started again.

@@ -3,7 +3,7 @@ using System.Linq;
 using DeltaDNA;
 using Xunit;
 
-// The level tutorials (T1): each runs its steps while its profile flag is unset, and sets it at the end.
+// The level tutorials: each runs its steps while its profile flag is unset, and sets it at the end.
 public class TutorialNivelTests
 {
     static bool Paso(string nombre)
