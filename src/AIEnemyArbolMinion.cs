@@ -33,8 +33,7 @@ public class AIEnemyArbolMinion : Enemigo {
         _playerTransform = GameObject.Find("Player").GetComponent<Transform>();
 
         //	Velocidad de andar a correr
-        float randomNum = Random.Range(1.0f, 2f);
-        _anim.speed = randomNum;
+        _anim.speed = Random.Range(1.0f, 2f);
 
         //	El zombie inicia la animacion
         _anim.SetInteger("MoveState", 0);

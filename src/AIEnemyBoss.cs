@@ -6,7 +6,7 @@ public class AIEnemyBoss : Enemigo {
     //_-_-_-_------IMPORTANTE; TIENE HIJOS; AIENEMYBOSS00 AIENEMYBOSS01  ------_-_-_-_
 
     //  Creamos un tiempo transcurrido para ataque especial
-    private float _elapseTimeAtaqueEspaecial;
+    private float _elapseTimeAtaqueEspecial;
 
 
 
@@ -54,7 +54,7 @@ public class AIEnemyBoss : Enemigo {
 
         UpdateAnimacion();
         UpdateState();
-        _elapseTimeAtaqueEspaecial = _elapseTimeAtaqueEspaecial + Time.deltaTime;
+        _elapseTimeAtaqueEspecial = _elapseTimeAtaqueEspecial + Time.deltaTime;
             
 
 
@@ -105,9 +105,9 @@ public class AIEnemyBoss : Enemigo {
                 //  Estado de ataque
                 if (_currentstate == ENEMY_STATE.ATTACK)
                 {
-                    if (_elapseTimeAtaqueEspaecial >= 4)
+                    if (_elapseTimeAtaqueEspecial >= 4)
                     {
-                        _elapseTimeAtaqueEspaecial = 0;
+                        _elapseTimeAtaqueEspecial = 0;
                         _anim.SetTrigger("Especial0");
                     }
                     _moveState = MoveStateEnemie.Atack;

@@ -157,9 +157,9 @@ public class AIEnemyInmovilMinion : Enemigo
 
     public void DispararProyectil()
     {
-        Vector3 transform = new Vector3(_transDisparo.position.x, _transDisparo.position.y, _transDisparo.position.z);
-        GameObject aux = Instantiate(_misilPrefab, transform, _transDisparo.rotation);
-        aux.GetComponent<ProyectilEnemigo>().Init(_damage);
-        aux.GetComponent<Rigidbody>().AddForce(aux.transform.forward * 400);
+        Vector3 posicion = new Vector3(_transDisparo.position.x, _transDisparo.position.y, _transDisparo.position.z);
+        GameObject misil = Instantiate(_misilPrefab, posicion, _transDisparo.rotation);
+        misil.GetComponent<ProyectilEnemigo>().Init(_damage);
+        misil.GetComponent<Rigidbody>().AddForce(misil.transform.forward * 400);
     }
 }

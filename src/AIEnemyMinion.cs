@@ -19,8 +19,7 @@ public class AIEnemyMinion : Enemigo
     void Start()
     {
         _playerTransform = GameObject.Find("Player").GetComponent<Transform>();
-        float random = Random.Range(1f, 2f);
-        _anim.speed = random;
+        _anim.speed = Random.Range(1f, 2f);
         _anim.SetInteger("MoveState", 0);
         CurrentState = ENEMY_STATE.PATROL;
         _navmeshAgent.speed = 3f;

@@ -41,8 +41,7 @@ public class AIEnemyOrcoMinionArquero : Enemigo
     private void Start()
     {
         _playerTransform = GameObject.Find("Player").GetComponent<Transform>();
-        var speedRandom = Random.Range(1f, 2f);
-        _anim.speed = speedRandom;
+        _anim.speed = Random.Range(1f, 2f);
         _anim.SetInteger("MoveState", 0);
         CurrentState = ENEMY_STATE.PATROL;
         _navmeshAgent.speed = 2;
