@@ -97,39 +97,39 @@ public class AICofre : ExtendedCustomMonoBehavior
                 float xPos = 0;
                 float yPos = 0;
                 float zPos = 0;
-                float menosY = -1;
+                float sentido = -1;
 
                 //Buscamos la posicion;
                 if (Vector3.Distance(_myTransform.position, player.position) <= 3)
                 {
-                    menosY = +1;
+                    sentido = +1;
                 }
 
                 //   X
                 if (_myTransform.position.x > player.position.x)
                 {
-                    xPos = Random.Range(_myTransform.position.x, _myTransform.position.x + menosY * -40.0f);
+                    xPos = Random.Range(_myTransform.position.x, _myTransform.position.x + sentido * -40.0f);
                 }else
                 {
-                    xPos = Random.Range(_myTransform.position.x, _myTransform.position.x + menosY * 40.0f);
+                    xPos = Random.Range(_myTransform.position.x, _myTransform.position.x + sentido * 40.0f);
                 }
                 //  Y
                 if (_myTransform.position.y > player.position.y)
                 {
-                    yPos = Random.Range(_myTransform.position.y, _myTransform.position.y + menosY * -40.0f);
+                    yPos = Random.Range(_myTransform.position.y, _myTransform.position.y + sentido * -40.0f);
                 }
                 else
                 {
-                    yPos = Random.Range(_myTransform.position.y, _myTransform.position.y + menosY * 40.0f);
+                    yPos = Random.Range(_myTransform.position.y, _myTransform.position.y + sentido * 40.0f);
                 }
                 //  Z
                 if (_myTransform.position.z > player.position.z)
                 {
-                    zPos = Random.Range(_myTransform.position.z, _myTransform.position.z + menosY * -40.0f);
+                    zPos = Random.Range(_myTransform.position.z, _myTransform.position.z + sentido * -40.0f);
                 }
                 else
                 {
-                    zPos = Random.Range(_myTransform.position.z, _myTransform.position.z + menosY * 40.0f);
+                    zPos = Random.Range(_myTransform.position.z, _myTransform.position.z + sentido * 40.0f);
                 }
 
                 Vector3 finalPosition = new Vector3(xPos, yPos, zPos);
