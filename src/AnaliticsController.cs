@@ -36,26 +36,26 @@ public class AnaliticsController
 
         if (items == null) return product;
 
-        Dictionary<int, Item> itemDisc = new Dictionary<int, Item>();
+        Dictionary<int, Item> itemsPorReferencia = new Dictionary<int, Item>();
 
         if (items.Count > 0)
         {            
             foreach (Item item in items)
             {
                 Item itemCopia = item.Copia();
-                if (itemDisc.ContainsKey(itemCopia._referencia()))
+                if (itemsPorReferencia.ContainsKey(itemCopia._referencia()))
                 {
-                    itemDisc[itemCopia._referencia()]._SetCantidad(1);
+                    itemsPorReferencia[itemCopia._referencia()]._SetCantidad(1);
                 }
                 else
                 {
                     itemCopia._SetCantidad(1);
-                    itemDisc.Add(itemCopia._referencia(), itemCopia);
+                    itemsPorReferencia.Add(itemCopia._referencia(), itemCopia);
                 }
             }
         }
 
-        foreach (Item item in itemDisc.Values)
+        foreach (Item item in itemsPorReferencia.Values)
         {
             if (item is Runa)
             {
@@ -151,17 +151,16 @@ public class AnaliticsController
 
             if (response != null && response.ContainsKey("parameters"))
             {
-                var pametros = (Dictionary<string, object>)response["parameters"];
+                var parametros = (Dictionary<string, object>)response["parameters"];
 
-                if (pametros.ContainsKey("commonABTesting"))
+                if (parametros.ContainsKey("commonABTesting"))
                 {
                     DatosDeUsuario playerData = DatosController._instanceRef._datosDeUsuario;
-                    string variante = pametros["commonABTesting"].ToString();
+                    string variante = parametros["commonABTesting"].ToString();
                     if (!playerData._tutorialNivel1 && variante == "2")
                     {
-                        int tipoDeTest = Constantes.StringAInt(variante);
-                        playerData._tipoDeControl = tipoDeTest;
-                        UnityEngine.Debug.Log("commonABTesting = " + pametros["commonABTesting"].ToString());
+                        playerData._tipoDeControl = Constantes.StringAInt(variante);
+                        UnityEngine.Debug.Log("commonABTesting = " + parametros["commonABTesting"].ToString());
                     }
                 }
             }
@@ -915,7 +914,7 @@ public class AnaliticsController
         DDNA.Instance.RecordEvent(ev);
     }
 
-    public void RunecraftCollect(Product productoRecived, Product productoSpent)
+    public void RunecraftCollect(Product productoRecibido, Product productoSpent)
     {
         GameEvent ev = new GameEvent("runecraftCollect")
             .AddParam("commonABTesting", _analiticsPack.commonABTesting)
@@ -927,7 +926,7 @@ public class AnaliticsController
             .AddParam("engagementID", _analiticsPack.engagementID)
             .AddParam("paymentCountry", _analiticsPack.paymentCountry)
             .AddParam("platform", _analiticsPack.platform)
-            .AddParam("productsReceived", productoRecived)
+            .AddParam("productsReceived", productoRecibido)
             .AddParam("productsSpent", productoSpent)
             .AddParam("progressHeroesUnlocked", _analiticsPack.progressHeroesUnlocked)
             .AddParam("progressLevelsCompleted", _analiticsPack.progressLevelsCompleted)
@@ -946,7 +945,7 @@ public class AnaliticsController
         DDNA.Instance.RecordEvent(ev);
     }
 
-    public void RunecraftCollectFree(Product productoRecived)
+    public void RunecraftCollectFree(Product productoRecibido)
     {
         GameEvent ev = new GameEvent("runecraftCollectFree")
             .AddParam("commonABTesting", _analiticsPack.commonABTesting)
@@ -958,7 +957,7 @@ public class AnaliticsController
             .AddParam("engagementID", _analiticsPack.engagementID)
             .AddParam("paymentCountry", _analiticsPack.paymentCountry)
             .AddParam("platform", _analiticsPack.platform)
-            .AddParam("productsReceived", productoRecived)
+            .AddParam("productsReceived", productoRecibido)
             .AddParam("productsSpent", new Product())
             .AddParam("progressHeroesUnlocked", _analiticsPack.progressHeroesUnlocked)
             .AddParam("progressLevelsCompleted", _analiticsPack.progressLevelsCompleted)
@@ -977,7 +976,7 @@ public class AnaliticsController
         DDNA.Instance.RecordEvent(ev);
     }
 
-    public void RunecraftStart(Product productoRecived, Product productoGastados)
+    public void RunecraftStart(Product productoRecibido, Product productoGastados)
     {
         GameEvent ev = new GameEvent("runecraftStart")
             .AddParam("commonABTesting", _analiticsPack.commonABTesting)
@@ -989,7 +988,7 @@ public class AnaliticsController
             .AddParam("engagementID", _analiticsPack.engagementID)
             .AddParam("paymentCountry", _analiticsPack.paymentCountry)
             .AddParam("platform", _analiticsPack.platform)
-            .AddParam("productsReceived", productoRecived)
+            .AddParam("productsReceived", productoRecibido)
             .AddParam("productsSpent", productoGastados)
             .AddParam("progressHeroesUnlocked", _analiticsPack.progressHeroesUnlocked)
             .AddParam("progressLevelsCompleted", _analiticsPack.progressLevelsCompleted)
@@ -1035,7 +1034,7 @@ public class AnaliticsController
         DDNA.Instance.RecordEvent(ev);
     }
 
-    public void Summon(Product productoRecived, Product productoGastados)
+    public void Summon(Product productoRecibido, Product productoGastados)
     {
         GameEvent ev = new GameEvent("summon")
             .AddParam("commonABTesting", _analiticsPack.commonABTesting)
@@ -1047,7 +1046,7 @@ public class AnaliticsController
             .AddParam("engagementID", _analiticsPack.engagementID)
             .AddParam("paymentCountry", _analiticsPack.paymentCountry)
             .AddParam("platform", _analiticsPack.platform)
-            .AddParam("productsReceived", productoRecived)
+            .AddParam("productsReceived", productoRecibido)
             .AddParam("productsSpent", productoGastados)
             .AddParam("progressHeroesUnlocked", _analiticsPack.progressHeroesUnlocked)
             .AddParam("progressLevelsCompleted", _analiticsPack.progressLevelsCompleted)
@@ -1067,7 +1066,7 @@ public class AnaliticsController
         DDNA.Instance.RecordEvent(ev);
     }
 
-    public void SummonFree(Product productoRecived)
+    public void SummonFree(Product productoRecibido)
     {
         GameEvent ev = new GameEvent("summonFree")
             .AddParam("commonABTesting", _analiticsPack.commonABTesting)
@@ -1079,7 +1078,7 @@ public class AnaliticsController
             .AddParam("engagementID", _analiticsPack.engagementID)
             .AddParam("paymentCountry", _analiticsPack.paymentCountry)
             .AddParam("platform", _analiticsPack.platform)
-            .AddParam("productsReceived", productoRecived)
+            .AddParam("productsReceived", productoRecibido)
             .AddParam("productsSpent", new Product())
             .AddParam("progressHeroesUnlocked", _analiticsPack.progressHeroesUnlocked)
             .AddParam("progressLevelsCompleted", _analiticsPack.progressLevelsCompleted)
@@ -1099,7 +1098,7 @@ public class AnaliticsController
         DDNA.Instance.RecordEvent(ev);
     }
 
-    public void Transaction(Product productoRecived, Product productoGastados)
+    public void Transaction(Product productoRecibido, Product productoGastados)
     {
         GameEvent ev = new GameEvent("transaction")
             .AddParam("clientVersion", _analiticsPack.clientVersion)
@@ -1111,7 +1110,7 @@ public class AnaliticsController
             .AddParam("commonTutorialActive", _analiticsPack.commonTutorialActive)
             .AddParam("paymentCountry", _analiticsPack.paymentCountry)
             .AddParam("platform", _analiticsPack.platform)
-            .AddParam("productsReceived", productoRecived)
+            .AddParam("productsReceived", productoRecibido)
             .AddParam("productsSpent", productoGastados)
             .AddParam("progressHeroesUnlocked", _analiticsPack.progressHeroesUnlocked)
             .AddParam("progressLevelsCompleted", _analiticsPack.progressLevelsCompleted)
