@@ -5,7 +5,7 @@ public class BossRocaFuego : MonoBehaviour {
     public ParticleSystem _particulaImpactoGO;
     private Enemigo _enemigo;
     private PlayerController _playerController;
-    private Transform _transPLayer;
+    private Transform _transPlayer;
     private void Awake()
     {
         _enemigo = GetComponent<Enemigo>();
@@ -15,7 +15,7 @@ public class BossRocaFuego : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         _playerController = GameObject.Find("Player").GetComponent<PlayerController>();
-        _transPLayer = _playerController._myTransform;
+        _transPlayer = _playerController._myTransform;
     }
 	
     
@@ -25,8 +25,8 @@ public class BossRocaFuego : MonoBehaviour {
         if (_enemigo.EsAlcanceCuerpoACuerpo(_enemigo._playerTransform, _enemigo._distanciaDeAtaque))
         {
             Debug.Log("PlayParticulasImpacto Roca");
-            Vector3 spawnPosition = new Vector3(_transPLayer.position.x,
-                       _transPLayer.position.y + 2, _transPLayer.position.z);
+            Vector3 spawnPosition = new Vector3(_transPlayer.position.x,
+                       _transPlayer.position.y + 2, _transPlayer.position.z);
             Instantiate(_particulaImpactoGO,spawnPosition, Quaternion.identity);
         }
     }
