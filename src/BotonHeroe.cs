@@ -260,11 +260,11 @@ public class BotonHeroe : MonoBehaviour
         else
         {
             bool podemosCambiarRuna = ComprobarSiHayRunaAdmisibleParaHeroe(_heroeParametros);
-            bool podeSubirSkills = ComprobarSiPuedoSubirAlgunaSkill(_heroeParametros);
+            bool podemosSubirSkills = ComprobarSiPuedoSubirAlgunaSkill(_heroeParametros);
             bool podemosFusionar = ComprobarSiPuedeFusionar(_heroeParametros);
-            bool podemosAscender = ComprobarSiPuedoAScender(_heroeParametros);
+            bool podemosAscender = ComprobarSiPuedoAscender(_heroeParametros);
 
-            hayNotificacion = podemosCambiarRuna || podeSubirSkills || podemosFusionar || podemosAscender;
+            hayNotificacion = podemosCambiarRuna || podemosSubirSkills || podemosFusionar || podemosAscender;
         }
 
         return hayNotificacion;
@@ -284,10 +284,10 @@ public class BotonHeroe : MonoBehaviour
                 int nivelRuna = heroePara.GetSlotNivelRunaAceptable(i);
 
                 //Elemento de la runa
-                Constantes.TIPO_ELEMENTO elemenRuna = heroePara.GetSlotTipoRunaAceptable(i);
+                Constantes.TIPO_ELEMENTO elementoRuna = heroePara.GetSlotTipoRunaAceptable(i);
 
                 //Inventario
-                List<Runa> runasCoincidentesEnInventario = _datosController._datosDeUsuario._inventario.GetRunasCoincidentesCon(elemenRuna, nivelRuna);
+                List<Runa> runasCoincidentesEnInventario = _datosController._datosDeUsuario._inventario.GetRunasCoincidentesCon(elementoRuna, nivelRuna);
 
                 //Si hay al menos una runa que sea coincidente con lo que busco
                 if (runasCoincidentesEnInventario.Count >= 1)
@@ -356,7 +356,7 @@ public class BotonHeroe : MonoBehaviour
         return podemosFusionar;
     }
 
-    bool ComprobarSiPuedoAScender(HeroeParametros heroePara)
+    bool ComprobarSiPuedoAscender(HeroeParametros heroePara)
     {
         bool puedoAscender = false;
 
