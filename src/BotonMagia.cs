@@ -15,7 +15,7 @@ public class BotonMagia : MonoBehaviour {
 
     public float _costeDeMana;
 
-    UserManager _userManbager;
+    UserManager _userManager;
     public bool _disponible = true;
     public float _tiempoDeEspera = 5;
 
@@ -29,7 +29,7 @@ public class BotonMagia : MonoBehaviour {
     void Start()
     {
         _playerController = GameObject.Find("Player").GetComponent<PlayerController>();
-        _userManbager = _playerController.gameObject.GetComponent<UserManager>();
+        _userManager = _playerController.gameObject.GetComponent<UserManager>();
 
 		if (_slot == SLOT.SLOT_0) 
         {
@@ -39,7 +39,7 @@ public class BotonMagia : MonoBehaviour {
             }
             else
             {
-                _tiempoDeEspera = _userManbager.TiempoSlot0;
+                _tiempoDeEspera = _userManager.TiempoSlot0;
             }
 		} 
 
@@ -51,7 +51,7 @@ public class BotonMagia : MonoBehaviour {
             }
             else
             {
-                _tiempoDeEspera = _userManbager.TiempoSlot1;
+                _tiempoDeEspera = _userManager.TiempoSlot1;
             }
 		}
 
