@@ -71,8 +71,7 @@ public class CSVReader : MonoBehaviour
 	{
 		// Splits only on the newline character, so files with carriage-return line ends keep a
 		// trailing carriage return on each line's last field.
-		string[] filasDidccionario = texto.Split (new char[]{"\n"[0]});
-		return filasDidccionario;
+		return texto.Split (new char[]{"\n"[0]});
 	}
 
 	///<summary>
@@ -86,7 +85,7 @@ public class CSVReader : MonoBehaviour
 	{
 		// Lines without a semicolon are skipped. For clave;texto the key is clave and the value
 		// texto, any third field is dropped, and a repeated key makes Add throw.
-		Dictionary<string,string> _dic = new Dictionary<string,string>();
+		Dictionary<string,string> diccionario = new Dictionary<string,string>();
 		//Recorrer todo el array de strings 
 		foreach (string linea in lineas)
 		{
@@ -96,10 +95,10 @@ public class CSVReader : MonoBehaviour
 				//por cada fila separar entre clave y dato separando por ; guardar el primer valor clave y el segundo el dato.
 				string[] filaPar = linea.Split (new char[]{";"[0]});
 				//guadar en el diccionario 
-				_dic.Add (filaPar [0] , filaPar [1]);
+				diccionario.Add (filaPar [0] , filaPar [1]);
 			}
 		}
 		//Retornar diccionario construido 
-		return _dic;
+		return diccionario;
 	}
 }
