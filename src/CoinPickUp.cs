@@ -8,7 +8,7 @@ public class CoinPickUp : MonoBehaviour
     SphereCollider _collider;
     GameObject _playerGO;
     float _speedcoin = 7f;
-    bool _pestillo2;
+    bool _pestilloEstadoFinal;
 
     private void Awake()
     {
@@ -42,9 +42,9 @@ public class CoinPickUp : MonoBehaviour
 
 
             //esta parte esta dentro del update para que no de error de que no se puede sacar un vector3 de un objeto destruido.
-            if (Vector3.Distance(gameObject.transform.position, _playerGO.transform.position) < 0.3f && !_pestillo2)
+            if (Vector3.Distance(gameObject.transform.position, _playerGO.transform.position) < 0.3f && !_pestilloEstadoFinal)
             {
-                _pestillo2 = true;
+                _pestilloEstadoFinal = true;
                 EstadoFinal();
             }
         }
