@@ -22,7 +22,7 @@ public class ConjuntoBotones : MonoBehaviour {
     public RectTransform _rectEFX;
 
     Vector3[] _esquinasSup = new Vector3[4];
-    Vector3[] _esquinasContBoto = new Vector3[4];
+    Vector3[] _esquinasContenedorBotones = new Vector3[4];
     public RectTransform _rectSuperficie;
     public RectTransform _rectContenedorBotones;
     public Image _imagenEFX;
@@ -55,8 +55,7 @@ public class ConjuntoBotones : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        float alpha = _canvasGroup.alpha;
-        if(alpha >= 0.7f)
+        if(_canvasGroup.alpha >= 0.7f)
         {
             _canvasGroup.interactable = true;
         } else {
@@ -68,14 +67,14 @@ public class ConjuntoBotones : MonoBehaviour {
     void Reposicionar()
     {
 
-        _rectContenedorBotones.GetWorldCorners(_esquinasContBoto);
+        _rectContenedorBotones.GetWorldCorners(_esquinasContenedorBotones);
 
-        if(_esquinasContBoto[3].x > _esquinasSup[3].x)
+        if(_esquinasContenedorBotones[3].x > _esquinasSup[3].x)
         {
             _rectContenedorBotones.localPosition = new Vector2(_rectSuperficie.rect.width * 0.5f - _rectContenedorBotones.rect.width * 0.5f, _rectContenedorBotones.localPosition.y);
         }
 
-        if(_esquinasContBoto[1].x < _esquinasSup[1].x)
+        if(_esquinasContenedorBotones[1].x < _esquinasSup[1].x)
         {
             _rectContenedorBotones.localPosition = new Vector2(-_rectSuperficie.rect.width * 0.5f + _rectContenedorBotones.rect.width * 0.5f, _rectContenedorBotones.localPosition.y);
         }
