@@ -34,13 +34,12 @@ public class ConstructorDeNivel : MonoBehaviour
         SepararPremios();
         RecuperarCofresDeEscena();
         AsignarPremioACofre();
-        ComprobarCofreDemision();
+        ComprobarCofreDeMision();
     }
 
     void RecuperarEnemigosDeEscena()
     {
-        Enemigo[] enemigos = FindObjectsOfType<Enemigo>();
-        _enemigosEscenaList = enemigos.ToList();
+        _enemigosEscenaList = FindObjectsOfType<Enemigo>().ToList();
         GameController._instanceRef._numeroDeEnemigosEnNivel = _enemigosEscenaList.Count;
         GameController._instanceRef._numeroDeEnemigosEnNivelInicial = _enemigosEscenaList.Count;
     }
@@ -89,8 +88,7 @@ public class ConstructorDeNivel : MonoBehaviour
 
     void RecuperarCofresDeEscena()
     {
-        Cofre[] cofres = FindObjectsOfType<Cofre>();
-        _cofresEscenaList = cofres.ToList();
+        _cofresEscenaList = FindObjectsOfType<Cofre>().ToList();
         GameController._instanceRef._numeroDeCofresEnNivel = _cofresEscenaList.Count;
     }
 
@@ -111,8 +109,7 @@ public class ConstructorDeNivel : MonoBehaviour
                 referencia = _premiosChicos[indice];
                 _premiosChicos.RemoveAt(indice);
             }
-            Item premio = DatosController._instanceRef._datosGenerales.GetCopiaDeItemDeDiccionario(referencia);
-            cofre.Premio = premio;
+            cofre.Premio = DatosController._instanceRef._datosGenerales.GetCopiaDeItemDeDiccionario(referencia);
         }
     }
 
@@ -121,8 +118,7 @@ public class ConstructorDeNivel : MonoBehaviour
         int indice = Random.Range(0, _premiosChicos.Count);
         int referencia = _premiosChicos[indice];
         _premiosChicos.RemoveAt(indice);
-        Item premio = DatosController._instanceRef._datosGenerales.GetCopiaDeItemDeDiccionario(referencia);
-        return premio;
+        return DatosController._instanceRef._datosGenerales.GetCopiaDeItemDeDiccionario(referencia);
     }
 
     private void OnDestroy()
@@ -130,7 +126,7 @@ public class ConstructorDeNivel : MonoBehaviour
         _instanceRef = null;
     }
 
-    void ComprobarCofreDemision()
+    void ComprobarCofreDeMision()
     {
         if (DatosController._instanceRef._datosDeUsuario.EsHoraDeCofreMision())
         {
