@@ -152,7 +152,7 @@ public static class Constantes
     // Instancia el prefab como hijo de padre; la posicion es local al padre.
     public static GameObject InstanciarPrefab(GameObject prefab, Vector3 posicion, GameObject padre)
     {
-        GameObject objeto = (GameObject)Object.Instantiate(prefab, Vector3.zero, Quaternion.identity, padre.transform);
+        GameObject objeto = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity, padre.transform);
         objeto.transform.localPosition = posicion;
         return objeto;
     }
