@@ -5,7 +5,7 @@ public class AICofre : ExtendedCustomMonoBehavior
 {
     private Mision _mision;
 
-    private Transform player;
+    private Transform _player;
     private NavMeshAgent _nav;
     public bool _huirActivado;
 
@@ -47,7 +47,7 @@ public class AICofre : ExtendedCustomMonoBehavior
 
         _myTransform = gameObject.GetComponent<Transform>();
         //  Inicializamos el cofre y le asignamos el player
-        player = GameObject.Find("Player").GetComponent<Transform>();
+        _player = GameObject.Find("Player").GetComponent<Transform>();
 
         _nav = GetComponent<NavMeshAgent>();
         //  Le permitimos girar
@@ -64,7 +64,7 @@ public class AICofre : ExtendedCustomMonoBehavior
         if (_huirActivado)
         {
             //  En el caso de que el player lo atrape; lo hacemos huir solo mientras no le hayan cogido
-            if (Vector3.Distance(_myTransform.position, player.position) <= 6 && !_muerto)
+            if (Vector3.Distance(_myTransform.position, _player.position) <= 6 && !_muerto)
             {
                 PosicionAleatoriaV2();
             }
@@ -100,13 +100,13 @@ public class AICofre : ExtendedCustomMonoBehavior
                 float sentido = -1;
 
                 //Buscamos la posicion;
-                if (Vector3.Distance(_myTransform.position, player.position) <= 3)
+                if (Vector3.Distance(_myTransform.position, _player.position) <= 3)
                 {
                     sentido = +1;
                 }
 
                 //   X
-                if (_myTransform.position.x > player.position.x)
+                if (_myTransform.position.x > _player.position.x)
                 {
                     xPos = Random.Range(_myTransform.position.x, _myTransform.position.x + sentido * -40.0f);
                 }else
@@ -114,7 +114,7 @@ public class AICofre : ExtendedCustomMonoBehavior
                     xPos = Random.Range(_myTransform.position.x, _myTransform.position.x + sentido * 40.0f);
                 }
                 //  Y
-                if (_myTransform.position.y > player.position.y)
+                if (_myTransform.position.y > _player.position.y)
                 {
                     yPos = Random.Range(_myTransform.position.y, _myTransform.position.y + sentido * -40.0f);
                 }
@@ -123,7 +123,7 @@ public class AICofre : ExtendedCustomMonoBehavior
                     yPos = Random.Range(_myTransform.position.y, _myTransform.position.y + sentido * 40.0f);
                 }
                 //  Z
-                if (_myTransform.position.z > player.position.z)
+                if (_myTransform.position.z > _player.position.z)
                 {
                     zPos = Random.Range(_myTransform.position.z, _myTransform.position.z + sentido * -40.0f);
                 }
@@ -226,40 +226,40 @@ public class AICofre : ExtendedCustomMonoBehavior
 
 
         //  Ahora toca el tiempo; el tiempo depende del numero de cofres atrapados
-        int tiempoActual = 2;
+        int minutosHastaSiguienteCofre = 2;
         if (datosDeUsuario.NumeroDeCofresDeMisionAtrapados == 0)
         {
-            tiempoActual = 2;
+            minutosHastaSiguienteCofre = 2;
         }
         else if (datosDeUsuario.NumeroDeCofresDeMisionAtrapados == 1)
         {
-            tiempoActual = 5;
+            minutosHastaSiguienteCofre = 5;
         }
         else if (datosDeUsuario.NumeroDeCofresDeMisionAtrapados == 2)
         {
-            tiempoActual = 10;
+            minutosHastaSiguienteCofre = 10;
         }
         else if (datosDeUsuario.NumeroDeCofresDeMisionAtrapados == 3)
         {
-            tiempoActual = 15;
+            minutosHastaSiguienteCofre = 15;
         }
         else if (datosDeUsuario.NumeroDeCofresDeMisionAtrapados == 4)
         {
-            tiempoActual = 20;
+            minutosHastaSiguienteCofre = 20;
         }
         else if (datosDeUsuario.NumeroDeCofresDeMisionAtrapados == 5)
         {
-            tiempoActual = 30;
+            minutosHastaSiguienteCofre = 30;
         }
         else
         {
-            tiempoActual = 60;
+            minutosHastaSiguienteCofre = 60;
 
         }
         datosDeUsuario.NumeroDeCofresDeMisionAtrapados++;
 
 
-        datosDeUsuario.SetTiempoSiguienteCofreMision(tiempoActual);
+        datosDeUsuario.SetTiempoSiguienteCofreMision(minutosHastaSiguienteCofre);
 
     }
 
