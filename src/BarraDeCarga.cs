@@ -6,19 +6,19 @@ public class BarraDeCarga : MonoBehaviour
 {
     public GameObject _marco;
     public GameObject _barraSlice;
-    Vector3 _vec = new Vector3(1, 1, 1); 
+    Vector3 _escala = new Vector3(1, 1, 1); 
 
 	public void AumentarBarra(float xEscala)
     {
-        _vec.x = xEscala;
+        _escala.x = xEscala;
 
         //Por si acaso
         if (xEscala > 1)
         {
-            _vec.x = 1;
+            _escala.x = 1;
         }
 
-        _barraSlice.transform.localScale = _vec;
+        _barraSlice.transform.localScale = _escala;
     }
 
     public void AnimacionSubirBarra(int vueltas, float porcentaje)
