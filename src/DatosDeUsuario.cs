@@ -352,7 +352,6 @@ public class DatosDeUsuario
 
     public void AddEstrellasANivel(string name, bool terminado, bool cofreUnicoAbierto, bool todosEnemigos)
     {
-        bool guardado = false;
         foreach (Nivel n in Niveles)
         {
             if (n.Nombre == name)
@@ -383,8 +382,7 @@ public class DatosDeUsuario
 
         List<Nivel> niveles = Niveles.FindAll(x =>
         {
-            var mall = true;
-            return x.Terminado.Equals(mall);
+            return x.Terminado.Equals(true);
         });
 
         valor = niveles.Count;
@@ -431,7 +429,7 @@ public class DatosDeUsuario
 
     public bool HeroeDesbloqueado(string nombreHeroe)
     {
-        bool rt = false;
+        bool desbloqueado = false;
 
         foreach (HeroeParametros h in Heroes)
         {
@@ -439,39 +437,39 @@ public class DatosDeUsuario
             {
                 if(h._desbloqueado)
                 {
-                    rt = true;
+                    desbloqueado = true;
                 }
             }
         }
-        return rt;
+        return desbloqueado;
     }
 
     public List<HeroeParametros> TodosLosHeroesDesbloqueados()
     {
-        List<HeroeParametros> ls = new List<HeroeParametros>();
+        List<HeroeParametros> desbloqueados = new List<HeroeParametros>();
 
         foreach (HeroeParametros h in Heroes)
         {
             if (h._desbloqueado)
             {
-                ls.Add(h);
+                desbloqueados.Add(h);
             }
         }
 
-        return ls;
+        return desbloqueados;
     }
 
     public IntAndFloat GetParVueltasExperienciaParaPanelHeroe(int experiencia, string nombreHeroe)
     {
 
-        IntAndFloat rt;
-        rt = new IntAndFloat();
+        IntAndFloat par;
+        par = new IntAndFloat();
 
         HeroeParametros hP = GetParametroDeHeroe(nombreHeroe);
 
         int experienciaActualHeroe = hP.Experiencia;
         int nivelActualHeroe = hP._nivelHeroe;
-        int experiencianDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
+        int experienciaDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
         //ganar nivel
         int ganarUnNivel = 0;
         //porcentaje de barra de experiencia
@@ -479,35 +477,35 @@ public class DatosDeUsuario
 
         int experienciaTemporal = experienciaActualHeroe + experiencia;
 
-        while (experienciaTemporal >= experiencianDelNivel)
+        while (experienciaTemporal >= experienciaDelNivel)
         {
-            int nuevaExperiencia = experienciaTemporal - experiencianDelNivel;
+            int nuevaExperiencia = experienciaTemporal - experienciaDelNivel;
             nivelActualHeroe++;
             ganarUnNivel++;//se aumenta el nivel de héroe cuántas veces por haber superado la fases de experiencia sobrepasada
             experienciaActualHeroe = 0;
-            experiencianDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
+            experienciaDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
             experienciaTemporal = nuevaExperiencia;
         }
 
-        porcentaje = (float)experienciaTemporal / (float)experiencianDelNivel;//porcentaje, total de experiencia actual respecto al nivel de experiencia máximo
+        porcentaje = (float)experienciaTemporal / (float)experienciaDelNivel;//porcentaje, total de experiencia actual respecto al nivel de experiencia máximo
 
-        rt._int = ganarUnNivel;
-        rt._float = porcentaje;
+        par._int = ganarUnNivel;
+        par._float = porcentaje;
 
-        return rt;
+        return par;
     }
 
     public IntAndFloat GetParVueltasExperienciaParaPanelHeroeV2(int experiencia, string nombreHeroe)
     {
 
-        IntAndFloat rt;
-        rt = new IntAndFloat();
+        IntAndFloat par;
+        par = new IntAndFloat();
 
         HeroeParametros hP = GetParametroDeHeroe(nombreHeroe);
 
         int experienciaActualHeroe = hP.Experiencia;
         int nivelActualHeroe = hP._nivelHeroe;
-        int experiencianDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
+        int experienciaDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
         //ganar nivel
         int ganarUnNivel = 0;
         //porcentaje de barra de experiencia
@@ -515,22 +513,22 @@ public class DatosDeUsuario
 
         int experienciaTemporal = experienciaActualHeroe + experiencia;
 
-        while (experienciaTemporal >= experiencianDelNivel)
+        while (experienciaTemporal >= experienciaDelNivel)
         {
-            int nuevaExperiencia = experienciaTemporal - experiencianDelNivel;
+            int nuevaExperiencia = experienciaTemporal - experienciaDelNivel;
             nivelActualHeroe++;
             ganarUnNivel++;//se aumenta el nivel de héroe por haber superado la fases de experiencia sobrepasada
             experienciaActualHeroe = 0;
-            experiencianDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
+            experienciaDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
             experienciaTemporal = nuevaExperiencia;
         }
 
-        porcentaje = (float)experienciaTemporal / (float)experiencianDelNivel;//porcentaje, total de experiencia actual respecto al nivel de experiencia máximo
+        porcentaje = (float)experienciaTemporal / (float)experienciaDelNivel;//porcentaje, total de experiencia actual respecto al nivel de experiencia máximo
 
-        rt._int = ganarUnNivel;
-        rt._float = porcentaje;
+        par._int = ganarUnNivel;
+        par._float = porcentaje;
 
-        return rt;
+        return par;
     }
 
     public void ActualizarNivelYExperienciaDeHeroe(int experiencia, string nombreHeroe)
@@ -539,15 +537,15 @@ public class DatosDeUsuario
 
         int experienciaActualHeroe = hP.Experiencia;
         int nivelActualHeroe = hP._nivelHeroe;
-        int experiencianDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
+        int experienciaDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
 
         int experienciaTemporal = experienciaActualHeroe + experiencia;
 
-        while (experienciaTemporal >= experiencianDelNivel)
+        while (experienciaTemporal >= experienciaDelNivel)
         {
-            int nuevaExperiencia = experienciaTemporal - experiencianDelNivel;
+            int nuevaExperiencia = experienciaTemporal - experienciaDelNivel;
             nivelActualHeroe++;//se aumenta el nivel de héroe por haber superado la fases de experiencia sobrepasada
-            experiencianDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
+            experienciaDelNivel = Constantes.GetExperienciaPorNivelDeHeroe(nivelActualHeroe);
             experienciaTemporal = nuevaExperiencia;
         }
 
@@ -567,8 +565,7 @@ public class DatosDeUsuario
     {
         int valor = 99;
 
-        List<HeroeParametros> ls = TodosLosHeroesDesbloqueados();
-        foreach (HeroeParametros h in ls)
+        foreach (HeroeParametros h in TodosLosHeroesDesbloqueados())
         {
             if (h._nivelHeroe < valor)
             {
@@ -659,49 +656,49 @@ public class DatosDeUsuario
 
     public System.TimeSpan GetTiempoRestanteSlotsRunasCrafting(int slot)
     {
-        System.TimeSpan ts = new System.TimeSpan();
+        System.TimeSpan tiempoRestante = new System.TimeSpan();
 
         switch (slot)
         {
             case 0:
-                ts = _slotRunacraft0.GetTiempoRestante();
+                tiempoRestante = _slotRunacraft0.GetTiempoRestante();
                 break;
             case 1:
-                ts = _slotRunacraft1.GetTiempoRestante();
+                tiempoRestante = _slotRunacraft1.GetTiempoRestante();
                 break;
             case 2:
-                ts = _slotRunacraft2.GetTiempoRestante();
+                tiempoRestante = _slotRunacraft2.GetTiempoRestante();
                 break;
 
             default:
                 break;
         }
 
-        return ts;
+        return tiempoRestante;
     }
 
     public bool GetSlotLibreRunasCrafting(int slot)
     {
-        bool rt = false;
+        bool libre = false;
 
         switch (slot)
         {
             case 0:
                 if (_slotRunacraft0.Estado == Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Vacio)
                 {
-                    rt = true;
+                    libre = true;
                 }
                 break;
             case 1:
                 if (_slotRunacraft1.Estado == Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Vacio)
                 {
-                    rt = true;
+                    libre = true;
                 }
                 break;
             case 2:
                 if (_slotRunacraft2.Estado == Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Vacio)
                 {
-                    rt = true;
+                    libre = true;
                 }
                 break;
 
@@ -709,54 +706,54 @@ public class DatosDeUsuario
                 break;
         }
 
-        return rt;
+        return libre;
     }
 
     public SlotRunaCraftDatos GetRunaSlotCrafdatos(int slot)
     {
-        SlotRunaCraftDatos rt = null;
+        SlotRunaCraftDatos slotDatos = null;
 
         switch (slot)
         {
             case 0:
-                rt = _slotRunacraft0;
+                slotDatos = _slotRunacraft0;
                 break;
             case 1:
-                rt = _slotRunacraft1;
+                slotDatos = _slotRunacraft1;
                 break;
             case 2:
-                rt = _slotRunacraft2;
+                slotDatos = _slotRunacraft2;
                 break;
 
             default:
                 break;
         }
 
-        return rt;
+        return slotDatos;
     }
 
     public int GetGemasPorTiempoRestante(int slot)
     {
-        System.TimeSpan ts = new System.TimeSpan();
+        System.TimeSpan tiempoRestante = new System.TimeSpan();
 
         switch (slot)
         {
             case 0:
-                ts = _slotRunacraft0.GetTiempoRestante();
+                tiempoRestante = _slotRunacraft0.GetTiempoRestante();
                 break;
             case 1:
-                ts = _slotRunacraft1.GetTiempoRestante();
+                tiempoRestante = _slotRunacraft1.GetTiempoRestante();
                 break;
             case 2:
-                ts = _slotRunacraft2.GetTiempoRestante();
+                tiempoRestante = _slotRunacraft2.GetTiempoRestante();
                 break;
 
             default:
                 break;
         }
 
-        float min = (float)ts.TotalMinutes;
-        int gemas = (int)(min * 0.1f);
+        float minutos = (float)tiempoRestante.TotalMinutes;
+        int gemas = (int)(minutos * 0.1f);
         gemas += 1;
 
         return gemas;
@@ -764,78 +761,76 @@ public class DatosDeUsuario
 
     public Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING GetEstadoSlotsCraft(int slot)
     {
-        Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING rt = Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Vacio;
+        Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING estado = Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Vacio;
 
         switch (slot)
         {
             case 0:
-                rt = _slotRunacraft0.Estado;
+                estado = _slotRunacraft0.Estado;
                 break;
             case 1:
-                rt = _slotRunacraft1.Estado;
+                estado = _slotRunacraft1.Estado;
                 break;
             case 2:
-                rt = _slotRunacraft2.Estado;
+                estado = _slotRunacraft2.Estado;
                 break;
 
             default:
                 break;
         }
 
-        return rt;
+        return estado;
     }
 
     //tiempo Gatcha
     public void SetTiempoGatchaGratis(int minutos)
     {
-        System.DateTime dT = System.DateTime.UtcNow.AddMinutes(minutos);
-        _fechaSiguienteGatcha0 = dT.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        System.DateTime fechaSiguiente = System.DateTime.UtcNow.AddMinutes(minutos);
+        _fechaSiguienteGatcha0 = fechaSiguiente.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public System.TimeSpan GetTiempoRestanteGatchaGratis()
     {
-        System.DateTime fTFin;
-        System.DateTime.TryParse(_fechaSiguienteGatcha0, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fTFin);
-        System.TimeSpan tspan = fTFin - System.DateTime.UtcNow;
+        System.DateTime fechaFin;
+        System.DateTime.TryParse(_fechaSiguienteGatcha0, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fechaFin);
 
-        return tspan;
+        return fechaFin - System.DateTime.UtcNow;
     }
 
     public bool EsHoraDeGatchaGratis()
     {
-        bool rt = true;
+        bool esHora = true;
 
         if(GetTiempoRestanteGatchaGratis().TotalMinutes > 0)
         {
-            rt =  false;
+            esHora =  false;
         }
-        return rt;
+        return esHora;
     }
 
     public void SetTiempoGatchaVideo(int minutos)
     {
-        System.DateTime dT = System.DateTime.UtcNow.AddMinutes(minutos);
-        _fechaSiguienteGatchaVideo = dT.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        System.DateTime fechaSiguiente = System.DateTime.UtcNow.AddMinutes(minutos);
+        _fechaSiguienteGatchaVideo = fechaSiguiente.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public System.TimeSpan GetTiempoRestanteGatchaVideo()
     {
-        System.DateTime fTFin;
-        System.DateTime.TryParse(_fechaSiguienteGatchaVideo, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fTFin);
-        System.TimeSpan tspan = fTFin - System.DateTime.UtcNow;
+        System.DateTime fechaFin;
+        System.DateTime.TryParse(_fechaSiguienteGatchaVideo, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fechaFin);
 
-        return tspan;
+        return fechaFin - System.DateTime.UtcNow;
     }
 
     public bool EsHoraDeGatchaVideo()
     {
-        bool rt = true;
+        bool esHora = true;
 
         if(GetTiempoRestanteGatchaVideo().TotalMinutes > 0)
         {
-            rt = false;
+            esHora = false;
         }
-        return rt;
+        return esHora;
     }
 
     //tiempo cofre de misión
@@ -849,28 +844,27 @@ public class DatosDeUsuario
 
     public void SetTiempoSiguienteCofreMision(int minutos)
     {
-        System.DateTime dT = System.DateTime.UtcNow.AddMinutes(minutos);
-        _fechaSiguienteCofreDeMision = dT.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        System.DateTime fechaSiguiente = System.DateTime.UtcNow.AddMinutes(minutos);
+        _fechaSiguienteCofreDeMision = fechaSiguiente.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public System.TimeSpan GetTiempoRestanteCofreMision()
     {
-        System.DateTime fTFin;
-        System.DateTime.TryParse(_fechaSiguienteCofreDeMision, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fTFin);
-        System.TimeSpan tspan = fTFin - System.DateTime.UtcNow;
+        System.DateTime fechaFin;
+        System.DateTime.TryParse(_fechaSiguienteCofreDeMision, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fechaFin);
 
-        return tspan;
+        return fechaFin - System.DateTime.UtcNow;
     }
 
     public bool EsHoraDeCofreMision()
     {
-        bool rt = true;
+        bool esHora = true;
 
         if(GetTiempoRestanteCofreMision().TotalMinutes > 0)
         {
-            rt =  false;
+            esHora =  false;
         }
-        return rt;
+        return esHora;
     }
 
     public void AddMisionEnCurso(Mision mision)
@@ -894,15 +888,15 @@ public class DatosDeUsuario
         int horasAConvertirEnMinutos = horasRestantes * 60;//para sumar minutos al tiempo final
         //los minutos restantes de hora
         int minutosActual = actualUTC.Minute;//el minuto actual
-        int resto = 60 - minutosActual;//numero de minutos restantes para terminar la hora
+        int minutosRestantes = 60 - minutosActual;//numero de minutos restantes para terminar la hora
 
-        int totalMinutos = resto + horasAConvertirEnMinutos;//minutos actual para sumar después
+        int totalMinutos = minutosRestantes + horasAConvertirEnMinutos;//minutos actual para sumar después
 
         actualUTC.AddHours(horasRestantes);
-        actualUTC.AddMinutes(resto);
+        actualUTC.AddMinutes(minutosRestantes);
 
-        System.DateTime dT = System.DateTime.UtcNow.AddMinutes(totalMinutos);
-        _fechaSiguienteCofreDeMisionEspecial = dT.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        System.DateTime fechaSiguiente = System.DateTime.UtcNow.AddMinutes(totalMinutos);
+        _fechaSiguienteCofreDeMisionEspecial = fechaSiguiente.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public System.TimeSpan GetTiempoRestanteCofreMisionEspecial()
@@ -912,22 +906,21 @@ public class DatosDeUsuario
             SetTiempoSiguienteCofreMisionEspecial();
         }
 
-        System.DateTime fTFin;
-        System.DateTime.TryParse(_fechaSiguienteCofreDeMisionEspecial, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fTFin);
-        System.TimeSpan tspan = fTFin - System.DateTime.UtcNow;
+        System.DateTime fechaFin;
+        System.DateTime.TryParse(_fechaSiguienteCofreDeMisionEspecial, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fechaFin);
 
-        return tspan;
+        return fechaFin - System.DateTime.UtcNow;
     }
 
     public bool EsHoraDeCofreMisionEspecial()
     {
-        bool rt = true;
+        bool esHora = true;
 
         if(GetTiempoRestanteCofreMisionEspecial().TotalMinutes > 0)
         {
-           rt = false;
+           esHora = false;
         }
-        return rt;
+        return esHora;
     }
 
     public void AddMisionEnCursoEspecial(Mision mision)
@@ -973,54 +966,53 @@ public class DatosDeUsuario
     {
         //añadimos experiencia al usuario
         //sumar la exper
-        int totalMayor = Jugador_Exp + experiencia;
+        int experienciaTotal = Jugador_Exp + experiencia;
 
-        if (totalMayor >= 2000)
+        if (experienciaTotal >= 2000)
         {
             //subimos de nivel
-            Jugador_Nivel += totalMayor / 2000;
+            Jugador_Nivel += experienciaTotal / 2000;
             //dividimos la experiencia restante
-            int div = totalMayor % 2000;
-            Jugador_Exp = div;
+            Jugador_Exp = experienciaTotal % 2000;
         }
         else
         {
-            Jugador_Exp = totalMayor;
+            Jugador_Exp = experienciaTotal;
         }
     }
 
     public bool PasoFTUE(string nombreStep)
     {
-        int j = 0;
-        if(_tipoDeControl == 1)
+        int indiceStep = 0;
+        if(_tipoDeControl == (int)Tipo_De_Control.Clasico)
         {
-            j = AnaliticsPack.FTUEStepTipo_1.IndexOf(nombreStep);
+            indiceStep = AnaliticsPack.FTUEStepTipo_1.IndexOf(nombreStep);
         }
-        else if(_tipoDeControl == 2)
+        else if(_tipoDeControl == (int)Tipo_De_Control.JuanmaC)
         {
-            j = AnaliticsPack.FTUEStepTipo_2.IndexOf(nombreStep);
+            indiceStep = AnaliticsPack.FTUEStepTipo_2.IndexOf(nombreStep);
         }
 
-        bool rt = false;
+        bool avanzado = false;
 
-        if(j > _tutorialFTUStep)
+        if(indiceStep > _tutorialFTUStep)
         {
-            _tutorialFTUStep = j;
-            if(_tipoDeControl == 1)
+            _tutorialFTUStep = indiceStep;
+            if(_tipoDeControl == (int)Tipo_De_Control.Clasico)
             {
                 AnaliticsController._analiticsPack.ftueStepName = AnaliticsPack.FTUEStepTipo_1[_tutorialFTUStep];
             }
-            else if(_tipoDeControl == 2)
+            else if(_tipoDeControl == (int)Tipo_De_Control.JuanmaC)
             {
                 AnaliticsController._analiticsPack.ftueStepName = AnaliticsPack.FTUEStepTipo_2[_tutorialFTUStep];
             }
 
             AnaliticsController._analiticsPack.ftueStepNumber = _tutorialFTUStep;
             AnaliticsController._instanceRef.FtueLandmark();
-            rt = true;
+            avanzado = true;
         }
 
-        return rt;
+        return avanzado;
     }
 
     //Variables----------------------------------------------------------------------------
