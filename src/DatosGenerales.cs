@@ -21,7 +21,7 @@ public class DatosGenerales  {
 	/// Holds the instance once GetInstanceCustom has built it. Nothing in this class sets it back
 	/// to null, so Init runs at most once through that path.
 	/// </summary>
-	private static DatosGenerales _intanceRef;
+	private static DatosGenerales _instanceRef;
 
 	/// <summary>
 	/// Master lists, filled by Init in insertion order. Every lookup below reads from these, either
@@ -52,9 +52,9 @@ public class DatosGenerales  {
 	/// </summary>
 	public static DatosGenerales GetInstanceCustom()
 	{
-		if( _intanceRef == null)
-		{_intanceRef = new DatosGenerales();}
-		return _intanceRef;
+		if( _instanceRef == null)
+		{_instanceRef = new DatosGenerales();}
+		return _instanceRef;
 	}  
 	#region properties
 	/// <summary>
