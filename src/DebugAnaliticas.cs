@@ -22,19 +22,19 @@ public class DebugAnaliticas : MonoBehaviour {
     {
         DeltaDNA.Product product = new DeltaDNA.Product();
 
-        Runa r = DatosController._instanceRef.GetCopiaDeRuna(21);
-        r._cantidadEnInventario = 3;
+        Runa runa = DatosController._instanceRef.GetCopiaDeRuna(21);
+        runa._cantidadEnInventario = 3;
         product.AddItem(
-            "runa" + "-" + r._nivelDeRuna.ToString() + "-" + r._tipoDeRuna.ToString() + "-" + r._clase.ToString(),
+            "runa" + "-" + runa._nivelDeRuna.ToString() + "-" + runa._tipoDeRuna.ToString() + "-" + runa._clase.ToString(),
             AnaliticsPack.ITEM_TYPE.RUNE.ToString(),
-            r._cantidadEnInventario);
+            runa._cantidadEnInventario);
 
-        Pocion p = DatosController._instanceRef.GetCopiaDePocion(602);
-        p._cantidad = 3;
+        Pocion pocion = DatosController._instanceRef.GetCopiaDePocion(602);
+        pocion._cantidad = 3;
         product.AddItem(
-            "potion" + "-" + p._tipoPocion,
+            "potion" + "-" + pocion._tipoPocion,
             AnaliticsPack.ITEM_TYPE.CONSUMABLE.ToString(),
-            p._cantidad);
+            pocion._cantidad);
 
         product.AddVirtualCurrency(
             AnaliticsPack.VIRTUAL_CURRENCY_NAME.GOLD.ToString(),

@@ -27,9 +27,9 @@ public class DebugMisiones : MonoBehaviour {
 
     public void AumentarEWnemigosvencidos()
     {
-        int aux = _datosController._datosDeUsuario._enemigosVencidos[0];
-        aux++;
-        _datosController._datosDeUsuario._enemigosVencidos[0] = aux;
+        int enemigosVencidos = _datosController._datosDeUsuario._enemigosVencidos[0];
+        enemigosVencidos++;
+        _datosController._datosDeUsuario._enemigosVencidos[0] = enemigosVencidos;
 
         int total = _datosController._datosDeUsuario.TotalDeEnemigosVencidos();
         Debug.Log("cantidad de enemigos vencideos: " + total);
@@ -37,9 +37,9 @@ public class DebugMisiones : MonoBehaviour {
 
     public void AumentarCofresAbiertos()
     {
-        int aux = _datosController._datosDeUsuario._cofresAbiertos[0];
-        aux++;
-        _datosController._datosDeUsuario._cofresAbiertos[0] = aux;
+        int cofresAbiertos = _datosController._datosDeUsuario._cofresAbiertos[0];
+        cofresAbiertos++;
+        _datosController._datosDeUsuario._cofresAbiertos[0] = cofresAbiertos;
 
         int total = _datosController._datosDeUsuario.TotalCofresAbiertos();
         Debug.Log("cantidad de cofres abiertos: " + total);
@@ -59,17 +59,17 @@ public class DebugMisiones : MonoBehaviour {
 
     public void SubirNivelDeHeroe()
     {
-        int aux = _datosController._datosDeUsuario.Heroes[0]._nivelHeroe;
-        aux++;
-        _datosController._datosDeUsuario.Heroes[0]._nivelHeroe = aux;
+        int nivelHeroe = _datosController._datosDeUsuario.Heroes[0]._nivelHeroe;
+        nivelHeroe++;
+        _datosController._datosDeUsuario.Heroes[0]._nivelHeroe = nivelHeroe;
         Debug.Log("nivel de heroe " + _datosController._datosDeUsuario.Heroes[0]._nivelHeroe);
     }
 
     public void SubirNivelHabilidad()
     {
-        int aux = _datosController._datosDeUsuario.Heroes[0]._nivelMagia0;
-        aux++;
-        _datosController._datosDeUsuario.Heroes[0]._nivelMagia0 = aux;
+        int nivelMagia = _datosController._datosDeUsuario.Heroes[0]._nivelMagia0;
+        nivelMagia++;
+        _datosController._datosDeUsuario.Heroes[0]._nivelMagia0 = nivelMagia;
         Debug.Log("nivel de heroe " + _datosController._datosDeUsuario.Heroes[0]._nivelMagia0);
     }
 
