@@ -14,14 +14,10 @@ public class DebugTienda : MonoBehaviour{
 
         List< PanelPremio.Par_Sprite_Texto> pares = new List<PanelPremio.Par_Sprite_Texto>(); ;
 
-        PanelPremio.Par_Sprite_Texto p1 = new PanelPremio.Par_Sprite_Texto(imagenGold, "Cubo de oro");
-        pares.Add(p1);
-        PanelPremio.Par_Sprite_Texto p2 = new PanelPremio.Par_Sprite_Texto(imagenGold2, "vagon de oro");
-        pares.Add(p2);
-        PanelPremio.Par_Sprite_Texto p3 = new PanelPremio.Par_Sprite_Texto(imagenGold3, "laca de oro");
-        pares.Add(p3);
-        PanelPremio.Par_Sprite_Texto p4 = new PanelPremio.Par_Sprite_Texto(imagenGold4, "taca de oro");
-        pares.Add(p4);
+        pares.Add(new PanelPremio.Par_Sprite_Texto(imagenGold, "Cubo de oro"));
+        pares.Add(new PanelPremio.Par_Sprite_Texto(imagenGold2, "vagon de oro"));
+        pares.Add(new PanelPremio.Par_Sprite_Texto(imagenGold3, "laca de oro"));
+        pares.Add(new PanelPremio.Par_Sprite_Texto(imagenGold4, "taca de oro"));
 
         GameController._instanceRef.CrearPanelPremio(pares, null);
     }
