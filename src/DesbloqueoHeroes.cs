@@ -31,7 +31,7 @@ public class DesbloqueoHeroes : MonoBehaviour {
     [HideInInspector]
     public string _nombreHeroeAAparecer;
 
-    private GameObject _heroeOInstanciado;
+    private GameObject _heroeInstanciado;
 
 
     //-----------------------------------------------
@@ -254,11 +254,11 @@ public class DesbloqueoHeroes : MonoBehaviour {
     private void InstanciarHeroe()
     {
         string path = "Prefabs/HeroesMenu/" + _nombreHeroeAAparecer + "/0/Player";
-        _heroeOInstanciado = Instantiate(Resources.Load(path)) as GameObject;
-        _heroeOInstanciado.name = "PlayerDesbloqueado";
+        _heroeInstanciado = Instantiate(Resources.Load(path)) as GameObject;
+        _heroeInstanciado.name = "PlayerDesbloqueado";
 
-        _heroeOInstanciado.transform.position = new Vector3(_posDeHeroe.position.x, _posDeHeroe.position.y, _posDeHeroe.position.z);
-        _heroeOInstanciado.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
+        _heroeInstanciado.transform.position = new Vector3(_posDeHeroe.position.x, _posDeHeroe.position.y, _posDeHeroe.position.z);
+        _heroeInstanciado.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
     }
 
     private void VolverAJuego()
@@ -270,7 +270,7 @@ public class DesbloqueoHeroes : MonoBehaviour {
 
         s.AppendInterval(1.0f);
         s.AppendCallback(() => {
-            Destroy(_heroeOInstanciado);
+            Destroy(_heroeInstanciado);
         });
 
 
