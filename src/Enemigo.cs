@@ -115,13 +115,13 @@ public class Enemigo : ExtendedCustomMonoBehavior
     //  El player muere: los enemigos celebran; continua en checkpoint: vuelven a patrullar
     protected void OnEnable()
     {
-        EventManagerCustom.AcrIAGameOver += Victoria;
+        EventManagerCustom.ActIAGameOver += Victoria;
         EventManagerCustom.ActIAReanudar += Reanudar;
     }
 
     protected void OnDisable()
     {
-        EventManagerCustom.AcrIAGameOver -= Victoria;
+        EventManagerCustom.ActIAGameOver -= Victoria;
         EventManagerCustom.ActIAReanudar -= Reanudar;
     }
 

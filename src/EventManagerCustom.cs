@@ -29,7 +29,7 @@ public class EventManagerCustom : MonoBehaviour
     public static event IAReanudar ActIAReanudar;
 
     public delegate void IAGameOver();
-    public static event IAGameOver AcrIAGameOver;
+    public static event IAGameOver ActIAGameOver;
 
     public delegate void DeslizanteReanudar();
     public static event DeslizanteReanudar ActDeslizanteReanudar;
@@ -164,9 +164,9 @@ public class EventManagerCustom : MonoBehaviour
 
     public static void IAGameOverMethod()
     {
-        if (AcrIAGameOver != null)
+        if (ActIAGameOver != null)
         {
-            AcrIAGameOver();
+            ActIAGameOver();
         }
     }
 
