@@ -121,10 +121,10 @@ public class FichaHeroe : MonoBehaviour
 
     public static void FactoryCrearPanel(GameObject prefab, GameObject padre, string nombreHeroe, BotonHeroe botonHeroe)
     {
-        var panelAux = Instantiate(prefab, new Vector3(1.0f, 1.0f, 0f), Quaternion.identity, padre.GetComponent<RectTransform>());
-        panelAux.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
-        panelAux.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0.0f);
-        panelAux.GetComponent<FichaHeroe>().Init(nombreHeroe, padre, botonHeroe);
+        var panel = Instantiate(prefab, new Vector3(1.0f, 1.0f, 0f), Quaternion.identity, padre.GetComponent<RectTransform>());
+        panel.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+        panel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0.0f);
+        panel.GetComponent<FichaHeroe>().Init(nombreHeroe, padre, botonHeroe);
     }
 
     private void Start()
@@ -247,12 +247,12 @@ public class FichaHeroe : MonoBehaviour
     /// <param name="nombreHeroe"></param>
     void AsignarPosicionesDeSlotsDeRunas(string nombreHeroe)
     {
-        float d = 180;
-        _botonesRunas[0].transform.localPosition = new Vector3((-d * 2), 0, 0);
-        _botonesRunas[1].transform.localPosition = new Vector3(-d, 0, 0);
+        float separacion = 180;
+        _botonesRunas[0].transform.localPosition = new Vector3((-separacion * 2), 0, 0);
+        _botonesRunas[1].transform.localPosition = new Vector3(-separacion, 0, 0);
         _botonesRunas[2].transform.localPosition = new Vector3(0, 0, 0);
-        _botonesRunas[3].transform.localPosition = new Vector3(d, 0, 0);
-        _botonesRunas[4].transform.localPosition = new Vector3((d * 2), 0, 0);
+        _botonesRunas[3].transform.localPosition = new Vector3(separacion, 0, 0);
+        _botonesRunas[4].transform.localPosition = new Vector3((separacion * 2), 0, 0);
     }
 
     /// <summary>
@@ -261,12 +261,12 @@ public class FichaHeroe : MonoBehaviour
     /// <param name="nombreHeroe"></param>
     void AsignarTipoDeSlotsDeRunas(string nombreHeroe)
     {
-        HeroeParametros heroeAux = DatosController._instanceRef.GetParametroDeHeroe(nombreHeroe);
-        _botonesRunas[0].transform.GetChild(2).GetComponent<Image>().color = Constantes.TipoElementoAColorDeElemento(heroeAux.GetSlotTipoRunaAceptable(0));
-        _botonesRunas[1].transform.GetChild(2).GetComponent<Image>().color = Constantes.TipoElementoAColorDeElemento(heroeAux.GetSlotTipoRunaAceptable(1));
-        _botonesRunas[2].transform.GetChild(2).GetComponent<Image>().color = Constantes.TipoElementoAColorDeElemento(heroeAux.GetSlotTipoRunaAceptable(2));
-        _botonesRunas[3].transform.GetChild(2).GetComponent<Image>().color = Constantes.TipoElementoAColorDeElemento(heroeAux.GetSlotTipoRunaAceptable(3));
-        _botonesRunas[4].transform.GetChild(2).GetComponent<Image>().color = Constantes.TipoElementoAColorDeElemento(heroeAux.GetSlotTipoRunaAceptable(4));
+        HeroeParametros heroe = DatosController._instanceRef.GetParametroDeHeroe(nombreHeroe);
+        _botonesRunas[0].transform.GetChild(2).GetComponent<Image>().color = Constantes.TipoElementoAColorDeElemento(heroe.GetSlotTipoRunaAceptable(0));
+        _botonesRunas[1].transform.GetChild(2).GetComponent<Image>().color = Constantes.TipoElementoAColorDeElemento(heroe.GetSlotTipoRunaAceptable(1));
+        _botonesRunas[2].transform.GetChild(2).GetComponent<Image>().color = Constantes.TipoElementoAColorDeElemento(heroe.GetSlotTipoRunaAceptable(2));
+        _botonesRunas[3].transform.GetChild(2).GetComponent<Image>().color = Constantes.TipoElementoAColorDeElemento(heroe.GetSlotTipoRunaAceptable(3));
+        _botonesRunas[4].transform.GetChild(2).GetComponent<Image>().color = Constantes.TipoElementoAColorDeElemento(heroe.GetSlotTipoRunaAceptable(4));
     }
 
     void RellenarSlotsDeRunas(string nombreHeroe)
@@ -385,65 +385,65 @@ public class FichaHeroe : MonoBehaviour
         string aDefensaMagica = string.Empty;
 
         List<Runa> runasEquipadas = _heroeParametros.GetTodasLasRunasEquipadas();
-        float aux_aVida = 0;
-        float aux_aMana = 0;
-        float aux_aDamageBasicoAD = 0;
-        float aux_aDamageBasicoAp = 0;
-        float aux_aDamageCritico = 0;
-        float aux_aProbabiCritico = 0;
-        float aux_aRoboDeVida = 0;
-        float aux_aEsquivo = 0;
-        float aux_aVelocidadCorrer = 0;
-        float aux_aDefensaFisica = 0;
-        float aux_aDefensaMagica = 0;
+        float sumaVida = 0;
+        float sumaMana = 0;
+        float sumaDamageBasicoAD = 0;
+        float sumaDamageBasicoAp = 0;
+        float sumaDamageCritico = 0;
+        float sumaProbabiCritico = 0;
+        float sumaRoboDeVida = 0;
+        float sumaEsquivo = 0;
+        float sumaVelocidadCorrer = 0;
+        float sumaDefensaFisica = 0;
+        float sumaDefensaMagica = 0;
 
         // mira y suma el valor de todas las runas
         if (runasEquipadas.Count > 0)
         {
             foreach (Runa runa in runasEquipadas)
             {
-                aux_aVida += runa.Vida;
-                aux_aMana += runa._mana;
-                aux_aDamageBasicoAD += runa._damageFisico;
-                aux_aDamageBasicoAp += runa._damageMagico;
-                aux_aDamageCritico += runa._damageCritico;
-                aux_aProbabiCritico += runa._probabilidadCritico;
-                aux_aRoboDeVida += runa._roboDeVida;
-                aux_aEsquivo += runa._bloqueo;
-                aux_aVelocidadCorrer += runa._velocidad;
-                aux_aDefensaMagica += runa._defensaMagica;
-                aux_aDefensaFisica += runa._defensaFisica;
+                sumaVida += runa.Vida;
+                sumaMana += runa._mana;
+                sumaDamageBasicoAD += runa._damageFisico;
+                sumaDamageBasicoAp += runa._damageMagico;
+                sumaDamageCritico += runa._damageCritico;
+                sumaProbabiCritico += runa._probabilidadCritico;
+                sumaRoboDeVida += runa._roboDeVida;
+                sumaEsquivo += runa._bloqueo;
+                sumaVelocidadCorrer += runa._velocidad;
+                sumaDefensaMagica += runa._defensaMagica;
+                sumaDefensaFisica += runa._defensaFisica;
             }
         }
 
         // asigna el resultado a los string de suma a la base...
-        if (aux_aVida > 0) { aVida = " + " + aux_aVida.ToString(); }
-        if (aux_aMana > 0) { aMana = " + " + aux_aMana.ToString(); }
-        if (aux_aDamageBasicoAD > 0) { aDamageBasicoAD = " + " + aux_aDamageBasicoAD.ToString(); }
-        if (aux_aDamageBasicoAp > 0) { aDamageBasicoAp = " + " + aux_aDamageBasicoAp.ToString(); }
-        if (aux_aDamageCritico > 0) { aDamageCritico = " + " + aux_aDamageCritico.ToString(); }
-        if (aux_aProbabiCritico > 0) { aProbabiCritico = " + " + aux_aProbabiCritico.ToString(); }
-        if (aux_aRoboDeVida > 0) { aRoboDeVida = " + " + aux_aRoboDeVida.ToString(); }
-        if (aux_aEsquivo > 0) { aEsquivo = " + " + aux_aEsquivo.ToString(); }
-        if (aux_aVelocidadCorrer > 0) { aVelocidadCorrer = " + " + aux_aVelocidadCorrer.ToString(); }
-        if (aux_aDefensaMagica > 0) { aDefensaMagica = " + " + aux_aDefensaMagica.ToString(); }
-        if (aux_aDefensaFisica > 0) { aDefensaFisica = " + " + aux_aDefensaFisica.ToString(); }
+        if (sumaVida > 0) { aVida = " + " + sumaVida.ToString(); }
+        if (sumaMana > 0) { aMana = " + " + sumaMana.ToString(); }
+        if (sumaDamageBasicoAD > 0) { aDamageBasicoAD = " + " + sumaDamageBasicoAD.ToString(); }
+        if (sumaDamageBasicoAp > 0) { aDamageBasicoAp = " + " + sumaDamageBasicoAp.ToString(); }
+        if (sumaDamageCritico > 0) { aDamageCritico = " + " + sumaDamageCritico.ToString(); }
+        if (sumaProbabiCritico > 0) { aProbabiCritico = " + " + sumaProbabiCritico.ToString(); }
+        if (sumaRoboDeVida > 0) { aRoboDeVida = " + " + sumaRoboDeVida.ToString(); }
+        if (sumaEsquivo > 0) { aEsquivo = " + " + sumaEsquivo.ToString(); }
+        if (sumaVelocidadCorrer > 0) { aVelocidadCorrer = " + " + sumaVelocidadCorrer.ToString(); }
+        if (sumaDefensaMagica > 0) { aDefensaMagica = " + " + sumaDefensaMagica.ToString(); }
+        if (sumaDefensaFisica > 0) { aDefensaFisica = " + " + sumaDefensaFisica.ToString(); }
 
         String colorEnter = "<color=aqua>";
         String colorExit = "</color> ";
 
         // valores de stats
-        _textEstPV.text = (_heroeParametros.VidaMax - aux_aVida).ToString("0") + colorEnter + aVida + colorExit;
-        _textEstPM.text = (_heroeParametros.ManaMax - aux_aMana).ToString("0") + colorEnter + aMana + colorExit;
-        _textEstAD.text = (_heroeParametros.DamageBasicoAD - aux_aDamageBasicoAD).ToString("0") + colorEnter + aDamageBasicoAD + colorExit;
-        _textEstAP.text = (_heroeParametros.DamageBasicoAP - aux_aDamageBasicoAp).ToString("0") + colorEnter + aDamageBasicoAp + colorExit;
-        _textEstCRI.text = (_heroeParametros.DamageCritico - aux_aDamageCritico).ToString("0.000") + colorEnter + aDamageCritico + colorExit;
-        _textEstCRIPOR.text = (_heroeParametros.ProbabiCritico - aux_aProbabiCritico).ToString("0.000") + colorEnter + aProbabiCritico + colorExit;
-        _textEstLS.text = (_heroeParametros.RoboDeVidaPorcentaje - aux_aRoboDeVida).ToString("0.000") + colorEnter + aRoboDeVida + colorExit;
-        _textEstBL.text = (_heroeParametros.EsquivoPorcentaje - aux_aEsquivo).ToString("0.000") + colorEnter + aEsquivo + colorExit;
-        _textEstSD.text = (_heroeParametros.VelocidadCorrer - aux_aVelocidadCorrer).ToString("0.00") + colorEnter + aVelocidadCorrer + colorExit;
-        _textEstDP.text = (_heroeParametros.DefensaFisica - aux_aDefensaFisica).ToString("0.0") + colorEnter + aDefensaFisica + colorExit;
-        _textEstDM.text = (_heroeParametros.DefensaMagica - aux_aDefensaMagica).ToString("0.0") + colorEnter + aDefensaMagica + colorExit;
+        _textEstPV.text = (_heroeParametros.VidaMax - sumaVida).ToString("0") + colorEnter + aVida + colorExit;
+        _textEstPM.text = (_heroeParametros.ManaMax - sumaMana).ToString("0") + colorEnter + aMana + colorExit;
+        _textEstAD.text = (_heroeParametros.DamageBasicoAD - sumaDamageBasicoAD).ToString("0") + colorEnter + aDamageBasicoAD + colorExit;
+        _textEstAP.text = (_heroeParametros.DamageBasicoAP - sumaDamageBasicoAp).ToString("0") + colorEnter + aDamageBasicoAp + colorExit;
+        _textEstCRI.text = (_heroeParametros.DamageCritico - sumaDamageCritico).ToString("0.000") + colorEnter + aDamageCritico + colorExit;
+        _textEstCRIPOR.text = (_heroeParametros.ProbabiCritico - sumaProbabiCritico).ToString("0.000") + colorEnter + aProbabiCritico + colorExit;
+        _textEstLS.text = (_heroeParametros.RoboDeVidaPorcentaje - sumaRoboDeVida).ToString("0.000") + colorEnter + aRoboDeVida + colorExit;
+        _textEstBL.text = (_heroeParametros.EsquivoPorcentaje - sumaEsquivo).ToString("0.000") + colorEnter + aEsquivo + colorExit;
+        _textEstSD.text = (_heroeParametros.VelocidadCorrer - sumaVelocidadCorrer).ToString("0.00") + colorEnter + aVelocidadCorrer + colorExit;
+        _textEstDP.text = (_heroeParametros.DefensaFisica - sumaDefensaFisica).ToString("0.0") + colorEnter + aDefensaFisica + colorExit;
+        _textEstDM.text = (_heroeParametros.DefensaMagica - sumaDefensaMagica).ToString("0.0") + colorEnter + aDefensaMagica + colorExit;
     }
 
     private void EstablecerImagenHeroe()
@@ -578,30 +578,30 @@ public class FichaHeroe : MonoBehaviour
     /// <returns></returns>
     bool SePuedeAscender()
     {
-        bool seaPuedeAscender = false;
+        bool sePuedeAscender = false;
         int tokensEnInventario = DatosController._instanceRef.GetTokensDeInventario(_heroeParametros._tipoHeroe);
         int numeroParaAscender = 0;
-        int nivelHeroeNecesario = 0;
+        int fusionNecesaria = 0;
         if (_heroeParametros._ascension == 0)
         {
             _textoToken.text = tokensEnInventario.ToString() + "/" + 35.ToString();
             numeroParaAscender = 35;
-            nivelHeroeNecesario = 3;
+            fusionNecesaria = 3;
         }
         else
         {
             _textoToken.text = tokensEnInventario.ToString() + "/" + 75.ToString();
             numeroParaAscender = 75;
-            nivelHeroeNecesario = 5;
+            fusionNecesaria = 5;
         }
 
-        if(tokensEnInventario >= numeroParaAscender && _heroeParametros._fusion >= nivelHeroeNecesario && _heroeParametros._ascension < 2)
+        if(tokensEnInventario >= numeroParaAscender && _heroeParametros._fusion >= fusionNecesaria && _heroeParametros._ascension < 2)
         {
-            seaPuedeAscender = true;
+            sePuedeAscender = true;
         }
         else
         {
-            seaPuedeAscender = false;
+            sePuedeAscender = false;
         }
 
         if (tokensEnInventario < numeroParaAscender)
@@ -610,13 +610,13 @@ public class FichaHeroe : MonoBehaviour
             FloatingTextController.CreateFloatingTextGenerico(msg, _botonAscender.transform);
         }
 
-        else if(_heroeParametros._fusion < nivelHeroeNecesario)
+        else if(_heroeParametros._fusion < fusionNecesaria)
         {
             string msg = CSVReader._localizacion["TEXTO_FLOATANTE_NO_ESTRELLAS"];
             FloatingTextController.CreateFloatingTextGenerico(msg, _botonAscender.transform);
         }
 
-        return seaPuedeAscender;
+        return sePuedeAscender;
     }
 
     /// <summary>
@@ -868,8 +868,8 @@ public class FichaHeroe : MonoBehaviour
         _copiasDeRunasParaAnimacion.Clear();
         for (int i = 0; i < 5; i++)
         {
-            Runa copiaAux = DatosController._instanceRef.GetCopiaDeRuna(runasEquipadas[i]._referencia);
-            _copiasDeRunasParaAnimacion.Add(RunaConstructor.FactoryCrearRunaYDevuelta(_botonesRunas[i], copiaAux._tipoDeRuna, copiaAux._clase, copiaAux._nivelDeRuna));
+            Runa copiaRuna = DatosController._instanceRef.GetCopiaDeRuna(runasEquipadas[i]._referencia);
+            _copiasDeRunasParaAnimacion.Add(RunaConstructor.FactoryCrearRunaYDevuelta(_botonesRunas[i], copiaRuna._tipoDeRuna, copiaRuna._clase, copiaRuna._nivelDeRuna));
         }
 
         // quitamos las runas viejas de los huecos
@@ -907,10 +907,10 @@ public class FichaHeroe : MonoBehaviour
 
     private void EjecutarUnaRunaFusion(int indice)
     {
-        Vector3 posAux = Vector3.zero;
-        posAux = _estrellasImagenes[_heroeParametros._fusion-1].transform.position;
+        Vector3 destino = Vector3.zero;
+        destino = _estrellasImagenes[_heroeParametros._fusion-1].transform.position;
         SetParticulaRunaSeguimiento(indice);
-        _copiasDeRunasParaAnimacion[indice].transform.DOMove(posAux, 1.5f).SetEase(Ease.InQuad);
+        _copiasDeRunasParaAnimacion[indice].transform.DOMove(destino, 1.5f).SetEase(Ease.InQuad);
         _copiasDeRunasParaAnimacion[indice].transform.DOLocalRotate(new Vector3(0, 0, 820), 1.5f, RotateMode.LocalAxisAdd).SetEase(Ease.InQuad);
         var secuencia = DOTween.Sequence();
         secuencia.PrependInterval(1.3f);
@@ -932,20 +932,20 @@ public class FichaHeroe : MonoBehaviour
 
     private void SetParticulaRunaSeguimiento(int indice)
     {
-        GameObject aux = _partRunaFollowFuegoPrefab;
+        GameObject particulaPrefab = _partRunaFollowFuegoPrefab;
         switch (_heroeParametros.GetSlotTipoRunaAceptable(indice))
         {
-            case Constantes.TIPO_ELEMENTO.Fuego: aux = _partRunaFollowFuegoPrefab; break;
-            case Constantes.TIPO_ELEMENTO.Agua: aux = _partRunaFollowAguaPrefab; break;
-            case Constantes.TIPO_ELEMENTO.Tierra: aux = _partRunaFollowTierraPrefab; break;
-            case Constantes.TIPO_ELEMENTO.Aire: aux = _partRunaFollowAirePrefab; break;
-            case Constantes.TIPO_ELEMENTO.Oscuro: aux = _partRunaFollowOscuroPrefab; break;
+            case Constantes.TIPO_ELEMENTO.Fuego: particulaPrefab = _partRunaFollowFuegoPrefab; break;
+            case Constantes.TIPO_ELEMENTO.Agua: particulaPrefab = _partRunaFollowAguaPrefab; break;
+            case Constantes.TIPO_ELEMENTO.Tierra: particulaPrefab = _partRunaFollowTierraPrefab; break;
+            case Constantes.TIPO_ELEMENTO.Aire: particulaPrefab = _partRunaFollowAirePrefab; break;
+            case Constantes.TIPO_ELEMENTO.Oscuro: particulaPrefab = _partRunaFollowOscuroPrefab; break;
             default:
                 print("Incorrect intelligence level.");
                 break;
         }
 
-        GameController._instanceRef.InstanciarPrefab(aux, Vector3.zero, _copiasDeRunasParaAnimacion[indice]);
+        GameController._instanceRef.InstanciarPrefab(particulaPrefab, Vector3.zero, _copiasDeRunasParaAnimacion[indice]);
     }
 
     public void AbrirPopTomosExperiencia()
