@@ -10,8 +10,8 @@ public class FlechaDeDireccionPlayer : MonoBehaviour {
     public GameObject _spriteGO;
     public SpriteRenderer _sprite;
     private PlayerController _playerController;
-    private Navegacion _navegacionScrip;
-    private CharacterController _charachterController;
+    private Navegacion _navegacionScript;
+    private CharacterController _characterController;
     private GameController _gameController;
     private Color _color;
 
@@ -24,8 +24,8 @@ public class FlechaDeDireccionPlayer : MonoBehaviour {
     {
         _gameController = GameController._instanceRef;
         _playerController = GameObject.FindObjectOfType<PlayerController>();
-        _navegacionScrip = _playerController.gameObject.GetComponent<Navegacion>();
-        _charachterController = _playerController.GetComponent<CharacterController>();
+        _navegacionScript = _playerController.gameObject.GetComponent<Navegacion>();
+        _characterController = _playerController.GetComponent<CharacterController>();
         transform.position = _playerController._myTransform.position;
 
         // Starts fully transparent, so the arrow shows only once movement raises the alpha.
@@ -49,10 +49,10 @@ public class FlechaDeDireccionPlayer : MonoBehaviour {
 
             // Alpha eases toward the length of Move. At 60 fps t is about 0.033, so moving from 0
             // toward a magnitude of 1 the alpha gains about 3% of the remaining gap each frame.
-            float a = Mathf.Lerp(_sprite.color.a, _navegacionScrip.Move.magnitude, Time.deltaTime / 0.5f);
+            float alfa = Mathf.Lerp(_sprite.color.a, _navegacionScript.Move.magnitude, Time.deltaTime / 0.5f);
 
 
-            _color = new Color(1, 1, 1, a);
+            _color = new Color(1, 1, 1, alfa);
             _sprite.color = _color;
         }
         
