@@ -228,13 +228,13 @@ public class FloatingTextController : MonoBehaviour{
 		Vector2 ViewportPosition = Camera.main.WorldToViewportPoint (newPos);
 		RectTransform thisRect = instance.GetComponent<RectTransform>();
 
-		Vector3 sumarPosisiciones = Vector3.zero;
+		Vector3 sumarPosiciones = Vector3.zero;
 
 		// This moves the image 50 units to the left of the anchor point, so block and critical
 		// icons sit apart from where number labels appear.
-		sumarPosisiciones.x -= 50;
+		sumarPosiciones.x -= 50;
 
-		thisRect.localPosition = sumarPosisiciones;
+		thisRect.localPosition = sumarPosiciones;
 		thisRect.anchorMin = ViewportPosition;
 		thisRect.anchorMax = ViewportPosition;
 

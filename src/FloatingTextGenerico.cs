@@ -19,13 +19,13 @@ public class FloatingTextGenerico : MonoBehaviour
 	}
 
 	private void Start() {
-		Vector3 aux = new Vector3(0, 100f, 0);
+		Vector3 subida = new Vector3(0, 100f, 0);
 		// Completing by the text as id ends any earlier label showing the same text; SetText must
 		// run before Start for the id to match.
 		DOTween.Complete(_text.text);
 		Sequence mySequence = DOTween.Sequence();
 		mySequence.SetId(_text.text);
-		mySequence.Append(_rectPadre.DOScale(new Vector3(1,1,1), 0.2f)).Append(_rectPadre.DOBlendableLocalMoveBy(aux,0.9f).SetEase(Ease.OutCubic));
+		mySequence.Append(_rectPadre.DOScale(new Vector3(1,1,1), 0.2f)).Append(_rectPadre.DOBlendableLocalMoveBy(subida,0.9f).SetEase(Ease.OutCubic));
 		mySequence.AppendInterval(0.30f);
 		mySequence.Append(_canvasGroup.DOFade(0,0.3f));
 		mySequence.OnComplete(()=> {Destroy(gameObject);});
