@@ -19,7 +19,7 @@ public static class Funciones
 
     public static GameObject InstanciarPrefab(GameObject prefab, Vector3 posicion)
     {
-        return (GameObject)Object.Instantiate(prefab, posicion, Quaternion.identity);
+        return Object.Instantiate(prefab, posicion, Quaternion.identity);
     }
 
     // Busqueda en profundidad de un hijo por nombre (cualquier nivel).
