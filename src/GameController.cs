@@ -313,11 +313,11 @@ public class GameController : MonoBehaviour {
 
         // Counts small keys by object name; for example, objects named "llave_chica" and
         // "llave_chica (1)" give 2, and llave objects with other names are ignored.
-        llave[] lista = Object.FindObjectsOfType<llave>();
+        llave[] llaves = Object.FindObjectsOfType<llave>();
         _instanceRef._numLlavesPlateadasDisponibles = 0;
-        foreach (llave player in lista)
+        foreach (llave llaveEnEscena in llaves)
         {
-            if (player.gameObject.name.Contains("llave_chica"))
+            if (llaveEnEscena.gameObject.name.Contains("llave_chica"))
             {
                 _instanceRef._numLlavesPlateadasDisponibles += 1;
             }
@@ -346,12 +346,12 @@ public class GameController : MonoBehaviour {
 
             string prefabPath = DatosController._instanceRef.GetRutaHeroePrefab();
            
-            GameObject item = (GameObject)Instantiate(Resources.Load(prefabPath));
-            item.name = "Player";
+            GameObject player = (GameObject)Instantiate(Resources.Load(prefabPath));
+            player.name = "Player";
             // The player always spawns at world position (0, 1, 0), whatever the scene layout.
             Vector3 position = new Vector3(0, 1f, 0);
 
-            item.transform.position = position;
+            player.transform.position = position;
         }
        
          
@@ -428,7 +428,7 @@ public class GameController : MonoBehaviour {
 
         if (rand <= probabilidad)
         {
-            GameObject cajaItem = (GameObject)Instantiate(_prafabCajaItems, posicion, Quaternion.identity);
+            GameObject cajaItem = Instantiate(_prafabCajaItems, posicion, Quaternion.identity);
             
         }
 
@@ -444,7 +444,7 @@ public class GameController : MonoBehaviour {
 
     public void CrearPrefab(GameObject prefab, Vector3 posicion)
     {
-        GameObject objeto= (GameObject)Instantiate(prefab, posicion, Quaternion.identity);
+        GameObject objeto= Instantiate(prefab, posicion, Quaternion.identity);
     }
     /// <summary>
     /// The object is parented first and then given posicion as a local position, so posicion is
@@ -540,10 +540,10 @@ public class GameController : MonoBehaviour {
         ExperienciaDeJugador(estrellasDeAhora, estrellasDeEstaPartida);
        
 
-        int coinsDeEstePartidaDeNivel = CoinsNivel;
+        int coinsDeEstaPartidaDeNivel = CoinsNivel;
         int coinsDeAhora = DatosController._instanceRef.GetCoinsInventatio();
 
-        AnaliticaMisionCompletada(estrellasDeEstaPartida,coinsDeEstePartidaDeNivel);
+        AnaliticaMisionCompletada(estrellasDeEstaPartida,coinsDeEstaPartidaDeNivel);
 
         string heroe = DatosController._instanceRef.HeroeAJugar;
 
@@ -558,7 +558,7 @@ public class GameController : MonoBehaviour {
       
         // The panel receives both medal arrays, this run's coins, and the inventory coins as they
         // were before this run's coins are added.
-        UIControllerNivel._instanceRef.MostrarPanelFinalNivelCompletado(SceneManagerCustom.GetNombreEscenaActualSTATIC(), ExperienciaDeNivel, estrellasDeEstaPartida, estrellasDeAhora, intAndFloat, porcentajeExperienciaActual, nivelActualDelHeroe,coinsDeEstePartidaDeNivel, coinsDeAhora,heroeParametros, _itemsDeNivel, _pergaminoconseguido);
+        UIControllerNivel._instanceRef.MostrarPanelFinalNivelCompletado(SceneManagerCustom.GetNombreEscenaActualSTATIC(), ExperienciaDeNivel, estrellasDeEstaPartida, estrellasDeAhora, intAndFloat, porcentajeExperienciaActual, nivelActualDelHeroe,coinsDeEstaPartidaDeNivel, coinsDeAhora,heroeParametros, _itemsDeNivel, _pergaminoconseguido);
 
         // From here on saved data changes; the panel above already has its values.
         DatosController._instanceRef.SumarCoinsACoinsInventario(_coins);
@@ -589,14 +589,14 @@ public class GameController : MonoBehaviour {
     /// Receives this run's medals. The golden key flag is always reported true, since this runs
     /// only on completion.
     /// </summary>
-    private void AnaliticaMisionCompletada(bool[] estrellasDeAhora,int coinsDeNive)
+    private void AnaliticaMisionCompletada(bool[] estrellasDeEstaPartida,int coinsDeNivel)
     {
         AnaliticsController._analiticsPack.commonScreen = AnaliticsPack.SCREEN_TYPE.game.ToString();
-        AnaliticsController._analiticsPack.missionMedalUnlockedComplete = estrellasDeAhora[0];
-        AnaliticsController._analiticsPack.missionMedalUnlockedChest= estrellasDeAhora[1];
-        AnaliticsController._analiticsPack.missionMedalUnlockedEnemies= estrellasDeAhora[2];
+        AnaliticsController._analiticsPack.missionMedalUnlockedComplete = estrellasDeEstaPartida[0];
+        AnaliticsController._analiticsPack.missionMedalUnlockedChest= estrellasDeEstaPartida[1];
+        AnaliticsController._analiticsPack.missionMedalUnlockedEnemies= estrellasDeEstaPartida[2];
         AnaliticsController._analiticsPack.missionGoldenKeyObtained=true;
-        Product product = AnaliticsController.GetProduct(_itemsDeNivel, coinsDeNive, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
+        Product product = AnaliticsController.GetProduct(_itemsDeNivel, coinsDeNivel, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
 
         AnaliticsController._instanceRef.MissionCompleted(product);
     }
@@ -657,10 +657,10 @@ public class GameController : MonoBehaviour {
     /// </summary>
     public void ReducirDeltaTime(float escala, float duracion)
     {
-        StartCoroutine(ReducirDeltaTimeCourutina(escala, duracion));
+        StartCoroutine(ReducirDeltaTimeCorrutina(escala, duracion));
 
     }
-    IEnumerator ReducirDeltaTimeCourutina(float escala, float duracion)
+    IEnumerator ReducirDeltaTimeCorrutina(float escala, float duracion)
     {
         Time.timeScale = escala;
         yield return new WaitForSeconds(duracion);
@@ -704,8 +704,8 @@ public class GameController : MonoBehaviour {
     private void OnApplicationPause(bool pauseStatus)
     {
         if (pauseStatus){
-            DatosDeUsuario dato=DatosController._instanceRef._datosDeUsuario;
-            if (dato._tutorialNivel1 == true && dato._tutorialGatchaDesbloquearHeroeTomoExp==true){
+            DatosDeUsuario datosDeUsuario=DatosController._instanceRef._datosDeUsuario;
+            if (datosDeUsuario._tutorialNivel1 == true && datosDeUsuario._tutorialGatchaDesbloquearHeroeTomoExp==true){
                 DatosController._instanceRef.SaveDatosDeUsuario();
                 Singleton<DDNA>.Instance.Upload();
             }
