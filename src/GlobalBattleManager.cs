@@ -74,57 +74,57 @@ public class GlobalBattleManager : MonoBehaviour
 
     public Enemigo GetEnemigoActual()
     {
-        Enemigo e = null;
+        Enemigo enemigo = null;
         if (_enemigosCercanos.Count > 0)
         {
-            e = CalcularEnemigoMasCercano();
-            _transformEnemigoActual = e.transform;
+            enemigo = CalcularEnemigoMasCercano();
+            _transformEnemigoActual = enemigo.transform;
         }
-        return e;
+        return enemigo;
     }
 
     private Enemigo CalcularEnemigoMasCercano()
     {
-        Enemigo e = null;
+        Enemigo enemigo = null;
         float distanciaMasCorta = Mathf.Infinity;
         foreach (int idEnemigo in _enemigosCercanos)
         {
-            Enemigo eneTmp = GetEnemigo(idEnemigo);
-            float distanciaTmp = Vector3.Distance(eneTmp.transform.position, _transformPlayer.position);
-            if (distanciaTmp < distanciaMasCorta)
+            Enemigo candidato = GetEnemigo(idEnemigo);
+            float distancia = Vector3.Distance(candidato.transform.position, _transformPlayer.position);
+            if (distancia < distanciaMasCorta)
             {
-                e = eneTmp;
-                distanciaMasCorta = distanciaTmp;
+                enemigo = candidato;
+                distanciaMasCorta = distancia;
             }
         }
-        return e;
+        return enemigo;
     }
 
-	public void AplicarDamageAPlayer(float damage, Constantes.TIPO_ELEMENTO enementoEnemigo, bool esMagico)
+	public void AplicarDamageAPlayer(float damage, Constantes.TIPO_ELEMENTO elementoEnemigo, bool esMagico)
     {
         _playerController._userManager._numeroDeGolpes++;        
            bool esAumentado = false;
-         float _dañoAAplicar =damage;
-        if (AumentoDeDamagePorElemento(_playerController._userManager.Elemento, enementoEnemigo))
+         float dañoAAplicar =damage;
+        if (AumentoDeDamagePorElemento(_playerController._userManager.Elemento, elementoEnemigo))
         {
          esAumentado = true;
-            _dañoAAplicar += _dañoAAplicar * 1.5f;
+            dañoAAplicar += dañoAAplicar * 1.5f;
             
         }
 
 
-        _playerController.DecreasedVida(_dañoAAplicar, esAumentado,esMagico);
+        _playerController.DecreasedVida(dañoAAplicar, esAumentado,esMagico);
 
     }
 
     public Enemigo GetEnemigo(int id)
     {
-        Enemigo e = null;
+        Enemigo enemigo = null;
         if (_enemigos.ContainsKey(id))
         {
-            e = _enemigos[id];
+            enemigo = _enemigos[id];
         }
-        return e;
+        return enemigo;
     }
 
     public void SetEnemigo(Enemigo enemigo)
@@ -181,20 +181,20 @@ public class GlobalBattleManager : MonoBehaviour
         {
             bool esAumentado = false;
             bool haSidoCritico = false;
-            float _dañoAAplicar = damage;
+            float dañoAAplicar = damage;
 
             if (esCritico) {
                 haSidoCritico = true;
-                _dañoAAplicar += _dañoAAplicar *  damageCritico;
+                dañoAAplicar += dañoAAplicar *  damageCritico;
             }
 
             if (AumentoDeDamagePorElemento(enemigo.Tipo, elementoHeroe))
             {
                 esAumentado = true;
-                _dañoAAplicar = _dañoAAplicar + _dañoAAplicar * 1.5f;
+                dañoAAplicar = dañoAAplicar + dañoAAplicar * 1.5f;
             }
-            FloatingTextController.CreateFloatingPopUpConTodo(_dañoAAplicar, enemigo.transform, esAumentado, haSidoCritico);
-            enemigo.DecreasedVida(_dañoAAplicar);
+            FloatingTextController.CreateFloatingPopUpConTodo(dañoAAplicar, enemigo.transform, esAumentado, haSidoCritico);
+            enemigo.DecreasedVida(dañoAAplicar);
 
         }   
     }
@@ -211,7 +211,7 @@ public class GlobalBattleManager : MonoBehaviour
         tipoQueAtacaAlEnemigo++;
         // Tierra wraps round to Fuego; Oscuro stays outside the cycle.
         if (tipoQueAtacaAlEnemigo == 5)
-            tipoQueAtacaAlEnemigo = 1;
+            tipoQueAtacaAlEnemigo = (int)Constantes.TIPO_ELEMENTO.Fuego;
 
 
         if(tipoQueAtacaAlEnemigo == (int)tipoAtacado)
