@@ -20,7 +20,7 @@ public class GeneradorParticulaController : MonoBehaviour
 
     public static void CrearParticulaQuemado(Vector3 location)
     {
-        ParticleSystem tmp = Instantiate(_particulaQuemado, location, Quaternion.identity);
+        Instantiate(_particulaQuemado, location, Quaternion.identity);
 
     }
 

@@ -56,11 +56,11 @@ public class GraficosController : MonoBehaviour {
     /// Returns null for an unknown name instead of throwing, so callers must check the result.
     /// </summary>
     public Sprite GetSprite(string nombreSprite) {
-        Sprite a = null;
+        Sprite sprite = null;
         if (_dicDeSprites.ContainsKey(nombreSprite)){
-             a = _dicDeSprites[nombreSprite];
+             sprite = _dicDeSprites[nombreSprite];
         }
-        return a;
+        return sprite;
     }
 
 }
