@@ -156,13 +156,13 @@ public class DatosDeUsuario
     private void Init()
     {
         _inventario = new InventarioUsuario();//inicializando inventario
-        CargaPrimerheroe();
+        CargaPrimerHeroe();
         IniciarNivelesSoloPrimeroDesbloqueado();
         _coins = 2500;
         _gemas = 150;
 
         _tutorialNivel2 = false;
-        SetPrimeraFechaDecofreDeMision();
+        SetPrimeraFechaDeCofreDeMision();
         if(_fechaSiguienteGatcha0 == string.Empty)
         {
             SetTiempoGatchaGratis(60);
@@ -207,7 +207,7 @@ public class DatosDeUsuario
         _heroes.Add(teko);
     }
 
-    private void CargaPrimerheroe()
+    private void CargaPrimerHeroe()
     {
         HeroeParametros helset = new HeroeParametros();
         helset.CargarDatosBasicosDeMemoria(Constantes.TIPO_HEROE.Helset.ToString(), 0);
@@ -556,8 +556,8 @@ public class DatosDeUsuario
     public float GetPorcentajeExperienciaActual(string nombreHeroe)
     {
         HeroeParametros hP = GetParametroDeHeroe(nombreHeroe);
-        float experienciaActual = (float)hP.Experiencia;
-        float experienciaMaxima = (float)Constantes.GetExperienciaPorNivelDeHeroe(hP._nivelHeroe);
+        float experienciaActual = hP.Experiencia;
+        float experienciaMaxima = Constantes.GetExperienciaPorNivelDeHeroe(hP._nivelHeroe);
         return (experienciaActual / experienciaMaxima);
     }
 
@@ -834,7 +834,7 @@ public class DatosDeUsuario
     }
 
     //tiempo cofre de misión
-    private void SetPrimeraFechaDecofreDeMision()
+    private void SetPrimeraFechaDeCofreDeMision()
     {
         if(_fechaSiguienteCofreDeMision == string.Empty)
         {
