@@ -138,7 +138,7 @@ public class DatosGenerales  {
 	/// and Dictionary.Add throws. GetCopiaDeItemDeDiccionario keeps to this by calling it only when
 	/// Count is zero.
 	/// </summary>
-	public void ActualizarDiccionarioDeitems()
+	public void ActualizarDiccionarioDeItems()
 	{
 		foreach( Runa runaIterada in _runasTotales)
 		{
@@ -167,7 +167,7 @@ public class DatosGenerales  {
 		// after this point are not seen.
 		if(_itemsTotalesDiccionario.Count <= 0)
 		{
-			ActualizarDiccionarioDeitems();
+			ActualizarDiccionarioDeItems();
 		}
 		// Throws KeyNotFoundException for an unknown reference. For example, 602 finds pocionExp1,
 		// built with Experiencia_1, and its Copia() result is returned as an Item; 505 throws
