@@ -356,7 +356,7 @@ public class FichaHeroe : MonoBehaviour
     {
         RellenarSlotsDeRunas(this._nombreHeroe);
         AsignarEstadisticas();
-        Refrescarestrellas();
+        RefrescarEstrellas();
         RefrescarExperienciaYNivel();
         ActualizarDatosAscension();
         RefrescarPrecioBotonesSkills();
@@ -922,7 +922,7 @@ public class FichaHeroe : MonoBehaviour
         _estrellasImagenes[indice].sprite = GraficosController._instanceRef.GetSprite("estrellaActivada");
     }
 
-    private void Refrescarestrellas()
+    private void RefrescarEstrellas()
     {
         for (int i = 0; i < _heroeParametros._fusion; i++)
         {
