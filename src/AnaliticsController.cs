@@ -775,7 +775,7 @@ public class AnaliticsController
         _analiticsPack.missionGoldenKeyObtained = false;
     }
 
-    public void MssionStarted()
+    public void MissionStarted()
     {
         GameEvent ev = new GameEvent("missionStarted")
             .AddParam("commonABTesting", _analiticsPack.commonABTesting)

@@ -222,7 +222,7 @@ public class GameController : MonoBehaviour {
             _instanceRef._seHaUsadoUnContinue = false;
             _instanceRef.ParametrosInicialesDeComienzoDePartida();
             AnaliticsController._analiticsPack.commonScreen = AnaliticsPack.SCREEN_TYPE.game.ToString();
-            AnaliticsController._instanceRef.MssionStarted();
+            AnaliticsController._instanceRef.MissionStarted();
         }
         else{
             _instanceRef._estadoDeJuego = ESTADO_DE_JUEGO.MENUPRINCIPAL ;
@@ -502,7 +502,7 @@ public class GameController : MonoBehaviour {
             _seHaUsadoUnContinue = true;
             ParametrosInicialesDeComienzoDePartida();
             AnaliticsController._analiticsPack.commonScreen = AnaliticsPack.SCREEN_TYPE.game.ToString();
-            AnaliticsController._instanceRef.MssionStarted();
+            AnaliticsController._instanceRef.MissionStarted();
         }
         else{
             // Without a checkpoint the whole scene reloads, and its Awake clears the run,
