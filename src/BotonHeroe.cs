@@ -185,7 +185,7 @@ public class BotonHeroe : MonoBehaviour
             _datosController.GetParametroDeHeroe(name)._desbloqueado = true;
 
             //Buscamos los tkens correspondientes de este heroe 
-            TokenHeroe tokenDatosGenerales = DatosController._instanceRef.GettokenDatosGenerales(_datosController.GetParametroDeHeroe(name)._tipoHeroe);
+            TokenHeroe tokenDatosGenerales = DatosController._instanceRef.GetTokenDatosGenerales(_datosController.GetParametroDeHeroe(name)._tipoHeroe);
 
             //Restamos los tokens del inventario del jugador
             DatosController._instanceRef.BorrarTokenDeInventarioPorCantidad(tokenDatosGenerales, tokensDeDesBloqueo);

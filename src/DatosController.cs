@@ -244,7 +244,7 @@ public class DatosController : MonoBehaviour
     }
 
     //Catalogo---------------------------------------------------------------------------------
-    public TokenHeroe GettokenDatosGenerales(Constantes.TIPO_HEROE heroe)
+    public TokenHeroe GetTokenDatosGenerales(Constantes.TIPO_HEROE heroe)
     {
         return _datosGenerales.GetTokensCoincidentesConTipoDeHeroe(heroe);
     }

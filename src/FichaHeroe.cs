@@ -555,7 +555,7 @@ public class FichaHeroe : MonoBehaviour
     {
         int tokensEnInventario = DatosController._instanceRef.GetTokensDeInventario(_heroeParametros._tipoHeroe);
         RefrescarBarraDeTokens(tokensEnInventario);
-        TokenHeroe tokenDelHeroe = DatosController._instanceRef.GettokenDatosGenerales(_heroeParametros._tipoHeroe);
+        TokenHeroe tokenDelHeroe = DatosController._instanceRef.GetTokenDatosGenerales(_heroeParametros._tipoHeroe);
         _imagenToken.sprite = tokenDelHeroe.GetSprite();
 
         // establecemos el texto de tolens en el boton para ascender
@@ -631,7 +631,7 @@ public class FichaHeroe : MonoBehaviour
         }
         _botonAscender.interactable = false;
         ParticulasAscension();
-        TokenHeroe tokenDelHeroe = DatosController._instanceRef.GettokenDatosGenerales(_heroeParametros._tipoHeroe);
+        TokenHeroe tokenDelHeroe = DatosController._instanceRef.GetTokenDatosGenerales(_heroeParametros._tipoHeroe);
         int numeroParaAscender = 0;
         if (_heroeParametros._ascension == 0)
         {

@@ -13,7 +13,7 @@ public class InventarioTests
         dc.BorrarRunaDeInventario(dc.GetCopiaDeRuna(25), 1);
         Assert.Equal(2, ((Item)inv.GetRunaConReferencia(25))._cantidad());
 
-        TokenHeroe token = dc.GettokenDatosGenerales(Constantes.TIPO_HEROE.Eteria);
+        TokenHeroe token = dc.GetTokenDatosGenerales(Constantes.TIPO_HEROE.Eteria);
         dc.AddItemsAlInventarioYCantidad(token, 15);
         dc.BorrarTokenDeInventarioPorCantidad(token, 5);
         Assert.Equal(10, dc.GetTokensDeInventario(Constantes.TIPO_HEROE.Eteria));

@@ -38,7 +38,7 @@ public class MenuTests
     {
         Juego.Arrancar();
         Assert.Contains("Consigue más fichas para desbloquearlo", Juego.Run("tap Canvas IrAHeroes", "tap Eteria DesbloquearHeroe", "screen"));
-        Juego.Datos.AddItemsAlInventarioYCantidad(Juego.Datos.GettokenDatosGenerales(Constantes.TIPO_HEROE.Eteria), 15);
+        Juego.Datos.AddItemsAlInventarioYCantidad(Juego.Datos.GetTokenDatosGenerales(Constantes.TIPO_HEROE.Eteria), 15);
         Juego.Run("tap Eteria DesbloquearHeroe", "wait 20");
         Assert.True(Juego.Datos.HeroeDesbloqueado("Eteria"));
         Assert.Equal(0, Juego.Datos.GetTokensDeInventario(Constantes.TIPO_HEROE.Eteria));
