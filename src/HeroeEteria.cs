@@ -16,8 +16,8 @@ public class HeroeEteria : Heroe
 	public AudioClip _audioPisada1Clip;
 	public AudioClip _audioMagia1_InicioClip;
 	public AudioClip _audioMagia1_FinalClip;
-	private AudioSource _audoPisada0;
-	private AudioSource _audoPisada1;
+	private AudioSource _audioPisada0;
+	private AudioSource _audioPisada1;
 	private AudioSource _sonido_magia_1_1;
 	private AudioSource _sonido_magia_1_2;
 
@@ -42,10 +42,10 @@ public class HeroeEteria : Heroe
 	public override void InitAudio ()
 	{
 		//Pisadas
-		_audoPisada0 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audioPisada0Clip , SoundController.TIPO_BUS.EFX);
-		_audoPisada1 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audioPisada1Clip , SoundController.TIPO_BUS.EFX);
-		_audoPisada0.volume = 0.2f;
-		_audoPisada1.volume = 0.2f;
+		_audioPisada0 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audioPisada0Clip , SoundController.TIPO_BUS.EFX);
+		_audioPisada1 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audioPisada1Clip , SoundController.TIPO_BUS.EFX);
+		_audioPisada0.volume = 0.2f;
+		_audioPisada1.volume = 0.2f;
 		//ExplosionMagia
 		_sonido_magia_1_1 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audioMagia1_InicioClip , SoundController.TIPO_BUS.EFX);
 		_sonido_magia_1_2 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audioMagia1_FinalClip , SoundController.TIPO_BUS.EFX);
@@ -82,7 +82,7 @@ public class HeroeEteria : Heroe
 	{
 		Vector3 position = new Vector3 (_playerTransform.position.x, _playerTransform.position.y + 1, _playerTransform.position.z);
 		Physics.Raycast( position , _playerTransform.forward , out hit );
-		GameObject misil = Instantiate( _misilPrefab , position , _playerTransform.rotation ) as GameObject;
+		GameObject misil = Instantiate( _misilPrefab , position , _playerTransform.rotation );
 		misil.GetComponent<Rigidbody>().AddForce( misil.transform.forward * 800f);
 		misil.GetComponent<Proyectiles>().impactNormal = hit.normal;
 	}
@@ -97,7 +97,7 @@ public class HeroeEteria : Heroe
 	private void Magia0Paso1()
 	{
 		Vector3 position = new Vector3 (_playerTransform.position.x, _playerTransform.position.y + 1, _playerTransform.position.z);
-		GameObject misil = Instantiate( _magia_0_misilPrefab , position , _playerTransform.rotation ) as GameObject;
+		GameObject misil = Instantiate( _magia_0_misilPrefab , position , _playerTransform.rotation );
 	}
 
 	private void Magia0Paso2()
@@ -116,7 +116,7 @@ public class HeroeEteria : Heroe
 	{
 		_userManager.Invencible = true;
 		Vector3 position = new Vector3 (_playerTransform.position.x, _playerTransform.position.y + 1, _playerTransform.position.z);
-		_magia_1_Cacheada = Instantiate( _magia_1_Prefab , position , _playerTransform.rotation ) as GameObject;
+		_magia_1_Cacheada = Instantiate( _magia_1_Prefab , position , _playerTransform.rotation );
 		_magia_1_Cacheada.transform.parent = _playerTransform;
 		_playerController._seEstaEjecutandoMagia = false;
 		float damageMagia = _userManager.DamageSlot1 + (_userManager.NivelMagia1/100f);
@@ -135,10 +135,10 @@ public class HeroeEteria : Heroe
 		int aleatorio = Random.Range( 0 , 2 );
 		switch (aleatorio) {
 		case 0:
-			_audoPisada0.Play ();
+			_audioPisada0.Play ();
 			break;
 		case 1:
-			_audoPisada1.Play ();
+			_audioPisada1.Play ();
 			break;
 		default:
 

@@ -73,7 +73,7 @@ public class HeroeEteriaCharacter : Heroe
 	public override void AtaqueBasico(int aleatorio)
 	{
 		AnimatorClipInfo[] currentClipInfo = _animController.GetCurrentAnimatorClipInfo(0);
-		AnimatorStateInfo _animStateInfo = _animController.GetCurrentAnimatorStateInfo(0);
+		AnimatorStateInfo animStateInfo = _animController.GetCurrentAnimatorStateInfo(0);
 
 		if (_animController.GetCurrentAnimatorStateInfo(0).IsName("Grounded") || _animController.GetCurrentAnimatorStateInfo(0).IsName(ataque3))
 		{
@@ -84,7 +84,7 @@ public class HeroeEteriaCharacter : Heroe
 
 		if (_animController.GetCurrentAnimatorStateInfo(0).IsName(ataque1))
 		{
-			if (_animStateInfo.normalizedTime > 0.2f && _animStateInfo.normalizedTime < 1f)
+			if (animStateInfo.normalizedTime > 0.2f && animStateInfo.normalizedTime < 1f)
 			{
 				_animController.ResetTrigger(ataque1);
 				_animController.ResetTrigger(ataque3);
@@ -94,7 +94,7 @@ public class HeroeEteriaCharacter : Heroe
 
 		if (_animController.GetCurrentAnimatorStateInfo(0).IsName(ataque2))
 		{
-			if (_animStateInfo.normalizedTime > 0.2f && _animStateInfo.normalizedTime < 1f)
+			if (animStateInfo.normalizedTime > 0.2f && animStateInfo.normalizedTime < 1f)
 			{
 				_animController.ResetTrigger(ataque1);
 				_animController.ResetTrigger(ataque2);
@@ -108,7 +108,7 @@ public class HeroeEteriaCharacter : Heroe
 		Vector3 position = new Vector3 (_playerTransform.position.x, _playerTransform.position.y + 1, _playerTransform.position.z);
 		Physics.Raycast( position , _playerTransform.forward , out hit );
 
-		GameObject misil = Instantiate( _misilPrefab , position , _playerTransform.rotation ) as GameObject;
+		GameObject misil = Instantiate( _misilPrefab , position , _playerTransform.rotation );
 		misil.GetComponent<Rigidbody>().AddForce( misil.transform.forward * 800f);
 		misil.GetComponent<Proyectiles>().impactNormal = hit.normal;
 	}
@@ -123,7 +123,7 @@ public class HeroeEteriaCharacter : Heroe
 	private void Magia0Paso1()
 	{
 		Vector3 position = new Vector3 (_playerTransform.position.x, _playerTransform.position.y + 1, _playerTransform.position.z);
-		GameObject misil = Instantiate( _magia_0_misilPrefab , position , _playerTransform.rotation ) as GameObject;
+		GameObject misil = Instantiate( _magia_0_misilPrefab , position , _playerTransform.rotation );
 	}
 
 	private void Magia0Paso2()
@@ -142,7 +142,7 @@ public class HeroeEteriaCharacter : Heroe
 	{
 		_userManager.Invencible = true;
 		Vector3 position = new Vector3 (_playerTransform.position.x, _playerTransform.position.y + 1, _playerTransform.position.z);
-		_magia_1_Cacheada = Instantiate( _magia_1_Prefab , position , _playerTransform.rotation ) as GameObject;
+		_magia_1_Cacheada = Instantiate( _magia_1_Prefab , position , _playerTransform.rotation );
 		_magia_1_Cacheada.transform.parent = _playerTransform;
 		_playerController._seEstaEjecutandoMagia = false;
 		float damageMagia = _userManager.DamageSlot1 + (_userManager.NivelMagia1/100f);

@@ -17,8 +17,8 @@ public class HeroeMondo : Heroe {
 	public AudioClip _audioPisada0Clip;
 	public AudioClip _audioPisada1Clip;
 	public AudioClip _audioMagia1_InicioClip;
-	private AudioSource _audoPisada0;
-	private AudioSource _audoPisada1;
+	private AudioSource _audioPisada0;
+	private AudioSource _audioPisada1;
 	private AudioSource _sonido_magia_1_1;
 
 	public GameObject _misilPrefab;
@@ -38,10 +38,10 @@ public class HeroeMondo : Heroe {
 		_userManager = GetComponent<UserManager>();
 	}
 	public override void InitAudio(){
-		_audoPisada0 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject,_audioPisada0Clip,SoundController.TIPO_BUS.EFX);
-		_audoPisada1 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject,_audioPisada1Clip,SoundController.TIPO_BUS.EFX);
-		_audoPisada0.volume = 0.2f;
-		_audoPisada1.volume = 0.2f;
+		_audioPisada0 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject,_audioPisada0Clip,SoundController.TIPO_BUS.EFX);
+		_audioPisada1 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject,_audioPisada1Clip,SoundController.TIPO_BUS.EFX);
+		_audioPisada0.volume = 0.2f;
+		_audioPisada1.volume = 0.2f;
 		_sonido_magia_1_1 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject,_audioMagia1_InicioClip,SoundController.TIPO_BUS.EFX);
 	}
 	
@@ -69,11 +69,11 @@ public class HeroeMondo : Heroe {
 		}
 	}
 	public void DispararProyectil(){
-		Vector3 posi = new Vector3(_playerTransform.position.x,_playerTransform.position.y+1,_playerTransform.position.z);
-		Physics.Raycast(posi,_playerTransform.forward,out hit);
-		GameObject proyec = Instantiate(_misilPrefab,posi,_playerTransform.rotation);	
-		proyec.GetComponent<Rigidbody>().AddForce(proyec.transform.forward*400);
-		proyec.GetComponent<Proyectiles>().impactNormal= hit.normal;
+		Vector3 posicion = new Vector3(_playerTransform.position.x,_playerTransform.position.y+1,_playerTransform.position.z);
+		Physics.Raycast(posicion,_playerTransform.forward,out hit);
+		GameObject proyectil = Instantiate(_misilPrefab,posicion,_playerTransform.rotation);	
+		proyectil.GetComponent<Rigidbody>().AddForce(proyectil.transform.forward*400);
+		proyectil.GetComponent<Proyectiles>().impactNormal= hit.normal;
 	}
 	// MAGIA 1 : Bala
 	public override void Magia0(){
@@ -82,8 +82,8 @@ public class HeroeMondo : Heroe {
 		Invoke("Magia0Paso2",2.0f);
 	}
 	void Magia0Paso1(){
-		Vector3 posi = new Vector3(_playerTransform.position.x,_playerTransform.position.y+1.0f,_playerTransform.position.z);
-		GameObject proyec = Instantiate(_magia_0_misilPrefab,posi,_playerTransform.rotation);	
+		Vector3 posicion = new Vector3(_playerTransform.position.x,_playerTransform.position.y+1.0f,_playerTransform.position.z);
+		GameObject proyectil = Instantiate(_magia_0_misilPrefab,posicion,_playerTransform.rotation);	
 	}
 	void Magia0Paso2(){
 		_playerController._seEstaEjecutandoMagia =false;
@@ -97,8 +97,8 @@ public class HeroeMondo : Heroe {
 	}
 	void Magia1Paso1(){
 		// efecto animacion
-		Vector3 posi = new Vector3(_playerTransform.position.x,_playerTransform.position.y+1,_playerTransform.position.z);
-		_magia_1_Cacheada  = Instantiate(_magia_1_Prefab,posi,_playerTransform.rotation);
+		Vector3 posicion = new Vector3(_playerTransform.position.x,_playerTransform.position.y+1,_playerTransform.position.z);
+		_magia_1_Cacheada  = Instantiate(_magia_1_Prefab,posicion,_playerTransform.rotation);
 		_playerController._seEstaEjecutandoMagia =false;
 		Invoke("Magia1Paso2",5.0f);
 		// sacar la info del playerController en el momento que se presiono el slot
@@ -117,10 +117,10 @@ public class HeroeMondo : Heroe {
 		switch (aleatorio)
 		{
 			case 0:
-				_audoPisada0.Play();	
+				_audioPisada0.Play();	
 				break;
 			case 1:
-				_audoPisada1.Play();
+				_audioPisada1.Play();
 				break;
 			default:
 				break;
