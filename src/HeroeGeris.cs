@@ -19,12 +19,12 @@ public class HeroeGeris : Heroe
 	public AudioClip _audoEspada1Clip;
 	public AudioClip _audoEspada2Clip;
 	public AudioClip _audoEspada3Clip;
-	private AudioSource _audoPisada0;
-	private AudioSource _audoPisada1;
-	private AudioSource _audoEspada0;
-	private AudioSource _audoEspada1;
-	private AudioSource _audoEspada2;
-	private AudioSource _audoEspada3;
+	private AudioSource _audioPisada0;
+	private AudioSource _audioPisada1;
+	private AudioSource _audioEspada0;
+	private AudioSource _audioEspada1;
+	private AudioSource _audioEspada2;
+	private AudioSource _audioEspada3;
 
 	[Header("Particulas")]
 	//Referencias a particulas
@@ -49,18 +49,18 @@ public class HeroeGeris : Heroe
 	public override void InitAudio ()
 	{
 		//Pisada 0
-		_audoPisada0 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audioPisada0Clip , SoundController.TIPO_BUS.EFX);
+		_audioPisada0 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audioPisada0Clip , SoundController.TIPO_BUS.EFX);
 		//Pisada 1
-		_audoPisada1 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audioPisada1Clip , SoundController.TIPO_BUS.EFX);
+		_audioPisada1 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audioPisada1Clip , SoundController.TIPO_BUS.EFX);
 		//Pisada 0
-		_audoPisada0.volume = 0.2f;
+		_audioPisada0.volume = 0.2f;
 		//Pisada 1
-		_audoPisada1.volume = 0.2f;
+		_audioPisada1.volume = 0.2f;
 		//EspadaGolpe
-		_audoEspada0 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audoEspada0Clip , SoundController.TIPO_BUS.EFX);
-		_audoEspada1 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audoEspada1Clip , SoundController.TIPO_BUS.EFX);
-		_audoEspada2 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audoEspada2Clip , SoundController.TIPO_BUS.EFX);
-		_audoEspada3 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audoEspada3Clip , SoundController.TIPO_BUS.EFX);
+		_audioEspada0 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audoEspada0Clip , SoundController.TIPO_BUS.EFX);
+		_audioEspada1 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audoEspada1Clip , SoundController.TIPO_BUS.EFX);
+		_audioEspada2 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audoEspada2Clip , SoundController.TIPO_BUS.EFX);
+		_audioEspada3 = SoundController.CrearAudioSourceEFXDesdeCLip( gameObject, _audoEspada3Clip , SoundController.TIPO_BUS.EFX);
 	}
 
 	void Start ()
@@ -165,24 +165,24 @@ public class HeroeGeris : Heroe
 		float randomVolume = Random.Range( 0.6f , 1.0f );
 		switch (audioAleatorio) {
 		case 0:
-			_audoEspada0.pitch = randomPitch;
-			_audoEspada0.volume = randomVolume;
-			_audoEspada0.Play ();
+			_audioEspada0.pitch = randomPitch;
+			_audioEspada0.volume = randomVolume;
+			_audioEspada0.Play ();
 			break;
 		case 1:
-			_audoEspada1.pitch = randomPitch;
-			_audoEspada1.volume = randomVolume;
-			_audoEspada1.Play ();
+			_audioEspada1.pitch = randomPitch;
+			_audioEspada1.volume = randomVolume;
+			_audioEspada1.Play ();
 			break;
 		case 2:
-			_audoEspada2.pitch = randomPitch;
-			_audoEspada2.volume = randomVolume;
-			_audoEspada2.Play ();
+			_audioEspada2.pitch = randomPitch;
+			_audioEspada2.volume = randomVolume;
+			_audioEspada2.Play ();
 			break;
 		case 3:
-			_audoEspada3.pitch = randomPitch;
-			_audoEspada3.volume = randomVolume;
-			_audoEspada3.Play ();
+			_audioEspada3.pitch = randomPitch;
+			_audioEspada3.volume = randomVolume;
+			_audioEspada3.Play ();
 			break;
 		default:
 
@@ -198,10 +198,10 @@ public class HeroeGeris : Heroe
 		int aleatorio = Random.Range( 0 , 2 );
 		switch (aleatorio) {
 		case 0:
-			_audoPisada0.Play ();
+			_audioPisada0.Play ();
 			break;
 		case 1:
-			_audoPisada1.Play ();
+			_audioPisada1.Play ();
 			break;
 		default:
 			

@@ -35,12 +35,12 @@ public class HeroeVenon : Heroe {
     public AudioClip _audoEspada2Clip;
     public AudioClip _audoEspada3Clip;
     //  audiosource asignado
-    private AudioSource _audoPisada0;
-    private AudioSource _audoPisada1;
-    private AudioSource _audoEspada0;
-    private AudioSource _audoEspada1;
-    private AudioSource _audoEspada2;
-    private AudioSource _audoEspada3;
+    private AudioSource _audioPisada0;
+    private AudioSource _audioPisada1;
+    private AudioSource _audioEspada0;
+    private AudioSource _audioEspada1;
+    private AudioSource _audioEspada2;
+    private AudioSource _audioEspada3;
     //  *******************************
 
     // Raycast para localizar la punta de la espada
@@ -76,16 +76,16 @@ public class HeroeVenon : Heroe {
 
     public override void InitAudio()
     {
-        _audoPisada0 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audioPisada0Clip, SoundController.TIPO_BUS.EFX);
-        _audoPisada1 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audioPisada1Clip, SoundController.TIPO_BUS.EFX);
-        _audoPisada0.volume = 0.2f;
-        _audoPisada1.volume = 0.2f;
+        _audioPisada0 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audioPisada0Clip, SoundController.TIPO_BUS.EFX);
+        _audioPisada1 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audioPisada1Clip, SoundController.TIPO_BUS.EFX);
+        _audioPisada0.volume = 0.2f;
+        _audioPisada1.volume = 0.2f;
 
         //  SONIDO ESPADA
-        _audoEspada0 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audoEspada0Clip, SoundController.TIPO_BUS.EFX);
-        _audoEspada1 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audoEspada1Clip, SoundController.TIPO_BUS.EFX);
-        _audoEspada2 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audoEspada2Clip, SoundController.TIPO_BUS.EFX);
-        _audoEspada3 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audoEspada3Clip, SoundController.TIPO_BUS.EFX);
+        _audioEspada0 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audoEspada0Clip, SoundController.TIPO_BUS.EFX);
+        _audioEspada1 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audoEspada1Clip, SoundController.TIPO_BUS.EFX);
+        _audioEspada2 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audoEspada2Clip, SoundController.TIPO_BUS.EFX);
+        _audioEspada3 = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audoEspada3Clip, SoundController.TIPO_BUS.EFX);
 
     }
 
@@ -136,24 +136,24 @@ public class HeroeVenon : Heroe {
         switch (aleatorio)
         {
             case 0:
-                _audoEspada0.pitch = pitchAleatorio;
-                _audoEspada0.volume = volumen;
-                _audoEspada0.Play();
+                _audioEspada0.pitch = pitchAleatorio;
+                _audioEspada0.volume = volumen;
+                _audioEspada0.Play();
                 break;
             case 1:
-                _audoEspada1.pitch = pitchAleatorio;
-                _audoEspada1.volume = volumen;
-                _audoEspada1.Play();
+                _audioEspada1.pitch = pitchAleatorio;
+                _audioEspada1.volume = volumen;
+                _audioEspada1.Play();
                 break;
             case 2:
-                _audoEspada2.pitch = pitchAleatorio;
-                _audoEspada2.volume = volumen;
-                _audoEspada2.Play();
+                _audioEspada2.pitch = pitchAleatorio;
+                _audioEspada2.volume = volumen;
+                _audioEspada2.Play();
                 break;
             case 3:
-                _audoEspada3.pitch = pitchAleatorio;
-                _audoEspada3.volume = volumen;
-                _audoEspada3.Play();
+                _audioEspada3.pitch = pitchAleatorio;
+                _audioEspada3.volume = volumen;
+                _audioEspada3.Play();
                 break;
             default:
                 break;
@@ -232,11 +232,11 @@ public class HeroeVenon : Heroe {
                 if (_userManager.NivelMagia0 != 0)
                 {
                     //  Eliminamos los dos ultimos numeros es decir, del 115 quedara 1,15
-                    float devuelveNivelDeSlot = (float)_userManager.NivelMagia0 / 100;
+                    float bonusDeNivel = (float)_userManager.NivelMagia0 / 100;
                     //  El multiplicador corresponde a un slot y en este caso es de 2
-                    devuelveNivelDeSlot = devuelveNivelDeSlot * 2;
+                    bonusDeNivel = bonusDeNivel * 2;
                     //  Lo multiplicamos por el daño de slot
-                    damage = (_userManager.DamageSlot0) * devuelveNivelDeSlot;
+                    damage = (_userManager.DamageSlot0) * bonusDeNivel;
                     //  (115/100 * 2) * 100 = 2,3 * damage
                 }
                 //  DAÑO DE SLOT0
@@ -250,7 +250,7 @@ public class HeroeVenon : Heroe {
         }
 
         //  UNITY GLOBAL SPACE
-        GameObject nuevoMisil = (GameObject)Instantiate(_magia_0_misilPrefab, posicionObjetivo, _playerTransform.rotation);
+        GameObject nuevoMisil = Instantiate(_magia_0_misilPrefab, posicionObjetivo, _playerTransform.rotation);
         Destroy(nuevoMisil, 3.0f);
 
     }
@@ -279,7 +279,7 @@ public class HeroeVenon : Heroe {
     private void Magia1Paso1()
     {
         Vector3 posicionObjetivo = new Vector3(_playerTransform.localPosition.x, _playerTransform.localPosition.y + 1.0f, _playerTransform.localPosition.z);
-        GameObject nuevoMisil = (GameObject)Instantiate(_magia_1_misilPrefab, posicionObjetivo, _playerTransform.rotation);
+        GameObject nuevoMisil = Instantiate(_magia_1_misilPrefab, posicionObjetivo, _playerTransform.rotation);
         Destroy(nuevoMisil, 3.0f);
     }
 
@@ -305,11 +305,11 @@ public class HeroeVenon : Heroe {
                 if (_userManager.NivelMagia1 != 0)
                 {
                     //  Eliminamos los dos ultimos numeros es decir, del 115 quedara 1,15
-                    float devuelveNivelDeSlot = (float)_userManager.NivelMagia1 / 100;
+                    float bonusDeNivel = (float)_userManager.NivelMagia1 / 100;
                     //  El multiplicador corresponde a un slot y en este caso es de 2
-                    devuelveNivelDeSlot = devuelveNivelDeSlot * 2;
+                    bonusDeNivel = bonusDeNivel * 2;
                     //  Lo multiplicamos por el daño de slot
-                    damage = (_userManager.DamageSlot1) * devuelveNivelDeSlot;
+                    damage = (_userManager.DamageSlot1) * bonusDeNivel;
                     //  (115/100 * 2) * 100 = 2,3 * damage
                 }
                 //  DAÑO DE SLOT1
@@ -343,10 +343,10 @@ public class HeroeVenon : Heroe {
         switch(aleatorio)
         {
             case 0:
-                _audoPisada0.Play();
+                _audioPisada0.Play();
                 break;
             case 1:
-                _audoPisada1.Play();
+                _audioPisada1.Play();
                 break;
             default:
                 break;
