@@ -110,9 +110,9 @@ public class HeroeHelset : Heroe {
 		}
 	}
 	public void EjecutarParticulaSlot0(){
-		GameObject instaciaTemporal = Instantiate(_partiSlot0Prefab);
-		instaciaTemporal.transform.position = _posicionParti0TR.position;
-		ParticleSystem ps = instaciaTemporal.GetComponent<ParticleSystem>();	
+		GameObject instanciaTemporal = Instantiate(_partiSlot0Prefab);
+		instanciaTemporal.transform.position = _posicionParti0TR.position;
+		ParticleSystem ps = instanciaTemporal.GetComponent<ParticleSystem>();	
 		ps.Play();
 		Transform enemigoTR = null;
 		if (_globalBattleManager.GetEnemigoActual()!=null){
@@ -136,7 +136,7 @@ public class HeroeHelset : Heroe {
 		_playerController._seEstaEjecutandoMagia =false;
 		GameController._instanceRef.Camarashake(0.2f,0.2f,1f);
 		GameController._instanceRef.ReducirDeltaTime(.15f,0.02f);
-		Destroy(instaciaTemporal,2);
+		Destroy(instanciaTemporal,2);
 	}
 	public override void Magia1(){
 		EjecutarParticulaSlot1();
@@ -147,15 +147,15 @@ public class HeroeHelset : Heroe {
 		_particulaAura = particula.GetComponent<ParticleSystem>();;
 	}
 	public void EjecutarParticulaSlot1(){
-		GameObject instanciatemporal = Instantiate(_partiSlot1Prefab);
+		GameObject instanciaTemporal = Instantiate(_partiSlot1Prefab);
 		Vector3 posicion = new Vector3(_playerController.transform.position.x,_playerController.transform.position.y+.3f,_playerController.transform.position.z); 	
-		instanciatemporal.transform.position = posicion;
-		ParticleSystem ps = instanciatemporal.GetComponent<ParticleSystem>();	
+		instanciaTemporal.transform.position = posicion;
+		ParticleSystem ps = instanciaTemporal.GetComponent<ParticleSystem>();	
 		ps.Play();
-		Destroy(instanciatemporal,5.0f);
+		Destroy(instanciaTemporal,5.0f);
 		// Aumentar velocidad de correr
-		float damageBonus =	((float)_userManager.NivelMagia1/100);
-		_playerController._navAgent.speed = _playerController._userManager.VelocidadCorrer+(_playerController._userManager.VelocidadCorrer*0.4f)+damageBonus;
+		float bonusVelocidad =	((float)_userManager.NivelMagia1/100);
+		_playerController._navAgent.speed = _playerController._userManager.VelocidadCorrer+(_playerController._userManager.VelocidadCorrer*0.4f)+bonusVelocidad;
 		_playerController._seEstaEjecutandoMagia =false;
 		Invoke("DetenerSuperVelocidad",5);
 	}
@@ -190,9 +190,9 @@ public class HeroeHelset : Heroe {
 	}
 	public void EjecutarParticulaGolpeEspada(Enemigo enemigo){
 			if (enemigo!=null){
-				Vector3 posici = enemigo.GetComponent<Transform>().position;
-				posici.y +=1.0f;
-				GameObject particula = Instantiate(_partiAtaqueBasicoPrefab,posici,Quaternion.identity);
+				Vector3 posicion = enemigo.GetComponent<Transform>().position;
+				posicion.y +=1.0f;
+				GameObject particula = Instantiate(_partiAtaqueBasicoPrefab,posicion,Quaternion.identity);
 				Destroy(particula,2);
 			}
 	}

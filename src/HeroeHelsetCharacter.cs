@@ -144,9 +144,9 @@ public class HeroeHelsetCharacter : Heroe {
 		
 	}
 	public void EjecutarParticulaSlot0(){
-		GameObject instaciaTemporal = Instantiate(_partiSlot0Prefab);
-		instaciaTemporal.transform.position = _posicionParti0TR.position;
-		ParticleSystem ps = instaciaTemporal.GetComponent<ParticleSystem>();	
+		GameObject instanciaTemporal = Instantiate(_partiSlot0Prefab);
+		instanciaTemporal.transform.position = _posicionParti0TR.position;
+		ParticleSystem ps = instanciaTemporal.GetComponent<ParticleSystem>();	
 		ps.Play();
 		Transform enemigoTR = null;
 		if (_globalBattleManager.GetEnemigoActual()!=null){
@@ -170,7 +170,7 @@ public class HeroeHelsetCharacter : Heroe {
 		_playerController._seEstaEjecutandoMagia =false;
 		GameController._instanceRef.Camarashake(0.2f,0.2f,1f);
 		GameController._instanceRef.ReducirDeltaTime(.15f,0.02f);
-		Destroy(instaciaTemporal,2);
+		Destroy(instanciaTemporal,2);
 	}
 	public override void Magia1(){
 		EjecutarParticulaSlot1();
@@ -181,16 +181,16 @@ public class HeroeHelsetCharacter : Heroe {
 		_particulaAura = particula.GetComponent<ParticleSystem>();;
 	}
 	public void EjecutarParticulaSlot1(){
-		GameObject instanciatemporal = Instantiate(_partiSlot1Prefab);
+		GameObject instanciaTemporal = Instantiate(_partiSlot1Prefab);
 		Vector3 posicion = new Vector3(_playerController.transform.position.x,_playerController.transform.position.y+.3f,_playerController.transform.position.z); 	
-		instanciatemporal.transform.position = posicion;
-		ParticleSystem ps = instanciatemporal.GetComponent<ParticleSystem>();	
+		instanciaTemporal.transform.position = posicion;
+		ParticleSystem ps = instanciaTemporal.GetComponent<ParticleSystem>();	
 		ps.Play();
-		Destroy(instanciatemporal,5.0f);
+		Destroy(instanciaTemporal,5.0f);
 		// Aumentar velocidad de correr
-		float damageBonus =	((float)_userManager.NivelMagia1/100);
+		float bonusVelocidad =	((float)_userManager.NivelMagia1/100);
 		_playerController._seEstaEjecutandoMagia =false;
-		_playerController._animController.speed = _playerController._userManager.VelocidadCorrer+(_playerController._userManager.VelocidadCorrer*0.4f)+damageBonus;
+		_playerController._animController.speed = _playerController._userManager.VelocidadCorrer+(_playerController._userManager.VelocidadCorrer*0.4f)+bonusVelocidad;
 		Invoke("DetenerSuperVelocidad",5);
 	}
 	void DetenerSuperVelocidad(){

@@ -290,11 +290,11 @@ public class HeroeParametros {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
 			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
-			float ProbabiCriticoTotal = Funciones.FormulaEstadisticasHeroes(_probabiCritico, _nivelHeroe, _multProbabilidadCritico);
-			ProbabiCriticoTotal += parse._probabiCritico;
+			float probabiCriticoTotal = Funciones.FormulaEstadisticasHeroes(_probabiCritico, _nivelHeroe, _multProbabilidadCritico);
+			probabiCriticoTotal += parse._probabiCritico;
 			AddValoresDeRunasYaFusionadas();
-			ProbabiCriticoTotal += _probabiCriticoRYF;
-			return ProbabiCriticoTotal;
+			probabiCriticoTotal += _probabiCriticoRYF;
+			return probabiCriticoTotal;
 		}
 		set {
 			_probabiCritico = value;
@@ -530,15 +530,15 @@ public class HeroeParametros {
 	/// </summary>
 	public bool RunasAceptablesParaFusionar() {
 		bool resultado = true;
-		bool slotsLLenos = true;
+		bool slotsLlenos = true;
 		for (int i = 0; i < 5; i++) {
 			if (GetSlotVacio(i)) { // todos los slots deben estar llenos
-				slotsLLenos = false;
+				slotsLlenos = false;
 				resultado = false;
 				break;
 			}
 		}
-		if (slotsLLenos) { // las runas dentro deben ser del nivel actual de como vale la fusion
+		if (slotsLlenos) { // las runas dentro deben ser del nivel actual de como vale la fusion
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
 			foreach (var item in runasEnSlots) {
 				if ((item._nivelDeRuna - 1) != this._fusion) {

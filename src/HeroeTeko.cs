@@ -159,11 +159,11 @@ public class HeroeTeko : Heroe
     }
 
     public void PlayEspadaSwosh(){
-        // Random.Range with int bounds excludes the maximum, so with three sources ran is 0, 1 or
+        // Random.Range with int bounds excludes the maximum, so with three sources aleatorio is 0, 1 or
         // 2.
         if (_audioEspadaSwoshSources == null) return;
-        var ran = Random.Range(0, _audioEspadaSwoshSources.Length);
-        _audioEspadaSwoshSources[ran].Play();
+        var aleatorio = Random.Range(0, _audioEspadaSwoshSources.Length);
+        _audioEspadaSwoshSources[aleatorio].Play();
     }
 
     #endregion
@@ -259,8 +259,8 @@ public class HeroeTeko : Heroe
         // Called by an animation event on each step; a random source keeps the footsteps from
         // repeating.
         if (_audioPisadaSources == null) return;
-        var ran = Random.Range(0, _audioPisadaSources.Length);
-        _audioPisadaSources[ran].Play();
+        var aleatorio = Random.Range(0, _audioPisadaSources.Length);
+        _audioPisadaSources[aleatorio].Play();
     }
 
 
@@ -285,22 +285,22 @@ public class HeroeTeko : Heroe
 
     public void InstanciarPrefabConPosicion(GameObject prefab, Transform transformPos, bool padre)
     {
-        var pre = Instantiate(prefab);
+        var particula = Instantiate(prefab);
 
         if(padre){        
             
             // With padre set, the effect follows transformPos; without it, the effect stays where
             // it spawned.
-            pre.transform.parent = transformPos;
+            particula.transform.parent = transformPos;
             
         }
 
-        pre.transform.position = transformPos.position;
+        particula.transform.position = transformPos.position;
         // Rotation always comes from the player rather than from the spawn point, so effects face
         // where the hero faces.
-        pre.transform.rotation = _playerTransform.rotation;
+        particula.transform.rotation = _playerTransform.rotation;
 
-        Destroy(pre, 4f);
+        Destroy(particula, 4f);
     }
     #endregion
 
