@@ -48,7 +48,7 @@ public class Notificaciones : MonoBehaviour
         bool summon = ComprobarSummon();
         _imaSummon.SetActive(summon);
 
-        bool reward = ComrpobarReward();
+        bool reward = ComprobarReward();
         _imaReward.SetActive(reward);
 
     }
@@ -79,13 +79,11 @@ public class Notificaciones : MonoBehaviour
         return resultado;
     }
 
-    private bool ComrpobarReward()
+    private bool ComprobarReward()
     {
         bool resultado = false;
 
-        bool a =_datosDeUsuario.EsHoraDeGatchaGratis();
-
-        resultado = a;
+        resultado = _datosDeUsuario.EsHoraDeGatchaGratis();
 
         return resultado;
     }
@@ -94,10 +92,10 @@ public class Notificaciones : MonoBehaviour
     {
         bool resultado = false;
 
-        bool a = _datosDeUsuario.EsHoraDeGatchaGratis();
-        bool b = _datosDeUsuario.EsHoraDeGatchaVideo();
+        bool gatchaGratis = _datosDeUsuario.EsHoraDeGatchaGratis();
+        bool gatchaVideo = _datosDeUsuario.EsHoraDeGatchaVideo();
 
-        resultado = a || b;
+        resultado = gatchaGratis || gatchaVideo;
 
         return resultado;
     }
