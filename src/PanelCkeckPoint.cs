@@ -37,9 +37,9 @@ public class PanelCkeckPoint : MonoBehaviour
     //-------------------------------------------------
         public static void FactoryCrearPanel(GameObject prefab, GameObject padre,  UIControllerNivel uiControllerNivel)
         {
-            GameObject _panelClone = Instantiate(prefab, new Vector3(1, 1, 0), Quaternion.identity, padre.transform);
-            _panelClone.transform.localPosition = new Vector3(0, 0, 0);
-            _panelClone.GetComponent<PanelCkeckPoint>().Init(uiControllerNivel);
+            GameObject panelClone = Instantiate(prefab, new Vector3(1, 1, 0), Quaternion.identity, padre.transform);
+            panelClone.transform.localPosition = new Vector3(0, 0, 0);
+            panelClone.GetComponent<PanelCkeckPoint>().Init(uiControllerNivel);
         }
 
 //-----------------------------------------------------------------------------------------------------------------
@@ -53,8 +53,8 @@ public class PanelCkeckPoint : MonoBehaviour
 
         _textoPrecioCoins.text = 1.ToString();
 
-        int _gemas = DatosController._instanceRef.GetGemasInventatio();
-        _textoGemasQueTengo.text = _gemas.ToString();
+        int gemas = DatosController._instanceRef.GetGemasInventatio();
+        _textoGemasQueTengo.text = gemas.ToString();
 
         _textoTituloBotonContinuar.text=CSVReader._localizacion["continar"];
                 
@@ -76,12 +76,12 @@ public class PanelCkeckPoint : MonoBehaviour
     {
         _uiControllerNivel = uiControllerNivel;
 
-        Sequence _SecuenceOpen = DOTween.Sequence();
-        _SecuenceOpen
-        .Append(transform.DOPunchScale(new Vector3(0.1f, 0.1f, 0.1f), 0.2f, 5, 1))
+        Sequence secuenciaApertura = DOTween.Sequence();
+        secuenciaApertura
+        .Append(transform.DOPunchScale(Constantes.PANEL_PUNCH_ESCALA, 0.2f, 5, 1))
         .AppendInterval(0.2f)
-        .AppendCallback(BarraAnimacioon);
-        _SecuenceOpen.Play(); 
+        .AppendCallback(BarraAnimacion);
+        secuenciaApertura.Play(); 
     }
 
 
@@ -98,9 +98,9 @@ public class PanelCkeckPoint : MonoBehaviour
 
             SoundController._instanceRef.PlayBotonUICerrarPanel();
 
-            int _gemas = DatosController._instanceRef.GetGemasInventatio();
+            int gemas = DatosController._instanceRef.GetGemasInventatio();
 
-            if (_gemas >= 1)
+            if (gemas >= 1)
             {
                 DatosController._instanceRef.RestarGemasAInventario(1);
                 ContinuarEnCheckpoint();
@@ -201,7 +201,7 @@ public class PanelCkeckPoint : MonoBehaviour
 
         }
 
-        void BarraAnimacioon()
+        void BarraAnimacion()
         {
             _pestilloBarraAnimacion=true;
         }
@@ -210,22 +210,22 @@ public class PanelCkeckPoint : MonoBehaviour
         {
             _prePanel.SetActive(false);
             _postPanel.SetActive(true);
-            _postPanel.transform.DOPunchScale(new Vector3(0.1f, 0.1f, 0.1f), 0.2f, 5, 1);
+            _postPanel.transform.DOPunchScale(Constantes.PANEL_PUNCH_ESCALA, 0.2f, 5, 1);
         }
 
 
         void ExperienciaDeJugador()
         {
 
-            DatosController _datosControllerRef = DatosController._instanceRef;
-            bool _nivelTerminado = _datosControllerRef.GetNivel(SceneManagerCustom.GetNombreEscenaActualSTATIC()).Terminado;
-            if (_nivelTerminado)
+            DatosController datosController = DatosController._instanceRef;
+            bool nivelTerminado = datosController.GetNivel(SceneManagerCustom.GetNombreEscenaActualSTATIC()).Terminado;
+            if (nivelTerminado)
             {
-                _datosControllerRef._datosDeUsuario.SumarExperienciaDeJugador(25);
+                datosController._datosDeUsuario.SumarExperienciaDeJugador(25);
             }
             else
             {
-                _datosControllerRef._datosDeUsuario.SumarExperienciaDeJugador(100);
+                datosController._datosDeUsuario.SumarExperienciaDeJugador(100);
             }
         }
 
@@ -241,27 +241,27 @@ public class PanelCkeckPoint : MonoBehaviour
                 Debug.Log("AccionBotonComprarGemas");
                 _pestilloBarraAnimacion=false;
 
-                GameObject _canvas=null;
+                GameObject canvas=null;
 
                 if (GameObject.FindWithTag("CanvasPrincipalMenu")!=null)
                 {
-                    _canvas=GameObject.FindWithTag("CanvasPrincipalMenu");
+                    canvas=GameObject.FindWithTag("CanvasPrincipalMenu");
                 }
                 else
                 {
-                    _canvas=GameObject.FindWithTag("CanvasGameplay");
+                    canvas=GameObject.FindWithTag("CanvasGameplay");
                 }
                 
                 
-                PanelTiendaGameplay.FactoryCrearPanel(_panelTiendaGameplayPrefab, _canvas);
+                PanelTiendaGameplay.FactoryCrearPanel(_panelTiendaGameplayPrefab, canvas);
             }
 
 
             //se llama por script desde panel TIENDA GEMPLAY
             public void RefrescarInformacion()
             {
-                int _gemas = DatosController._instanceRef.GetGemasInventatio();
-                _textoGemasQueTengo.text = _gemas.ToString();
+                int gemas = DatosController._instanceRef.GetGemasInventatio();
+                _textoGemasQueTengo.text = gemas.ToString();
             }       
             
     //----------------------------COMPRA MONEDAS Y GEMAS EN GAMEPLAY-----------------------    
@@ -292,8 +292,8 @@ public class PanelCkeckPoint : MonoBehaviour
 
             if (result.Status == FyberPlugin.AdStatus.OK && result.Message == "CLOSE_FINISHED") 
             {
-                DeltaDNA.Product _prItem = AnaliticsController.GetProduct(null, 0, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
-                AnaliticsController._instanceRef.CustomADSuccess(_prItem);
+                DeltaDNA.Product producto = AnaliticsController.GetProduct(null, 0, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
+                AnaliticsController._instanceRef.CustomADSuccess(producto);
 
                 Invoke("ContinuarEnCheckpoint", 0.5f);
 
