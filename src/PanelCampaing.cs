@@ -41,13 +41,13 @@ public class PanelCampaing : MonoBehaviour
 
     private void DesbloquearMundo2()
     {
-        _botonMundo2.gameObject.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
+        _botonMundo2.gameObject.GetComponent<Image>().color = Constantes.COLOR_ACTIVADO;
         Destroy(_nuvesMundo2);
     }
 
     private void DesbloquearMundo3()
     {
-        _botonMundo3.gameObject.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
+        _botonMundo3.gameObject.GetComponent<Image>().color = Constantes.COLOR_ACTIVADO;
         Destroy(_nuvesMundo3);
     }
 

@@ -18,7 +18,7 @@ public class PanelCargaDeVideo : MonoBehaviour
         GameObject panel;
         panel = Instantiate(prefab,
             new Vector3(1.0f, 1.0f, 0.0f),
-            Quaternion.identity, padre.GetComponent<RectTransform>()) as GameObject;
+            Quaternion.identity, padre.GetComponent<RectTransform>());
         panel.transform.localPosition = new Vector3(0, 0, 0);
         panel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
 

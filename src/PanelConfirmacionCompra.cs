@@ -24,11 +24,11 @@ public class PanelConfirmacionCompra : MonoBehaviour
     
         public static void FactoryCrearPanel(GameObject prefab, GameObject padre, string textoTituloItem, Sprite spriteDelItem, string cantidadItems, string precio, string moneda, string id_compra)
         {
-            GameObject _panelClone = Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity, padre.GetComponent<RectTransform>());
+            GameObject panelClone = Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity, padre.GetComponent<RectTransform>());
 
-            _panelClone.transform.localPosition = new Vector3(0, 0, 0);
-            _panelClone.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
-            _panelClone.GetComponent<PanelConfirmacionCompra>().Init(textoTituloItem, spriteDelItem, cantidadItems, precio, moneda, id_compra);
+            panelClone.transform.localPosition = new Vector3(0, 0, 0);
+            panelClone.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+            panelClone.GetComponent<PanelConfirmacionCompra>().Init(textoTituloItem, spriteDelItem, cantidadItems, precio, moneda, id_compra);
 
         }
 
@@ -61,9 +61,9 @@ public class PanelConfirmacionCompra : MonoBehaviour
 
         public void AjustarSizeDePanelesSuperiores()
         {
-            RectTransform _rectTransCanvas=GameObject.FindGameObjectWithTag("CanvasPrincipalMenu").GetComponent<RectTransform>();
-            Vector2 _panelCover=new Vector2(_rectTransCanvas.rect.width,_rectTransCanvas.rect.height);
-            _rectTransDePanel.sizeDelta=_panelCover;
+            RectTransform rectTransCanvas=GameObject.FindGameObjectWithTag("CanvasPrincipalMenu").GetComponent<RectTransform>();
+            Vector2 tamanoCanvas=new Vector2(rectTransCanvas.rect.width,rectTransCanvas.rect.height);
+            _rectTransDePanel.sizeDelta=tamanoCanvas;
         }
 
  //------------------------------------------------------
@@ -79,69 +79,69 @@ public class PanelConfirmacionCompra : MonoBehaviour
 
         void AnaliticaUseGUI(string idDeCompra)
         {
-            string _tipo=string.Empty;
+            string tipo=string.Empty;
 
                 switch (idDeCompra)
                 {
                     //gemas
                     case "com.elmenex.mazeescape.dungeonheroesrpg.gems_tier_01":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
                         break;
 
                         case "com.elmenex.mazeescape.dungeonheroesrpg.gems_tier_02":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
                         break;
                         case "com.elmenex.mazeescape.dungeonheroesrpg.gems_tier_03":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
                         break;
                         case "com.elmenex.mazeescape.dungeonheroesrpg.gems_tier_04":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
                         break;
                         case "com.elmenex.mazeescape.dungeonheroesrpg.gems_tier_05":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
                         break;
                         case "com.elmenex.mazeescape.dungeonheroesrpg.gems_tier_06":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gems_.ToString() + idDeCompra;
                         break;
 
                         //oro (storageLacker)
                         case "com.elmenex.mazeescape.dungeonheroesrpg.starter_pack":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.specialOffer_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.specialOffer_.ToString() + idDeCompra;
                         break;
                         case "internal_purchase_softcoin_tier_01":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
                         break;
                         case "internal_purchase_softcoin_tier_02":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
                         break;
                         case "internal_purchase_softcoin_tier_03":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
                         break;
                         case "internal_purchase_softcoin_tier_04":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
                         break;
                         case "internal_purchase_softcoin_tier_05":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
                         break;
                         case "internal_purchase_softcoin_tier_06":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.gold_.ToString() + idDeCompra;
                         break;
 
                         //equipment storageLacker
                         case "internal_purchase_potion_exp_01":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.book_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.book_.ToString() + idDeCompra;
                         break;
                         case "internal_purchase_potion_exp_02":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.book_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.book_.ToString() + idDeCompra;
                         break;
                         case "internal_purchase_potion_exp_03":
-                        _tipo=AnaliticsPack.TYPE_USEGUID.book_.ToString() + idDeCompra;
+                        tipo=AnaliticsPack.TYPE_USEGUID.book_.ToString() + idDeCompra;
                         break;
 
                 }
 
                 AnaliticsController._analiticsPack.commonScreen=AnaliticsPack.SCREEN_TYPE.store.ToString();
-                AnaliticsController._instanceRef.UseGUI(_tipo);
+                AnaliticsController._instanceRef.UseGUI(tipo);
         }
 
         public void Cerrar()
