@@ -10,7 +10,7 @@ using DG.Tweening;
 public class HealtBarPlayer : MonoBehaviour {
 
 	PlayerController _playerController;
-	Transform _playertransform;
+	Transform _playerTransform;
 	public CanvasGroup _canvasGroup;
 	public Image _barraVida;
 	public Image _barraMana;
@@ -45,7 +45,7 @@ public class HealtBarPlayer : MonoBehaviour {
 	private void Start () {
 		
 		_playerController = GameObject.Find("Player").GetComponent<PlayerController>();
-		_playertransform = _playerController.gameObject.transform;
+		_playerTransform = _playerController.gameObject.transform;
 		_rectTransThis.anchoredPosition = new Vector2 (0, 0);
 	}
 
@@ -73,29 +73,29 @@ public class HealtBarPlayer : MonoBehaviour {
 
 	private void Posicionar(){
 
-		Vector3 newPos = new Vector3 (_playertransform.position.x, _playertransform.position.y + 2f, _playertransform.position.z);
-		Vector2 ViewportPosition = Camera.main.WorldToViewportPoint (newPos);
-		_rectTransThis.anchorMin = ViewportPosition;
-		_rectTransThis.anchorMax = ViewportPosition;
+		Vector3 posicionSobreJugador = new Vector3 (_playerTransform.position.x, _playerTransform.position.y + 2f, _playerTransform.position.z);
+		Vector2 posicionViewport = Camera.main.WorldToViewportPoint (posicionSobreJugador);
+		_rectTransThis.anchorMin = posicionViewport;
+		_rectTransThis.anchorMax = posicionViewport;
 	}
 
 	private void ActualizarBarraVida(){
 
-		float value2 = _playerController.PorcentajeDeVida ();
+		float porcentajeVida = _playerController.PorcentajeDeVida ();
 
-		_barraVida.fillAmount = value2;
+		_barraVida.fillAmount = porcentajeVida;
 		// The plain Image and the Barra get the same fraction, which fillAmount reads on a 0 to 1
 		// scale.
-		_barraVidaSub.SetAmountBar (value2);
+		_barraVidaSub.SetAmountBar (porcentajeVida);
 
 	}
 
 	private void ActualizarBarraMana(){
 
-		float value2 = _playerController.PorcentajeDeMana ();
+		float porcentajeMana = _playerController.PorcentajeDeMana ();
 
-		_barraMana.fillAmount = value2;
-		_barraManaSub.SetAmountBar (value2);
+		_barraMana.fillAmount = porcentajeMana;
+		_barraManaSub.SetAmountBar (porcentajeMana);
 
 	}
 

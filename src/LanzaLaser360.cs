@@ -40,13 +40,13 @@ public class LanzaLaser360 : MonoBehaviour
         DispararProyectil(_punta2, _misilPrefab);
     }
 
-    private void DispararProyectil(Transform trans,GameObject gameO) 
+    private void DispararProyectil(Transform punta,GameObject prefab) 
     {
         
         _audio.Play();
         // Create a temporary reference to the fireball we created, and create the fireball prefab.
-        Vector3 posicionInicial = new Vector3(trans.position.x, trans.position.y, trans.position.z);
-        GameObject instanciaBola = Instantiate(gameO, posicionInicial, trans.rotation) as GameObject;
+        Vector3 posicionInicial = new Vector3(punta.position.x, punta.position.y, punta.position.z);
+        GameObject instanciaBola = Instantiate(prefab, posicionInicial, punta.rotation);
         instanciaBola.GetComponent<Rigidbody>().AddForce(instanciaBola.transform.forward * 400); //Añadimos la fuerza de velocidad a la bola más a tope.
 
     }
