@@ -17,13 +17,13 @@ public class ImagenItemPremio : MonoBehaviour
     //Se muestra el sprite; si no llega sprite se usa la imagen del item
     public static void FactoryCrearPanel(GameObject prefab, Sprite sprite, Item item, Vector3 posicion, GameObject player)
     {
-        GameObject g = Instantiate(prefab, posicion, Quaternion.identity);
+        GameObject instancia = Instantiate(prefab, posicion, Quaternion.identity);
         Sprite imagen = sprite;
         if (imagen == null && item != null)
         {
             imagen = item._imagen();
         }
-        g.GetComponent<ImagenItemPremio>().Init(imagen, posicion, player.transform);
+        instancia.GetComponent<ImagenItemPremio>().Init(imagen, posicion, player.transform);
     }
 
     public void Init(Sprite sprite, Vector3 posicion, Transform player)

@@ -45,10 +45,10 @@ public class Mover3DAUi2D : ExtendedCustomMonoBehavior
 
     Vector3 GetTransformedPosition(Vector3 pos)
     {
-        Vector2 temp = uiCamera.WorldToViewportPoint(pos);
+        Vector2 posicionViewport = uiCamera.WorldToViewportPoint(pos);
 
         // viewport position to 3d world point:
-        return mainCamera.ViewportToWorldPoint(new Vector3(temp.x, temp.y, 50.0f));
+        return mainCamera.ViewportToWorldPoint(new Vector3(posicionViewport.x, posicionViewport.y, 50.0f));
 
     }
 
@@ -58,15 +58,15 @@ public class Mover3DAUi2D : ExtendedCustomMonoBehavior
 
         if (uiTarget != null)
         {
-            Vector3 temp = Vector3.zero;
+            Vector3 posicionMundo = Vector3.zero;
             // ui position to viewport point:
-            Vector2 temp2 = uiCamera.WorldToViewportPoint(uiTarget.transform.position);
+            Vector2 posicionViewport = uiCamera.WorldToViewportPoint(uiTarget.transform.position);
 
             // viewport position to 3d world point:
-            temp = mainCamera.ViewportToWorldPoint(new Vector3(temp2.x, temp2.y, 50.0f));
-            Gizmos.DrawWireSphere(temp, 0.25f);
+            posicionMundo = mainCamera.ViewportToWorldPoint(new Vector3(posicionViewport.x, posicionViewport.y, 50.0f));
+            Gizmos.DrawWireSphere(posicionMundo, 0.25f);
             Gizmos.color = Color.red;
-            Gizmos.DrawLine(transform.position, temp);
+            Gizmos.DrawLine(transform.position, posicionMundo);
         }
 
     }

@@ -16,7 +16,7 @@ public class Navegacion : MonoBehaviour
     public float _dashDistance = 7;
 
     CharacterController _characterController;
-    Animator _Animator;
+    Animator _animator;
     Transform _cam;
     Vector3 _camForward;
     Vector3 _move;
@@ -28,8 +28,8 @@ public class Navegacion : MonoBehaviour
     float _turnAmount;
     float _forwardAmount;
     Vector3 _groundNormal;
-    JoystickController _joystic;
-    JoystickControllerTipo2 _joystic2;
+    JoystickController _joystick;
+    JoystickControllerTipo2 _joystick2;
     public Vector3 Move { get {
 
             return _move;
@@ -44,17 +44,17 @@ public class Navegacion : MonoBehaviour
         {
             _cam = Camera.main.transform;
         }
-        _Animator = GetComponent<Animator>();
-        _joystic2 = FindObjectOfType<JoystickControllerTipo2>();
+        _animator = GetComponent<Animator>();
+        _joystick2 = FindObjectOfType<JoystickControllerTipo2>();
     }
 
     void Update()
     {
         if (_playerController._movimientoActivo)
         {
-            Vector2 tmp = _joystic2.GetDestinoPlayer();
-            _h = tmp.x;
-            _v = tmp.y;
+            Vector2 destinoJoystick = _joystick2.GetDestinoPlayer();
+            _h = destinoJoystick.x;
+            _v = destinoJoystick.y;
             
             UpdateEstadoDePiso();
             UpdateMove();
@@ -116,17 +116,17 @@ public class Navegacion : MonoBehaviour
 
     void UpdateAnimator()
     {
-        _Animator.SetFloat("Forward", _forwardAmount, 0.1f, Time.deltaTime);
-        _Animator.SetFloat("Turn", _turnAmount, 0.1f, Time.deltaTime);
-        _Animator.SetBool("OnGround", _isGrounded);
+        _animator.SetFloat("Forward", _forwardAmount, 0.1f, Time.deltaTime);
+        _animator.SetFloat("Turn", _turnAmount, 0.1f, Time.deltaTime);
+        _animator.SetBool("OnGround", _isGrounded);
     }
 
     public void OnAnimatorMove()
     {
         if (_isGrounded && Time.deltaTime > 0)
         {
-            Vector3 v = (_Animator.deltaPosition * 1f) / Time.deltaTime;
-            _characterController.Move(v * Time.deltaTime);
+            Vector3 velocidad = (_animator.deltaPosition * 1f) / Time.deltaTime;
+            _characterController.Move(velocidad * Time.deltaTime);
         }
     }
 

@@ -15,9 +15,9 @@ public class ObjetoDestruido : MonoBehaviour {
     {
         Invoke("Eliminar", 1.0f);
 
-        int numeroRandom = UnityEngine.Random.Range(0, _clipsDeAudio.Length);
+        int indiceClip = UnityEngine.Random.Range(0, _clipsDeAudio.Length);
         _audioSource = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject,
-            _clipsDeAudio[numeroRandom], SoundController.TIPO_BUS.EFX);
+            _clipsDeAudio[indiceClip], SoundController.TIPO_BUS.EFX);
         _audioSource.volume = 0.5f;
         _audioSource.Play();
     }
@@ -27,8 +27,8 @@ public class ObjetoDestruido : MonoBehaviour {
         GlobalBattleManager._instanceRef.CrearPrefabCajaItem(transform.position, _probabilidadDePremio);
 
         Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.75f, transform.position.z);
-        ParticleSystem p = Instantiate(_particulas, pos, transform.rotation);
-        Destroy(p.gameObject, 5.0f);
+        ParticleSystem particula = Instantiate(_particulas, pos, transform.rotation);
+        Destroy(particula.gameObject, 5.0f);
         Destroy(gameObject);
     }
 
