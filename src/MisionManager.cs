@@ -417,7 +417,7 @@ public class MisionManager
                 ComprobarMisionFabricarRuna(mision);
                 break;
             case TipoDeMision.Consigue_N_Softcoin:
-                ComrpobarMisionConsigue_nSoftcoin(mision);
+                ComprobarMisionConsigue_nSoftcoin(mision);
                 break;
             default:
                 break;
@@ -428,14 +428,14 @@ public class MisionManager
     {
         //Hago la comprobacion para cada mision
         int ultimoDesbloqueado = _datosController.UltimoNivelDesbloqueado();
-        int nivelesAComplementar = mision._elementosRequeridos + mision._elementosUltimosDeMision;
-        if (ultimoDesbloqueado >= nivelesAComplementar)
+        int nivelesACompletar = mision._elementosRequeridos + mision._elementosUltimosDeMision;
+        if (ultimoDesbloqueado >= nivelesACompletar)
         {
             mision._elementosConseguidos = mision._elementosRequeridos;
         }
         else
         {
-            int cuantoTeQueda = nivelesAComplementar - ultimoDesbloqueado;
+            int cuantoTeQueda = nivelesACompletar - ultimoDesbloqueado;
             cuantoTeQueda = mision._elementosRequeridos - cuantoTeQueda;
             mision._elementosConseguidos = cuantoTeQueda;
         }
@@ -470,8 +470,8 @@ public class MisionManager
     private void ComprobarMisionAbrir_n_Cofres(Mision mision)
     {
         int cofresAbiertos = _datosController._datosDeUsuario.TotalCofresAbiertos();
-        int cofresAnecesitar = mision._elementosUltimosDeMision + mision._elementosRequeridos;
-        int cuantoTeQueda = cofresAnecesitar - cofresAbiertos;
+        int cofresANecesitar = mision._elementosUltimosDeMision + mision._elementosRequeridos;
+        int cuantoTeQueda = cofresANecesitar - cofresAbiertos;
         if (cuantoTeQueda <= 0)
         {
             mision._elementosConseguidos = mision._elementosRequeridos;
@@ -593,7 +593,7 @@ public class MisionManager
             mision._elementosConseguidos = 1;
         }
     }
-    private void ComrpobarMisionConsigue_nSoftcoin(Mision mision)
+    private void ComprobarMisionConsigue_nSoftcoin(Mision mision)
     {
         int coins = _datosController._datosDeUsuario._numeMaximoDeCoinsConseguidos;
         if (coins >= mision._coinsAObtener)
