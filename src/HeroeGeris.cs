@@ -134,9 +134,9 @@ public class HeroeGeris : Heroe
 		//Aqui generamos particulas que ejecutaran el slot 1 de habilidades magicas
 		EjecutarParticulaSlot1();
 		//obtenemos el porcentaje de salud igual que el damage
-		float valorNivelMagia1 = _userManager.DamageSlot1 + (_userManager.NivelMagia1/100f);
+		float porcentajeDeVida = _userManager.DamageSlot1 + (_userManager.NivelMagia1/100f);
 		//Obtenemos la vida hasta la que queremos aumentarla
-		float vidaObjetivo = _userManager.VidaMaxima * valorNivelMagia1;
+		float vidaObjetivo = _userManager.VidaMaxima * porcentajeDeVida;
 		//Llamamos a la funcion que gestiona la vida
 		_playerController.ActualizarVida(vidaObjetivo);
 		//Finalmente creamos el texto icono que indica el numero de vida obtenida
