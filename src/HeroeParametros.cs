@@ -201,7 +201,7 @@ public class HeroeParametros {
 	public float VidaMax {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float vidaTotal = Funciones.FormulaEstadisticasHeroes(_maxVida, _nivelHeroe, _multVida);
 			vidaTotal += parse._maxVida;
 			AddValoresDeRunasYaFusionadas();
@@ -218,7 +218,7 @@ public class HeroeParametros {
 	public float ManaMax {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float manaTotal = Funciones.FormulaEstadisticasHeroes(_maxMana, _nivelHeroe, _multMana);
 			manaTotal += parse._maxMana;
 			AddValoresDeRunasYaFusionadas();
@@ -236,7 +236,7 @@ public class HeroeParametros {
 	public float DamageBasicoAD {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float damageTotal = Funciones.FormulaEstadisticasHeroes(_damageBasicoAD, _nivelHeroe, _multAD);
 			damageTotal += parse._damageBasicoAD;
 			AddValoresDeRunasYaFusionadas();
@@ -254,7 +254,7 @@ public class HeroeParametros {
 	public float DamageBasicoAP {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float damageTotal = Funciones.FormulaEstadisticasHeroes(_damageBasicoAP, _nivelHeroe, _multAP);
 			damageTotal += parse._damageBasicoAP;
 			AddValoresDeRunasYaFusionadas();
@@ -271,7 +271,7 @@ public class HeroeParametros {
 	public float DamageCritico {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float damageTotal = Funciones.FormulaEstadisticasHeroes(_damageCritico, _nivelHeroe, _multDamageCritico);
 			damageTotal += parse._damageCritico;
 			AddValoresDeRunasYaFusionadas();
@@ -289,7 +289,7 @@ public class HeroeParametros {
 	public float ProbabiCritico {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float probabiCriticoTotal = Funciones.FormulaEstadisticasHeroes(_probabiCritico, _nivelHeroe, _multProbabilidadCritico);
 			probabiCriticoTotal += parse._probabiCritico;
 			AddValoresDeRunasYaFusionadas();
@@ -306,7 +306,7 @@ public class HeroeParametros {
 	public float RoboDeVidaPorcentaje {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float roboDeVidaTotal = Funciones.FormulaEstadisticasHeroes(_roboDeVidaPorcentaje, _nivelHeroe, _multRoboVida);
 			roboDeVidaTotal += parse._roboDeVidaPorcentaje;
 			AddValoresDeRunasYaFusionadas();
@@ -323,7 +323,7 @@ public class HeroeParametros {
 	public float EsquivoPorcentaje {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float esquivoTotal = Funciones.FormulaEstadisticasHeroes(_esquivoPorcentaje, _nivelHeroe, _multBloqueo);
 			esquivoTotal += parse._esquivoPorcentaje;
 			AddValoresDeRunasYaFusionadas();
@@ -340,7 +340,7 @@ public class HeroeParametros {
 	public float VelocidadCorrer {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float velocidadCorrerTotal = Funciones.FormulaEstadisticasHeroes(_velocidadCorrer, _nivelHeroe, _multVelocidad);
 			velocidadCorrerTotal += parse._velocidadCorrer;
 			AddValoresDeRunasYaFusionadas();
@@ -357,7 +357,7 @@ public class HeroeParametros {
 	public float DefensaFisica {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float defensaFisica = Funciones.FormulaEstadisticasHeroes(_defensaFisica, _nivelHeroe, _multDefensaFisica);
 			defensaFisica += parse._defensaFisica;
 			AddValoresDeRunasYaFusionadas();
@@ -374,7 +374,7 @@ public class HeroeParametros {
 	public float DefensaMagica {
 		get {
 			List<Runa> runasEnSlots = GetTodasLasRunasEquipadas();
-			ParseEstadisticasHeroe parse = GetSumadeEstadisticasDerunasEnSlots(runasEnSlots);
+			ParseEstadisticasHeroe parse = GetSumaDeEstadisticasDeRunasEnSlots(runasEnSlots);
 			float defensaMagica = Funciones.FormulaEstadisticasHeroes(_defensaMagica, _nivelHeroe, _multDefensaMagica);
 			defensaMagica += parse._defensaMagica;
 			AddValoresDeRunasYaFusionadas();
@@ -505,7 +505,7 @@ public class HeroeParametros {
 	/// Adds each rune's stats into a fresh ParseEstadisticasHeroe, mapping _bloqueo to
 	/// _esquivoPorcentaje and _damageFisico/_damageMagico to AD/AP; an empty list yields all zeros.
 	/// </summary>
-	public ParseEstadisticasHeroe GetSumadeEstadisticasDerunasEnSlots(List<Runa> runasEnSlots) {
+	public ParseEstadisticasHeroe GetSumaDeEstadisticasDeRunasEnSlots(List<Runa> runasEnSlots) {
 		ParseEstadisticasHeroe parse = new ParseEstadisticasHeroe();
 		foreach (var item in runasEnSlots) {
 			parse._maxVida += item.Vida;
