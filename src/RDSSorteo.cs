@@ -11,21 +11,17 @@ public class RDSSorteo : MonoBehaviour
     public List<RDSScriptableProperty> sorteo0(int numeroDePremios)
 	{
 		_sorteo0.rdsCount = numeroDePremios;
-		List<RDSScriptableProperty> listaPropiedadesRDS = _sorteo0.GetRdsResult();
-
-		return listaPropiedadesRDS;
+		return _sorteo0.GetRdsResult();
 	}
 	public List<RDSScriptableProperty> sorteo1(int numeroDePremios)
 	{
 		_sorteo1.rdsCount = numeroDePremios;
-		List<RDSScriptableProperty> listaPropiedadesRDS = _sorteo1.GetRdsResult();
-		return listaPropiedadesRDS;
+		return _sorteo1.GetRdsResult();
 	}
 	public List<RDSScriptableProperty> sorteo2(int numeroDePremios)
 	{
 		_sorteo2.rdsCount = numeroDePremios;
-		List<RDSScriptableProperty> listaPropiedadesRDS = _sorteo2.GetRdsResult();
-		return listaPropiedadesRDS;
+		return _sorteo2.GetRdsResult();
 	}
 
 }

@@ -38,17 +38,17 @@ public class SlotRanuraRunaInventario  {
     {
         get {
 
-            Runa devolverRuna = null;
+            Runa runa = null;
 
             if( _runaEquipadaRef != 0)
             {
-                devolverRuna  = DatosGenerales.GetInstanceCustom().GetCopiaDeRunaDeDiccionario(_runaEquipadaRef);
+                runa  = DatosGenerales.GetInstanceCustom().GetCopiaDeRunaDeDiccionario(_runaEquipadaRef);
             }
 
             //  Devolvemos una copia de la equipada para polimorfismo
 
 
-            return devolverRuna; }
+            return runa; }
         set {
 
             if(value == null)
@@ -66,13 +66,13 @@ public class SlotRanuraRunaInventario  {
 
     public bool SlotVacio
     {
-        get { bool devolver = false;
+        get { bool vacio = false;
 
             if(_runaEquipadaRef == 0)
             {
-                devolver = true;
+                vacio = true;
             }
-            return devolver; }
+            return vacio; }
     }
     
 }

@@ -36,18 +36,17 @@ public class SlotRunaCraftDatos
 
 	public void SetTiempoYRuna( int minutos , int runaRef )
 	{
-		DateTime myDateTime = System.DateTime.UtcNow.AddMinutes(minutos);
-		_fechaFinalizacionConstruccion = myDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		DateTime fechaFinalizacion = System.DateTime.UtcNow.AddMinutes(minutos);
+		_fechaFinalizacionConstruccion = fechaFinalizacion.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		_runaRef = runaRef;
 		_estado = Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Activo;
 	}
 
 	public TimeSpan GetTiempoRestante()
 	{
-		DateTime myDateTime;
-		System.DateTime.TryParse(_fechaFinalizacionConstruccion , System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out myDateTime);
-		TimeSpan timer = myDateTime - System.DateTime.UtcNow;
-		return timer;
+		DateTime fechaFinalizacion;
+		System.DateTime.TryParse(_fechaFinalizacionConstruccion , System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out fechaFinalizacion);
+		return fechaFinalizacion - System.DateTime.UtcNow;
 	}
 
 	public int GetRunaEnConstruccion()
@@ -57,12 +56,12 @@ public class SlotRunaCraftDatos
 
 	public bool SlotLibre()
 	{
-		bool estado = true;
+		bool libre = true;
 		if(GetTiempoRestante().TotalMinutes > 0)
 		{
-			estado = false;
+			libre = false;
 		}
-		return estado;
+		return libre;
 	}
 
 	void ActualizarEstado()
@@ -84,8 +83,8 @@ public class SlotRunaCraftDatos
 	public void ResetSlot()
 	{
 		_runaRef = 0;
-		DateTime myDateTime = System.DateTime.UtcNow.AddMinutes(-1);
-		_fechaFinalizacionConstruccion = myDateTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		DateTime fechaFinalizacion = System.DateTime.UtcNow.AddMinutes(-1);
+		_fechaFinalizacionConstruccion = fechaFinalizacion.ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 }

@@ -118,8 +118,7 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 	{
 		int gemas = DatosController._instanceRef.GetGemasInventatio();
 		int gemasNecesarias = DatosController._instanceRef._datosDeUsuario.GetGemasPorTiempoRestante(slot);
-		bool b = gemas >= gemasNecesarias ? true : false;
-		if( b ) // hay gemas
+		if( gemas >= gemasNecesarias ) // hay gemas
 		{
 			DatosController._instanceRef.RestarGemasAInventario( gemasNecesarias );
 			// Analytics.
@@ -133,8 +132,8 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 			// NO HAY GEMAS
 			SoundController._instanceRef.PlayBotonUICerrarPanel();
 			Transform canvasT = GameObject.Find("Canvas").transform;
-			string t = CSVReader._localizacion["TEXTO_FLOTANTE_GEMAS"];
-			FloatingTextController.CreateFloatingTextGenerico( t , canvasT );
+			string texto = CSVReader._localizacion["TEXTO_FLOTANTE_GEMAS"];
+			FloatingTextController.CreateFloatingTextGenerico( texto , canvasT );
 		}
 
 	}
@@ -157,8 +156,7 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 		SlotRunaTiempoUI[] slots = GameObject.FindObjectsOfType<SlotRunaTiempoUI>();
 		for(int i = 0 ; i < slots.Length ; i++)
 		{
-			SlotRunaTiempoUI slotscript = slots[i] as SlotRunaTiempoUI;
-			slotscript.Refresco();
+			slots[i].Refresco();
 		}
 		// Refrescar informacion en panel crear runas.
 		PanelCreacionRunas._instance.RefrescarInfo();
@@ -177,13 +175,13 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 		AnaliticsController._analiticsPack.transactionType = AnaliticsPack.TRANSACTION_TYPE.BUY.ToString();
 		// Primero los items a gastar.
 		List<Item> items = new List<Item>();
-		DeltaDNA.Product product = AnaliticsController.GetProduct( items , gemasGastadas , AnaliticsPack.VIRTUAL_CURRENCY_TYPE.PREMIUM );
+		DeltaDNA.Product productoGastado = AnaliticsController.GetProduct( items , gemasGastadas , AnaliticsPack.VIRTUAL_CURRENCY_TYPE.PREMIUM );
 		// Item a comprar;
 		List<Item> itemList = new List<Item>();
 		itemList.Add( runa );
-		DeltaDNA.Product product2 = AnaliticsController.GetProduct( itemList , 0 , AnaliticsPack.VIRTUAL_CURRENCY_TYPE.PREMIUM );
+		DeltaDNA.Product productoRecibido = AnaliticsController.GetProduct( itemList , 0 , AnaliticsPack.VIRTUAL_CURRENCY_TYPE.PREMIUM );
 
-		AnaliticsController._instanceRef.RunecraftCollect( product2 , product );
+		AnaliticsController._instanceRef.RunecraftCollect( productoRecibido , productoGastado );
 	}
 	private void runecraftCollectFree( int refRuna )
 	{
@@ -194,8 +192,8 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 		// Item a comprar;
 		List<Item> itemList = new List<Item>();
 		itemList.Add( runa );
-		DeltaDNA.Product product2 = AnaliticsController.GetProduct( itemList , 0 , AnaliticsPack.VIRTUAL_CURRENCY_TYPE.PREMIUM );
+		DeltaDNA.Product productoRecibido = AnaliticsController.GetProduct( itemList , 0 , AnaliticsPack.VIRTUAL_CURRENCY_TYPE.PREMIUM );
 
-		AnaliticsController._instanceRef.RunecraftCollectFree( product2 );
+		AnaliticsController._instanceRef.RunecraftCollectFree( productoRecibido );
 	}
 }
