@@ -5,7 +5,7 @@ using UnityEngine;
 public class ParticulasGuiadas : MonoBehaviour
 {
     ParticleSystem _ps;
-    ParticleSystem.Particle[] _m_Particles;
+    ParticleSystem.Particle[] _particulas;
 
     public int _numeroDeParticulasAEmitir;
     public GameObject _parFinalesPRefab;
@@ -18,17 +18,17 @@ public class ParticulasGuiadas : MonoBehaviour
     AudioSource _audioFinAS;
     AudioSource _audioUnitariaAS;
 
-    int numParticlesAlive;
+    int _numParticulasVivas;
     bool _pestilloFinal;
     bool _pestilloDeParticulaDeInicio = true;
 
 
     public static void FactoryCrearPanel(GameObject partiPrefab, Transform origen, Transform target, int numDeParticulas)
     {
-        GameObject tmp = Instantiate(partiPrefab, GameObject.Find("Canvas").GetComponent<RectTransform>());
-        tmp.transform.position = origen.position;
-        ParticulasGuiadas _script = tmp.GetComponent<ParticulasGuiadas>();
-        _script.Init(origen, target, numDeParticulas);
+        GameObject particulas = Instantiate(partiPrefab, GameObject.Find("Canvas").GetComponent<RectTransform>());
+        particulas.transform.position = origen.position;
+        ParticulasGuiadas particulasGuiadas = particulas.GetComponent<ParticulasGuiadas>();
+        particulasGuiadas.Init(origen, target, numDeParticulas);
     }
 
     void Init(Transform origen, Transform target, int numDeParticulas)
@@ -61,22 +61,22 @@ public class ParticulasGuiadas : MonoBehaviour
 
         }
 
-        var _main = _ps.emission;
-        _main.rateOverTime = _numeroDeParticulasAEmitir;
+        var emision = _ps.emission;
+        emision.rateOverTime = _numeroDeParticulasAEmitir;
         Destroy(gameObject, 3f);
     }
 
     // Update is called once per frame
     void Update()
     {
-        _m_Particles = new ParticleSystem.Particle[_ps.main.maxParticles];
+        _particulas = new ParticleSystem.Particle[_ps.main.maxParticles];
 
-        numParticlesAlive = _ps.GetParticles(_m_Particles);
+        _numParticulasVivas = _ps.GetParticles(_particulas);
         float step = _speed * Time.deltaTime; // calculate distance to move
 
 
 
-        for (int i = 0; i < numParticlesAlive; i++)
+        for (int i = 0; i < _numParticulasVivas; i++)
         {
 
             if (_pestilloDeParticulaDeInicio)
@@ -85,23 +85,23 @@ public class ParticulasGuiadas : MonoBehaviour
             }
 
 
-            _m_Particles[i].position = Vector3.SlerpUnclamped(_m_Particles[i].position, _target.position, step);
-            if (Vector3.Distance(_m_Particles[i].position, _target.position) <= .5f)
+            _particulas[i].position = Vector3.SlerpUnclamped(_particulas[i].position, _target.position, step);
+            if (Vector3.Distance(_particulas[i].position, _target.position) <= .5f)
             {
-                _m_Particles[i].remainingLifetime = .01f; //las mata casi en cada frame para dejar que las que quedan se acerquen a target.
-                _m_Particles[i].position = Vector3.SlerpUnclamped(_m_Particles[i].position, _target.position, Time.deltaTime * 100f); //igual que la linea de arriba simplemente para que quede mas bien.
-                GameObject tmp = Instantiate(_parFinalesPRefab, gameObject.transform);
-                tmp.transform.position = _target.position;
+                _particulas[i].remainingLifetime = .01f; //las mata casi en cada frame para dejar que las que quedan se acerquen a target.
+                _particulas[i].position = Vector3.SlerpUnclamped(_particulas[i].position, _target.position, Time.deltaTime * 100f); //igual que la linea de arriba simplemente para que quede mas bien.
+                GameObject particulaFinal = Instantiate(_parFinalesPRefab, gameObject.transform);
+                particulaFinal.transform.position = _target.position;
                 _audioUnitariaAS.Play();
 
             }
 
         }
 
-        _ps.SetParticles(_m_Particles, numParticlesAlive);
+        _ps.SetParticles(_particulas, _numParticulasVivas);
 
 
-        if (numParticlesAlive <= 0 && !_pestilloFinal && !_pestilloDeParticulaDeInicio)
+        if (_numParticulasVivas <= 0 && !_pestilloFinal && !_pestilloDeParticulaDeInicio)
         {
             _pestilloFinal = true;
             _audioFinAS.Play();

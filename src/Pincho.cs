@@ -16,15 +16,15 @@ public class Pincho : MonoBehaviour
 
     public void Bajar(bool bajar)
     {
-        Animator A = gameObject.GetComponent<Animator>();
+        Animator animator = gameObject.GetComponent<Animator>();
 
         if (bajar)
         {
-            A.SetInteger("estado", 1);
+            animator.SetInteger("estado", 1);
         }
         else
         {
-            A.SetInteger("estado", 0);
+            animator.SetInteger("estado", 0);
         }
 
     }

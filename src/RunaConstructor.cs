@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class RunaConstructor : MonoBehaviour
 {
 
-    static GameObject _runa;//prefab
+    static GameObject _prefabRuna;//prefab
 
     //imagenes
     public Image _imagenBase;
@@ -13,32 +13,32 @@ public class RunaConstructor : MonoBehaviour
     public static void FactoryCrearRuna(GameObject padre, Constantes.TIPO_ELEMENTO tipoDeRuna, Constantes.CLASE_RUNA clase, int nivelDeRuna)
     {
         //cargar runa
-        if (!_runa)
+        if (!_prefabRuna)
         {
-            _runa = Resources.Load<GameObject>("Prefabs/Runa");
+            _prefabRuna = Resources.Load<GameObject>("Prefabs/Runa");
         }
 
-        GameObject g;
+        GameObject runa;
 
-        g = Instantiate(_runa, new Vector3(0, 0, 0), Quaternion.identity, padre.transform);
-        g.transform.localPosition = new Vector3(0, 0, 0);
-        g.GetComponent<RunaConstructor>().Init(tipoDeRuna, clase, nivelDeRuna);
+        runa = Instantiate(_prefabRuna, new Vector3(0, 0, 0), Quaternion.identity, padre.transform);
+        runa.transform.localPosition = new Vector3(0, 0, 0);
+        runa.GetComponent<RunaConstructor>().Init(tipoDeRuna, clase, nivelDeRuna);
     }
 
     public static GameObject FactoryCrearRunaYDevuelta(GameObject padre, Constantes.TIPO_ELEMENTO tipoDeRuna, Constantes.CLASE_RUNA clase, int nivelDeRuna)
     {
         //cargar runa
-        if (!_runa)
+        if (!_prefabRuna)
         {
-            _runa = Resources.Load<GameObject>("Prefabs/Runa");
+            _prefabRuna = Resources.Load<GameObject>("Prefabs/Runa");
         }
 
-        GameObject g;
+        GameObject runa;
 
-        g = Instantiate(_runa, new Vector3(0, 0, 0), Quaternion.identity, padre.transform);
-        g.transform.localPosition = new Vector3(0, 0, 0);
-        g.GetComponent<RunaConstructor>().Init(tipoDeRuna, clase, nivelDeRuna);
-        return g;
+        runa = Instantiate(_prefabRuna, new Vector3(0, 0, 0), Quaternion.identity, padre.transform);
+        runa.transform.localPosition = new Vector3(0, 0, 0);
+        runa.GetComponent<RunaConstructor>().Init(tipoDeRuna, clase, nivelDeRuna);
+        return runa;
     }
 
 
