@@ -26,9 +26,9 @@ public class PanelDuplicadorDePremios : MonoBehaviour
     #region Factory
     public static void FactoryCrearPanel(GameObject prefab, GameObject padre, int coinsNivel, int coinsInventario, List<Item> items)
     {
-        GameObject go = Instantiate(prefab, new Vector3(1, 1, 0), Quaternion.identity, padre.GetComponent<RectTransform>()) as GameObject;
-        go.transform.localPosition = new Vector3(0, 0, 0);
-        go.GetComponent<PanelDuplicadorDePremios>().Init(coinsNivel, coinsInventario, items);
+        GameObject panel = Instantiate(prefab, new Vector3(1, 1, 0), Quaternion.identity, padre.GetComponent<RectTransform>());
+        panel.transform.localPosition = new Vector3(0, 0, 0);
+        panel.GetComponent<PanelDuplicadorDePremios>().Init(coinsNivel, coinsInventario, items);
     }
     /// Los datos de los coins y items a mostrar
     private int _coinsDenivel;
@@ -45,7 +45,7 @@ public class PanelDuplicadorDePremios : MonoBehaviour
         _secuencia = DOTween.Sequence().SetId("SecFinalNivelDuplciador");
 
         SituacionInicial();
-        _secuencia.Append(transform.DOPunchScale(new Vector3(0.1f, 0.1f, 0.1f), 0.2f, 5));
+        _secuencia.Append(transform.DOPunchScale(Constantes.PANEL_PUNCH_ESCALA, 0.2f, 5));
         _secuencia.AppendInterval(0.5f);
 
         RellenarPanelItems();
@@ -120,7 +120,7 @@ public class PanelDuplicadorDePremios : MonoBehaviour
         /// Por cada item
         foreach (Item i in diccionarioItemsSinDuplicados.Values)
         {
-            GameObject itemConseguido = Instantiate(_imagenItemPrefab, new Vector3(0, 0, 0), Quaternion.identity, _padreImagenesItems.GetComponent<RectTransform>()) as GameObject;
+            GameObject itemConseguido = Instantiate(_imagenItemPrefab, new Vector3(0, 0, 0), Quaternion.identity, _padreImagenesItems.GetComponent<RectTransform>());
             itemConseguido.transform.localPosition = new Vector3(0, 0, 0);
             itemConseguido.transform.GetChild(3).gameObject.GetComponent<Text>().text = "x" + i._cantidad();
 
@@ -140,12 +140,12 @@ public class PanelDuplicadorDePremios : MonoBehaviour
 
             
             /// Desactivamos la imagen, para luego ponerla a 0 y meterla en la secuiencia con un poco de retardo
-            CanvasGroup cg = itemConseguido.GetComponent<CanvasGroup>();
-            cg.alpha = 0;
+            CanvasGroup canvasGroup = itemConseguido.GetComponent<CanvasGroup>();
+            canvasGroup.alpha = 0;
 
             /// Le añadimos a la sequencia un sonido y  una tween, con algo de intervalo entre cada item
             _secuencia.AppendCallback(() => { _audioObjetosConseguidosSOurce.Play(); });
-            _secuencia.Append(cg.DOFade(1, 0.1f));
+            _secuencia.Append(canvasGroup.DOFade(1, 0.1f));
             _secuencia.Append(itemConseguido.transform.DOPunchScale(new Vector3(0.7f, 0.7f, 0.7f), 0.2f, 5));
             _secuencia.AppendInterval(0.1f);
         }
@@ -156,24 +156,24 @@ public class PanelDuplicadorDePremios : MonoBehaviour
     /// Função que inicia la corrutina de los coins
     public void AnimacionCoins()
     {
-        StartCoroutine(CoinsAscendentese());
+        StartCoroutine(CoinsAscendentes());
     }
 
     public Text _textoCoinsNivel;
     public Text _textCoinsInventario;
 
     /// Corrutina que mueve los numeros de los coins
-    IEnumerator CoinsAscendentese()
+    IEnumerator CoinsAscendentes()
     {
-        int coinsnivelAux = _coinsDenivel;
+        int coinsNivelRestantes = _coinsDenivel;
         _audioCountBarSource.loop = false;
         for (int i = 0; i <= _coinsDenivel; i++)
         {
             _audioCountBarSource.Play();
 
             /// Cada coin que se copia los añade y le quita de coins de nivel
-            _textoCoinsNivel.text = coinsnivelAux.ToString();
-            coinsnivelAux--;
+            _textoCoinsNivel.text = coinsNivelRestantes.ToString();
+            coinsNivelRestantes--;
 
             _textCoinsInventario.text = _coinsInventario.ToString();
             _coinsInventario++;
@@ -198,7 +198,7 @@ public class PanelDuplicadorDePremios : MonoBehaviour
     /// Cambia la escena a la pantalla principal cancelando todos lo coroutines y cerrando este panel
     public void CambiarEscena()
     {
-        StopCoroutine(CoinsAscendentese());
+        StopCoroutine(CoinsAscendentes());
         _audioCountBarSource.Stop();
         SoundController._instanceRef.PlayBotonUIBasico();
         DOTween.KillAll(true);

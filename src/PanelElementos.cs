@@ -45,9 +45,7 @@ public class PanelElementos : MonoBehaviour {
         string parrafo5 = "<color=#b9252c>" + CSVReader._localizacion["fuego"] + "</color>" + " " + CSVReader._localizacion["POP_ELEMENTOS_DESCRIPCION"] +
             " <color=#74d02f>" + CSVReader._localizacion["tierra"] + "</color>\n";
 
-        string parrafo = parrafo1 + parrafo2 + parrafo3 + parrafo4 + parrafo5;
-
-        _textoDescripcion.text = parrafo;
+        _textoDescripcion.text = parrafo1 + parrafo2 + parrafo3 + parrafo4 + parrafo5;
     }
 
     void Init() {
@@ -64,8 +62,8 @@ public class PanelElementos : MonoBehaviour {
 
 
     public void AjustarSizeDePanelesSuperiores() {
-        GameObject Canvas = GameObject.FindGameObjectWithTag("CanvasPrincipalMenu") ?? GameObject.FindGameObjectWithTag("CanvasGameplay");
-        RectTransform canvasPrincipalRectTrans = Canvas.GetComponent<RectTransform>();
+        GameObject canvas = GameObject.FindGameObjectWithTag("CanvasPrincipalMenu") ?? GameObject.FindGameObjectWithTag("CanvasGameplay");
+        RectTransform canvasPrincipalRectTrans = canvas.GetComponent<RectTransform>();
         Vector2 canvasSize = new Vector2(canvasPrincipalRectTrans.rect.width, canvasPrincipalRectTrans.rect.height);
         _rectTransDePanel.sizeDelta = canvasSize;
     }

@@ -14,7 +14,7 @@ public class PanelMisiones : MonoBehaviour
 	public RectTransform _recBackNegro;
 	public static void FactoryCrearPanel(GameObject prefab, GameObject padre) 
 	{
-		GameObject pantallaInstance = (GameObject)Instantiate(prefab, new Vector3(0,0,0), Quaternion.identity,padre.GetComponent<RectTransform>());
+		GameObject pantallaInstance = Instantiate(prefab, new Vector3(0,0,0), Quaternion.identity,padre.GetComponent<RectTransform>());
 		pantallaInstance.transform.localPosition = new Vector3(0,0,0);
 		pantallaInstance.GetComponent<RectTransform>().anchoredPosition = new Vector2 (0,0);
 

@@ -13,7 +13,7 @@ public class PanelPausa: MonoBehaviour
 
 	public static void FactoryCrearPanel(GameObject prefab, GameObject padre, UIControllerNivel uiControllerNivel) 
 	{
-		GameObject pantallaInstance = (GameObject)Instantiate(prefab, new Vector3(1,1,0), Quaternion.identity, padre.transform);
+		GameObject pantallaInstance = Instantiate(prefab, new Vector3(1,1,0), Quaternion.identity, padre.transform);
 		pantallaInstance.transform.localPosition = new Vector3(0,0,0);
 
 		PanelPausa panel = pantallaInstance.GetComponent<PanelPausa>();

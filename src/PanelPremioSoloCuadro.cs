@@ -38,7 +38,7 @@ public class PanelPremioSoloCuadro : MonoBehaviour
     {
         //GameObject de menu principal 
         GameObject padreMenu = GameObject.FindGameObjectWithTag("CanvasPrincipalMenu");
-        GameObject panel = Instantiate(prefab, new Vector3(1f, 1f, 0), Quaternion.identity, padreMenu.transform) as GameObject;
+        GameObject panel = Instantiate(prefab, new Vector3(1f, 1f, 0), Quaternion.identity, padreMenu.transform);
         panel.transform.localPosition = new Vector3(0f, 0f, 0f);
 
         //Inicializar el panel  
@@ -118,12 +118,12 @@ public class PanelPremioSoloCuadro : MonoBehaviour
 
     private void PlaySonidoNAparecer()
     {
-        GameObject Sonido = new GameObject("Sonido", new System.Type[] { typeof(AudioSource) });
-        Sonido.GetComponent<AudioSource>().clip = _audioNacerClip;
-        Sonido.GetComponent<AudioSource>().outputAudioMixerGroup = SoundController.GrupoEFX;
-        Sonido.GetComponent<AudioSource>().Play();
+        GameObject sonido = new GameObject("Sonido", new System.Type[] { typeof(AudioSource) });
+        sonido.GetComponent<AudioSource>().clip = _audioNacerClip;
+        sonido.GetComponent<AudioSource>().outputAudioMixerGroup = SoundController.GrupoEFX;
+        sonido.GetComponent<AudioSource>().Play();
 
-        Destroy(Sonido, 3f);
+        Destroy(sonido, 3f);
     }
 
     public void Cerrar()

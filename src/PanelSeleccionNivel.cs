@@ -23,7 +23,7 @@ public class PanelSeleccionNivel : MonoBehaviour
 
     public static void FactoryCrearPanel(string mundo, GameObject prefab, GameObject padre)
     {
-        GameObject panel = Instantiate(prefab, new Vector3(1f, 1f, 0), Quaternion.identity, padre.transform) as GameObject;
+        GameObject panel = Instantiate(prefab, new Vector3(1f, 1f, 0), Quaternion.identity, padre.transform);
         panel.transform.localPosition = new Vector3(0f, 0f, 0f);
 
         panel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
@@ -63,7 +63,7 @@ public class PanelSeleccionNivel : MonoBehaviour
         HacerBotonesNivel();
         NombrarBotonesNivel();
         ComprobarNivelDesbloqueado();
-        ComrpobarEstrellasDeNivel();
+        ComprobarEstrellasDeNivel();
         ////Animacion apertura
         transform.DOPunchScale(Constantes.PANEL_PUNCH_ESCALA, 0.4f, 1, 1f);
     }
@@ -78,7 +78,7 @@ public class PanelSeleccionNivel : MonoBehaviour
     {
         for (int i = 0; i < _botonesNiveles.Length; i++)
         {
-            GameObject referencia = Instantiate(_prefabBoton, new Vector3(1f, 1f, 0), Quaternion.identity, _content.transform) as GameObject;
+            GameObject referencia = Instantiate(_prefabBoton, new Vector3(1f, 1f, 0), Quaternion.identity, _content.transform);
             referencia.transform.localPosition = new Vector3(1f, 1f, 0f);
             referencia.name = (i + 1).ToString();
 
@@ -91,32 +91,32 @@ public class PanelSeleccionNivel : MonoBehaviour
 
     private void NombrarBotonesNivel()
     {
-        int auxNombre = Constantes.StringAInt(this.name);
+        int numeroDeMundo = Constantes.StringAInt(this.name);
         int numero = 1;
-        int referenciaIslaEnDecimal = auxNombre - 1;
-        int chorra = int.Parse(referenciaIslaEnDecimal.ToString() + numero.ToString());
+        int referenciaIslaEnDecimal = numeroDeMundo - 1;
+        int numeroDeNivel = int.Parse(referenciaIslaEnDecimal.ToString() + numero.ToString());
 
         for (int i = 0; i < _botonesNiveles.Length; i++)
         {
-            _botonesNiveles[i].name = chorra.ToString();
-            _botonesNiveles[i]._titulo.text = CSVReader._localizacion["nivel"] + " " + chorra;
-            chorra++;
+            _botonesNiveles[i].name = numeroDeNivel.ToString();
+            _botonesNiveles[i]._titulo.text = CSVReader._localizacion["nivel"] + " " + numeroDeNivel;
+            numeroDeNivel++;
         }
     }
 
     private void ComprobarNivelDesbloqueado()
     {
-        foreach (BotonNivel a in _botonesNiveles)
+        foreach (BotonNivel boton in _botonesNiveles)
         {
-            a.ComprobarDesbloqueado();
+            boton.ComprobarDesbloqueado();
         }
     }
 
-    private void ComrpobarEstrellasDeNivel()
+    private void ComprobarEstrellasDeNivel()
     {
-        foreach (BotonNivel b in _botonesNiveles)
+        foreach (BotonNivel boton in _botonesNiveles)
         {
-            b.CheckearEstrellas();
+            boton.CheckearEstrellas();
         }
     }
     #endregion
