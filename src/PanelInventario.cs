@@ -21,14 +21,14 @@ public class PanelInventario: MonoBehaviour
 	public Text _textoNombreitem;
 	public Text _textoDescripcionitem;
 
-	int refAuxiliarPrimeraSeleccion=0;
+	int _refPrimeraSeleccion=0;
 	public Image _imagenSimboloEstadistica;
 	public Text _textoValorEstadistica;
 	public RectTransform _recBackNegro;
 
 	public static void FactoryCrearPanel(GameObject prefab, GameObject padre) 
 	{
-	 	GameObject pantallaInstance = (GameObject)Instantiate(prefab, new Vector3(1,1,0), Quaternion.identity,padre.GetComponent<RectTransform>());
+	 	GameObject pantallaInstance = Instantiate(prefab, new Vector3(1,1,0), Quaternion.identity,padre.GetComponent<RectTransform>());
 	 	pantallaInstance.transform.localPosition = new Vector3(0,0,0);
 	 	pantallaInstance.GetComponent<RectTransform>().anchoredPosition = new Vector2 (0,0);
 
@@ -91,7 +91,7 @@ public class PanelInventario: MonoBehaviour
 			break;
 		}
 
-		_textoValorEstadistica.text = texto.ToString();
+		_textoValorEstadistica.text = texto;
 
 	}
 
@@ -121,15 +121,15 @@ public class PanelInventario: MonoBehaviour
 		{
 			foreach(Item item in listaOrdenada)
 			{
-                if (refAuxiliarPrimeraSeleccion == 0 && item._cantidad() > 0)
+                if (_refPrimeraSeleccion == 0 && item._cantidad() > 0)
                 {
-                    refAuxiliarPrimeraSeleccion = item._referencia();
-                    ActualizarInformacion(refAuxiliarPrimeraSeleccion);
+                    _refPrimeraSeleccion = item._referencia();
+                    ActualizarInformacion(_refPrimeraSeleccion);
                 }
 
                 if(item._cantidad() > 0)
 				{
-					GameObject boton = (GameObject)Instantiate(_botonPrefab, new Vector3 (1, 1, 0), Quaternion.identity, _padreDeBotones.GetComponent<RectTransform>());
+					GameObject boton = Instantiate(_botonPrefab, new Vector3 (1, 1, 0), Quaternion.identity, _padreDeBotones.GetComponent<RectTransform>());
 					boton.transform.localPosition = new Vector3 (1, 0, 0);
 
 					boton.transform.GetChild(2).GetComponent<Text>().text = item._cantidad().ToString();
@@ -209,9 +209,9 @@ public class PanelInventario: MonoBehaviour
 			{
 				_perchaInformacion.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
 				
-				Runa _runa = (Runa)item;
-				RunaConstructor.FactoryCrearRuna(_perchaInformacion, _runa._tipoDeRuna, _runa._clase, _runa._nivelDeRuna);
-				ActualizarSimboloYValorEstadistica(_runa);
+				Runa runa = (Runa)item;
+				RunaConstructor.FactoryCrearRuna(_perchaInformacion, runa._tipoDeRuna, runa._clase, runa._nivelDeRuna);
+				ActualizarSimboloYValorEstadistica(runa);
 			}
 			else
 			{

@@ -64,12 +64,12 @@ public class PanelMain: MonoBehaviour
 			DestroyImmediate(_heroeActual);
 		}
 
-		string rutaPrefabPadreHeorePlayerMain = DatosController._instanceRef.GetRutaHeroeMainPrefab();
-		GameObject good = Instantiate (Resources.Load (rutaPrefabPadreHeorePlayerMain) as GameObject);
-        good.name = "Player";
-		good.transform.position = new Vector3(0,0,0);
+		string rutaPrefabPadreHeroePlayerMain = DatosController._instanceRef.GetRutaHeroeMainPrefab();
+		GameObject heroe = Instantiate (Resources.Load (rutaPrefabPadreHeroePlayerMain) as GameObject);
+        heroe.name = "Player";
+		heroe.transform.position = new Vector3(0,0,0);
 	
-		_heroeActual = good;
+		_heroeActual = heroe;
 	}
 
 	void ComprobarSiHayALgunaRunaTerminada()

@@ -37,7 +37,7 @@ public class PanelPrenivelInfo : MonoBehaviour
 
     public static void FactoryCrearPanel(string nivel, GameObject prefab, GameObject padre)
     {
-        GameObject panel = Instantiate(prefab, new Vector3(0f, 0f, 0), Quaternion.identity, padre.GetComponent<RectTransform>()) as GameObject;
+        GameObject panel = Instantiate(prefab, new Vector3(0f, 0f, 0), Quaternion.identity, padre.GetComponent<RectTransform>());
         panel.transform.localPosition = new Vector3(0f, 0f, 0f);
 
         panel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
@@ -57,9 +57,9 @@ public class PanelPrenivelInfo : MonoBehaviour
         _tituloNivel.text = CSVReader._localizacion["nivel"] + " " + _nivelAJugar ;
 
         //JSON Y CARGAR RECURSOS INFO DEL NIVEL ELEGIDO
-        string SaveToEncript = SaveLoad.LoadResourceTextfile("DatosDeNivel/", _nivelAJugar
+        string jsonNivel = SaveLoad.LoadResourceTextfile("DatosDeNivel/", _nivelAJugar
                                                                     );
-        _datosNivel = JsonUtility.FromJson<DatosDeNivel>(SaveToEncript);
+        _datosNivel = JsonUtility.FromJson<DatosDeNivel>(jsonNivel);
 
 
         RellenarPanelEnemigos();
@@ -90,7 +90,7 @@ public class PanelPrenivelInfo : MonoBehaviour
             {
                 Sprite spriteEnemigo = GraficosController._instanceRef.GetSprite(nombreEnemigo);
 
-                GameObject celda = Instantiate(_celdaEnemigos, new Vector3(0f, 0f, 0f), Quaternion.identity, _rectPanelEnemigos) as GameObject;
+                GameObject celda = Instantiate(_celdaEnemigos, new Vector3(0f, 0f, 0f), Quaternion.identity, _rectPanelEnemigos);
                 celda.transform.localPosition = new Vector3(0f, 0f, 0f);
                 celda.transform.GetChild(1).GetComponent<Image>().sprite = spriteEnemigo;
                 celda.name = spriteEnemigo.name;
@@ -132,7 +132,7 @@ public class PanelPrenivelInfo : MonoBehaviour
             {
                 Item item = DatosController._instanceRef._datosGenerales.GetCopiaDeItemDeDiccionario(referencia);
 
-                GameObject celda = Instantiate(_celdaObjetos, new Vector3(0f, 0f, 0f), Quaternion.identity, _rectPanelObjetos) as GameObject;
+                GameObject celda = Instantiate(_celdaObjetos, new Vector3(0f, 0f, 0f), Quaternion.identity, _rectPanelObjetos);
                 celda.transform.localPosition = new Vector3(0f, 0f, 0f);
 
                 Transform imagenCelda = celda.transform.GetChild(1);
@@ -163,7 +163,7 @@ public class PanelPrenivelInfo : MonoBehaviour
 
         foreach (HeroeParametros heroe in heroes)
         {
-            GameObject celda = Instantiate(_celdaHEROES, new Vector3(0f, 0f, 0f), Quaternion.identity, _rectPanelHEROES) as GameObject;
+            GameObject celda = Instantiate(_celdaHEROES, new Vector3(0f, 0f, 0f), Quaternion.identity, _rectPanelHEROES);
             celda.transform.localPosition = new Vector3(0f, 0f, 0f);
 
             Image imagenHeroe = celda.transform.GetChild(1).GetComponent<Image>();
@@ -203,7 +203,7 @@ public class PanelPrenivelInfo : MonoBehaviour
     {
         int ultimoIndice = _scrollTransformContentHEROES.transform.childCount - 1;
 
-        float posicion = (float)objetoAApuntar.GetComponent<RectTransform>().GetSiblingIndex() / (float)ultimoIndice;
+        float posicion = (float)objetoAApuntar.GetComponent<RectTransform>().GetSiblingIndex() / ultimoIndice;
         float umbral = 1f / ultimoIndice;
         umbral += 0.0001f;
 
@@ -247,7 +247,7 @@ public class PanelPrenivelInfo : MonoBehaviour
         DatosController._instanceRef._datosDeUsuario._nivelAJugar = _nivelAJugar;
         GameController._instanceRef.CargarEscena(_nivelAJugar);
         AnaliticsController.UploadDeltaDNA();
-        FTEU();
+        FTUE();
         Cerrar();
     }
 
@@ -257,7 +257,7 @@ public class PanelPrenivelInfo : MonoBehaviour
     }
     #endregion
 
-    private void FTEU()
+    private void FTUE()
     {
         if (_nivelAJugar == "2")
         {

@@ -103,17 +103,17 @@ public class PanelSeleccionRunas : MonoBehaviour
     {
         List<Runa> listaRunasInventario = DatosController._instanceRef._datosDeUsuario.Inventario.GetListaRunas();
 
-        List<Runa> listaRunasInventarioWhiteElements = new List<Runa>();
+        List<Runa> listaRunasInventarioDelElemento = new List<Runa>();
 
         for (int i = 0; i < listaRunasInventario.Count; i++)
         {
             if (listaRunasInventario[i]._referencia > 20 && listaRunasInventario[i]._tipoDeRuna == _tipoRuna)
             {
-                listaRunasInventarioWhiteElements.Add(listaRunasInventario[i]);
+                listaRunasInventarioDelElemento.Add(listaRunasInventario[i]);
             }
         }
 
-        List<Runa> listaRunasInventarioOrdenadaPorRef = listaRunasInventarioWhiteElements.OrderBy(o => o._referencia).ToList();
+        List<Runa> listaRunasInventarioOrdenadaPorRef = listaRunasInventarioDelElemento.OrderBy(o => o._referencia).ToList();
 
         foreach (Runa runa in listaRunasInventarioOrdenadaPorRef)
         {
@@ -251,10 +251,10 @@ public class PanelSeleccionRunas : MonoBehaviour
             Cerrar();
         }
     }
-    void AnaliticasEquiparRuna(int refDeRuNaEquipada)
+    void AnaliticasEquiparRuna(int refDeRunaEquipada)
     {
         //Cogemos la runa de la lista de datos generales
-        Item itemElegido = DatosController._instanceRef._datosGenerales.GetCopiaDeItemDeDiccionario(refDeRuNaEquipada);
+        Item itemElegido = DatosController._instanceRef._datosGenerales.GetCopiaDeItemDeDiccionario(refDeRunaEquipada);
 
         //Ajustamos cantidad a 1
         itemElegido._SetCantidad(1);
@@ -268,14 +268,14 @@ public class PanelSeleccionRunas : MonoBehaviour
         AnaliticsController._analiticsPack.transactionType = AnaliticsPack.TRANSACTION_TYPE.OTHER.ToString();
         AnaliticsController._analiticsPack.transactionName = _heroeParametros._nombre;
 
-        DeltaDNA.Product whiteDNA = AnaliticsController.GetProduct(new List<Item>() { itemElegido }, 0, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
-        AnaliticsController._instanceRef.HeroEquipRune(whiteDNA);
+        DeltaDNA.Product producto = AnaliticsController.GetProduct(new List<Item>() { itemElegido }, 0, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
+        AnaliticsController._instanceRef.HeroEquipRune(producto);
     }
 
-    void AnaliticasDESEquiparRuna(int refDeRuNaDESEquipada)
+    void AnaliticasDESEquiparRuna(int refDeRunaDesequipada)
     {
         //Cogemos la runa de la lista de datos generales
-        Item itemElegido = DatosController._instanceRef._datosGenerales.GetCopiaDeItemDeDiccionario(refDeRuNaDESEquipada);
+        Item itemElegido = DatosController._instanceRef._datosGenerales.GetCopiaDeItemDeDiccionario(refDeRunaDesequipada);
 
         //Ajustamos cantidad a 1
         itemElegido._SetCantidad(1);
@@ -289,7 +289,7 @@ public class PanelSeleccionRunas : MonoBehaviour
         AnaliticsController._analiticsPack.transactionType = AnaliticsPack.TRANSACTION_TYPE.OTHER.ToString();
         AnaliticsController._analiticsPack.transactionName = _heroeParametros._nombre;
 
-        DeltaDNA.Product whiteDNA = AnaliticsController.GetProduct(new List<Item>() { itemElegido }, 0, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
-        AnaliticsController._instanceRef.heroUnequipRune(whiteDNA);
+        DeltaDNA.Product producto = AnaliticsController.GetProduct(new List<Item>() { itemElegido }, 0, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
+        AnaliticsController._instanceRef.heroUnequipRune(producto);
     }
 }
