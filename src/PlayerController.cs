@@ -82,7 +82,7 @@ public class PlayerController : ExtendedCustomMonoBehavior
 
         ActualizarEstadoDeBatalla();
 
-        if (_tipoDeControl == 1)
+        if (_tipoDeControl == (int)Tipo_De_Control.Clasico)
         {
             MoverConJoystick();
         }

@@ -35,11 +35,11 @@ public class PopTomosExperiencia : MonoBehaviour {
 
     public static void FactoryCrearPanel(GameObject prefab, GameObject padre, HeroeParametros heroeParam, FichaHeroe ficha)
     {
-        GameObject g;
-        g = Instantiate(prefab, new Vector3(1, 1, 0), Quaternion.identity, padre.GetComponent<RectTransform>());
-        g.transform.localPosition = new Vector3(0, 0, 0);
-        g.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
-        g.GetComponent<PopTomosExperiencia>().Init(heroeParam, ficha);
+        GameObject panel;
+        panel = Instantiate(prefab, new Vector3(1, 1, 0), Quaternion.identity, padre.GetComponent<RectTransform>());
+        panel.transform.localPosition = new Vector3(0, 0, 0);
+        panel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+        panel.GetComponent<PopTomosExperiencia>().Init(heroeParam, ficha);
     }
 
     public void Init(HeroeParametros heroeParam, FichaHeroe ficha)
@@ -58,27 +58,27 @@ public class PopTomosExperiencia : MonoBehaviour {
 
         if (itemAux is Pocion)
         {
-            Pocion posionAux = (Pocion)itemAux;
+            Pocion pocion0 = (Pocion)itemAux;
 
-            _textDescripcion0.text = "+" + posionAux.PuntosDeExperiencia.ToString() + " EXP";
+            _textDescripcion0.text = "+" + pocion0.PuntosDeExperiencia.ToString() + " EXP";
         }
 
         Item itemAux1 = _datosController._datosDeUsuario._inventario.GetItemConReferencia(603);
 
         if (itemAux1 is Pocion)
         {
-            Pocion posionAux1 = (Pocion)itemAux1;
+            Pocion pocion1 = (Pocion)itemAux1;
 
-            _textDescripcion1.text = "+" + posionAux1.PuntosDeExperiencia.ToString() + " EXP";
+            _textDescripcion1.text = "+" + pocion1.PuntosDeExperiencia.ToString() + " EXP";
         }
 
         Item itemAux2 = _datosController._datosDeUsuario._inventario.GetItemConReferencia(604);
 
         if (itemAux2 is Pocion)
         {
-            Pocion posionAux2 = (Pocion)itemAux2;
+            Pocion pocion2 = (Pocion)itemAux2;
 
-            _textDescripcion2.text = "+" + posionAux2.PuntosDeExperiencia.ToString() + " EXP";
+            _textDescripcion2.text = "+" + pocion2.PuntosDeExperiencia.ToString() + " EXP";
         }
 
         InitAudio();
@@ -128,9 +128,9 @@ public class PopTomosExperiencia : MonoBehaviour {
     {
         SoundController._instanceRef.PlayBotonUIBasico();
 
-        Pocion posAux = DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(602);
+        Pocion tomo = DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(602);
 
-        if (posAux._cantidad > 0)
+        if (tomo._cantidad > 0)
         {
             ActualizarTomos(602);
             EjecutarPocionExperiencia(602);
@@ -140,7 +140,7 @@ public class PopTomosExperiencia : MonoBehaviour {
         {
             SoundController._instanceRef.PlayBotonUICerrarPanel();
             string textoAux = CSVReader._localizacion["TEXTO_FLOATANTE_NO_TOMOS"];
-            FloatingTextController.CreateFloatingTextGenerico(textoAux + " " + posAux._nombre, transform);
+            FloatingTextController.CreateFloatingTextGenerico(textoAux + " " + tomo._nombre, transform);
         }
     }
 
@@ -148,9 +148,9 @@ public class PopTomosExperiencia : MonoBehaviour {
     {
         SoundController._instanceRef.PlayBotonUIBasico();
 
-        Pocion posAux = DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(603);
+        Pocion tomo = DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(603);
 
-        if (posAux._cantidad > 0)
+        if (tomo._cantidad > 0)
         {
             ActualizarTomos(603);
             EjecutarPocionExperiencia(603);
@@ -159,7 +159,7 @@ public class PopTomosExperiencia : MonoBehaviour {
         {
             SoundController._instanceRef.PlayBotonUICerrarPanel();
             string textoAux = CSVReader._localizacion["TEXTO_FLOATANTE_NO_TOMOS"];
-            FloatingTextController.CreateFloatingTextGenerico(textoAux + " " + posAux._nombre, transform);
+            FloatingTextController.CreateFloatingTextGenerico(textoAux + " " + tomo._nombre, transform);
         }
     }
 
@@ -167,9 +167,9 @@ public class PopTomosExperiencia : MonoBehaviour {
     {
         SoundController._instanceRef.PlayBotonUIBasico();
 
-        Pocion posAux = DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(604);
+        Pocion tomo = DatosController._instanceRef._datosDeUsuario.Inventario.GetPocionConReferencia(604);
 
-        if (posAux._cantidad > 0)
+        if (tomo._cantidad > 0)
         {
             ActualizarTomos(604);
             EjecutarPocionExperiencia(604);
@@ -179,7 +179,7 @@ public class PopTomosExperiencia : MonoBehaviour {
         {
             SoundController._instanceRef.PlayBotonUICerrarPanel();
             string textoAux = CSVReader._localizacion["TEXTO_FLOATANTE_NO_TOMOS"];
-            FloatingTextController.CreateFloatingTextGenerico(textoAux + " " + posAux._nombre, transform);
+            FloatingTextController.CreateFloatingTextGenerico(textoAux + " " + tomo._nombre, transform);
         }
     }
 
@@ -194,9 +194,9 @@ public class PopTomosExperiencia : MonoBehaviour {
 
         if (itemAux is Pocion)
         {
-            Pocion posionAux = (Pocion)itemAux;
+            Pocion pocion = (Pocion)itemAux;
 
-            cantidadExpe = (int)posionAux.PuntosDeExperiencia;
+            cantidadExpe = (int)pocion.PuntosDeExperiencia;
         }
 
         // Conseguir vueltas y porcentaje de experiencia.
@@ -243,8 +243,8 @@ public class PopTomosExperiencia : MonoBehaviour {
     public void AnimacionSubirBarraNivel(IntAndFloat vueltasYexpe, int nivelHeroe, float expeInicial)
     {
         DOTween.Kill("secExper", true);
-        var mySequence = DOTween.Sequence().SetId("secExper");
-        mySequence.SetEase(Ease.Linear);
+        var secuencia = DOTween.Sequence().SetId("secExper");
+        secuencia.SetEase(Ease.Linear);
 
         bool primeraVuelta = true;
 
@@ -256,52 +256,52 @@ public class PopTomosExperiencia : MonoBehaviour {
                 if (primeraVuelta) // Solo se muestra al empezar la animación de vuelta.
                 {
                     primeraVuelta = false;
-                    mySequence.AppendInterval(0.1f);
-                    mySequence.AppendCallback(() =>
+                    secuencia.AppendInterval(0.1f);
+                    secuencia.AppendCallback(() =>
                     {
                         _audioCountBarSource.Play();
                     });
-                    mySequence.Join(DOTween.To(x => _barraExp.fillAmount = x, expeInicial, 1, 0.4f)).SetEase(Ease.Linear);
-                    mySequence.AppendCallback(() =>
+                    secuencia.Join(DOTween.To(x => _barraExp.fillAmount = x, expeInicial, 1, 0.4f)).SetEase(Ease.Linear);
+                    secuencia.AppendCallback(() =>
                     {
                         _audioCountBarSource.Stop();
                     });
                 }
                 else
                 {
-                    mySequence.AppendInterval(0.1f);
-                    mySequence.AppendCallback(() =>
+                    secuencia.AppendInterval(0.1f);
+                    secuencia.AppendCallback(() =>
                     {
                         _audioCountBarSource.Play();
                     });
-                    mySequence.Join(DOTween.To(x => _barraExp.fillAmount = x, 0, 1, 0.4f)).SetEase(Ease.Linear);
-                    mySequence.AppendCallback(() =>
+                    secuencia.Join(DOTween.To(x => _barraExp.fillAmount = x, 0, 1, 0.4f)).SetEase(Ease.Linear);
+                    secuencia.AppendCallback(() =>
                     {
                         _audioCountBarSource.Stop();
                     });
                 }
 
                 nivelHeroe++;
-                mySequence.AppendCallback(() =>
+                secuencia.AppendCallback(() =>
                 {
                     SoundController._instanceRef.PlaySubirHabilidad();
                 });
 
-                mySequence.Join(_textoNivel.DOText(CSVReader._localizacion["POP_FICHAHEROE_NIVEL"] + " " + nivelHeroe, 0.01f));
-                mySequence.Join(_textoNivel.transform.DOPunchScale(new Vector3(0.5f, 0.5f, 0.5f), 0.2f, 1, 1));
+                secuencia.Join(_textoNivel.DOText(CSVReader._localizacion["POP_FICHAHEROE_NIVEL"] + " " + nivelHeroe, 0.01f));
+                secuencia.Join(_textoNivel.transform.DOPunchScale(new Vector3(0.5f, 0.5f, 0.5f), 0.2f, 1, 1));
             }
 
             // Aquí pondría la ultima vuelta hasta el porcentaje exacto.
-            mySequence.AppendInterval(0.1f);
+            secuencia.AppendInterval(0.1f);
 
-            mySequence.AppendCallback(() =>
+            secuencia.AppendCallback(() =>
             {
                 _audioCountBarSource.Play();
             });
 
-            mySequence.Append(DOTween.To(x => _barraExp.fillAmount = x, 0, vueltasYexpe._float, 0.4f)).SetEase(Ease.Linear);
+            secuencia.Append(DOTween.To(x => _barraExp.fillAmount = x, 0, vueltasYexpe._float, 0.4f)).SetEase(Ease.Linear);
 
-            mySequence.AppendCallback(() =>
+            secuencia.AppendCallback(() =>
             {
                 _audioCountBarSource.Stop();
             });
@@ -309,20 +309,20 @@ public class PopTomosExperiencia : MonoBehaviour {
         }
         else
         {
-            mySequence.AppendCallback(() =>
+            secuencia.AppendCallback(() =>
             {
                 _audioCountBarSource.Play();
             });
 
-            mySequence.Join(DOTween.To(x => _barraExp.fillAmount = x, expeInicial, vueltasYexpe._float, 0.4f)).SetEase(Ease.Linear);
+            secuencia.Join(DOTween.To(x => _barraExp.fillAmount = x, expeInicial, vueltasYexpe._float, 0.4f)).SetEase(Ease.Linear);
 
-            mySequence.AppendCallback(() =>
+            secuencia.AppendCallback(() =>
             {
                 _audioCountBarSource.Stop();
             });
         }
 
-        mySequence.Play();
+        secuencia.Play();
     }
 
     void ActualizarTomos(int referenciaDeTomo)
