@@ -60,10 +60,10 @@ public class PanelFinalNivel : MonoBehaviour {
 
     Vector3 _vec = new Vector3(1, 1, 1);
 
-    public static void FactoryCrearPanel(string nivel, int experienciaNivel, GameObject prefab, GameObject padre, bool[] estrellas, bool[] estrellasEnMemoria, IntAndFloat parNive, float expInicial, int nivelAnteriorDeHeroe, int coinsNivel, int coinsInventario, HeroeParametros heroePar, List<Item> items, bool misionConseguida) {
+    public static void FactoryCrearPanel(string nivel, int experienciaNivel, GameObject prefab, GameObject padre, bool[] estrellas, bool[] estrellasEnMemoria, IntAndFloat parNivel, float expInicial, int nivelAnteriorDeHeroe, int coinsNivel, int coinsInventario, HeroeParametros heroePar, List<Item> items, bool misionConseguida) {
         GameObject panelGenerado = GameObject.Instantiate(prefab, new Vector3(1, 1, 0), Quaternion.identity, padre.GetComponent<RectTransform>());
         panelGenerado.transform.localPosition = new Vector3(0, 0, 0);
-        panelGenerado.GetComponent<PanelFinalNivel>().Init(nivel, experienciaNivel, estrellas, estrellasEnMemoria, parNive, expInicial, nivelAnteriorDeHeroe, coinsNivel, coinsInventario, heroePar, items, misionConseguida);
+        panelGenerado.GetComponent<PanelFinalNivel>().Init(nivel, experienciaNivel, estrellas, estrellasEnMemoria, parNivel, expInicial, nivelAnteriorDeHeroe, coinsNivel, coinsInventario, heroePar, items, misionConseguida);
     }
 
     public void Init(string nivel, int experienciaNivel, bool[] estrellas, bool[] estrellasEnMemoria, IntAndFloat par, float expInicial, int nivelAnteriorDeHeroe, int coinsNivel, int coinsInventario, HeroeParametros heroePara, List<Item> items, bool misionConseguida) {
@@ -84,7 +84,7 @@ public class PanelFinalNivel : MonoBehaviour {
         MisionConseguida(misionConseguida);
         _secuencia = DOTween.Sequence().SetId("SecFinalNivel");
         SituacionInicial();
-        _secuencia.Append(transform.DOPunchScale(new Vector3(0.1f, 0.1f, 0.1f), 0.2f, 5, 1));
+        _secuencia.Append(transform.DOPunchScale(Constantes.PANEL_PUNCH_ESCALA, 0.2f, 5, 1));
         _secuencia.AppendInterval(0.5f);
         AnimacionEstrellas(_estrellasBOOL, _estrellasEnMemoriaBOOL);
         RellenarPanelItems();
@@ -143,42 +143,42 @@ public class PanelFinalNivel : MonoBehaviour {
     private void RellenarPanelItems() {
 
 
-        System.Collections.Generic.Dictionary<int, Item> dictionary = new System.Collections.Generic.Dictionary<int, Item>();
+        System.Collections.Generic.Dictionary<int, Item> diccionarioItems = new System.Collections.Generic.Dictionary<int, Item>();
 
         foreach (Item item in _items) {
             Item itemCopia = item.Copia();
-            if (dictionary.ContainsKey(itemCopia._referencia())) {
-                dictionary[itemCopia._referencia()]._SetCantidad(1);
+            if (diccionarioItems.ContainsKey(itemCopia._referencia())) {
+                diccionarioItems[itemCopia._referencia()]._SetCantidad(1);
             } else {
                 itemCopia._SetCantidad(1);
-                dictionary.Add(itemCopia._referencia(), itemCopia);
+                diccionarioItems.Add(itemCopia._referencia(), itemCopia);
             }
         }
 
-        foreach (Item item in dictionary.Values) {
+        foreach (Item item in diccionarioItems.Values) {
 
-            GameObject cont = GameObject.Instantiate(_imagenItemPrefab, new Vector3(0, 0, 0), Quaternion.identity, _padreImagenesItems.GetComponent<RectTransform>());
-            cont.transform.localPosition = new Vector3(0, 0, 0);
-            cont.transform.GetChild(3).gameObject.GetComponent<Text>().text = "x" + item._cantidad();
+            GameObject itemConseguido = GameObject.Instantiate(_imagenItemPrefab, new Vector3(0, 0, 0), Quaternion.identity, _padreImagenesItems.GetComponent<RectTransform>());
+            itemConseguido.transform.localPosition = new Vector3(0, 0, 0);
+            itemConseguido.transform.GetChild(3).gameObject.GetComponent<Text>().text = "x" + item._cantidad();
 
             if (item is Runa) {
-                cont.transform.GetChild(1).gameObject.GetComponent<Image>().enabled = false;
-                Runa runaAux = (Runa)item;
-                RunaConstructor.FactoryCrearRuna(cont.transform.GetChild(1).gameObject, runaAux._tipoDeRuna, runaAux._clase, runaAux._nivelDeRuna);
+                itemConseguido.transform.GetChild(1).gameObject.GetComponent<Image>().enabled = false;
+                Runa runa = (Runa)item;
+                RunaConstructor.FactoryCrearRuna(itemConseguido.transform.GetChild(1).gameObject, runa._tipoDeRuna, runa._clase, runa._nivelDeRuna);
             } else {
-                cont.transform.GetChild(1).GetComponent<Image>().enabled = true;
-                cont.transform.GetChild(1).GetComponent<Image>().sprite = item._imagen();
-                cont.transform.GetChild(1).transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+                itemConseguido.transform.GetChild(1).GetComponent<Image>().enabled = true;
+                itemConseguido.transform.GetChild(1).GetComponent<Image>().sprite = item._imagen();
+                itemConseguido.transform.GetChild(1).transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             }
 
 
-            CanvasGroup cg = cont.GetComponent<CanvasGroup>();
+            CanvasGroup canvasGroup = itemConseguido.GetComponent<CanvasGroup>();
 
 
-            cg.alpha = 0;
+            canvasGroup.alpha = 0;
             _secuencia.AppendCallback(() => { _audioObjetosConseguidosSOurce.Play(); });
-            _secuencia.Append(cg.DOFade(1, 0.1f));
-            _secuencia.Append(cont.transform.DOPunchScale(new Vector3(0.7f, 0.7f, 0.7f), 0.2f, 5, 1));
+            _secuencia.Append(canvasGroup.DOFade(1, 0.1f));
+            _secuencia.Append(itemConseguido.transform.DOPunchScale(new Vector3(0.7f, 0.7f, 0.7f), 0.2f, 5, 1));
 
             _secuencia.AppendInterval(0.1f);
         }
@@ -262,17 +262,17 @@ public class PanelFinalNivel : MonoBehaviour {
     }
 
     public void AnimacionCoins() {
-        StartCoroutine(CoinsAscendentese());
+        StartCoroutine(CoinsAscendentes());
     }
 
-    IEnumerator CoinsAscendentese() {
+    IEnumerator CoinsAscendentes() {
 
-        int coinsnivelAux = _coinsDenivel;
+        int coinsNivelRestantes = _coinsDenivel;
         _audioCountBarSource.loop = false;
 
         for (int i = 0; i <= _coinsDenivel; i++) {
             _audioCountBarSource.Play();
-            coinsnivelAux--;
+            coinsNivelRestantes--;
             _textCoinsInventario.text = "" + _coinsInventario;
             _coinsInventario++;
 
