@@ -10,10 +10,10 @@ public class PanelCreacionRunas : MonoBehaviour
     #region Factory
     public static void FactoryCrearPanel(GameObject prefab, GameObject padre, Constantes.TIPO_ELEMENTO tipoElemento)
     {
-        GameObject go = Instantiate(prefab, new Vector3(1, 1, 0), Quaternion.identity, padre.GetComponent<RectTransform>()) as GameObject;
-        go.transform.localPosition = new Vector3(0, 0, 0);
-        go.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
-        go.GetComponent<PanelCreacionRunas>().Init(tipoElemento);
+        GameObject panel = Instantiate(prefab, new Vector3(1, 1, 0), Quaternion.identity, padre.GetComponent<RectTransform>());
+        panel.transform.localPosition = new Vector3(0, 0, 0);
+        panel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+        panel.GetComponent<PanelCreacionRunas>().Init(tipoElemento);
     }
 
     public void Init(Constantes.TIPO_ELEMENTO tipoElemento)
@@ -115,7 +115,7 @@ public class PanelCreacionRunas : MonoBehaviour
 
         for (int contNiveles = 0; contNiveles <= 4; contNiveles++)
         {
-            GameObject contFilaDeRunasPrefab = Instantiate(_contDeRunasPorNivelesPrefab, Vector3.zero, Quaternion.identity, _padreDeContDeRunas.GetComponent<RectTransform>()) as GameObject;
+            GameObject contFilaDeRunasPrefab = Instantiate(_contDeRunasPorNivelesPrefab, Vector3.zero, Quaternion.identity, _padreDeContDeRunas.GetComponent<RectTransform>());
             contFilaDeRunasPrefab.transform.localPosition = new Vector3(0, 0, 0);
 
             #region Poner en rojo o gris la fila de runa por niveles
@@ -140,7 +140,7 @@ public class PanelCreacionRunas : MonoBehaviour
 
             foreach (Runa runa in listasDeNivelesDelTipoRecibido[contNiveles])
             {
-                GameObject runaPrefab = Instantiate(padreDelBoton, Vector3.zero, Quaternion.identity, trans) as GameObject;
+                GameObject runaPrefab = Instantiate(padreDelBoton, Vector3.zero, Quaternion.identity, trans);
                 runaPrefab.transform.localPosition = new Vector3(0, 0, 0);
                 RunaConstructor.FactoryCrearRuna(runaPrefab.transform.GetChild(1).gameObject, runa._tipoDeRuna, runa._clase, runa._nivelDeRuna);
                 runaPrefab.name = runa._referencia.ToString();
@@ -204,17 +204,17 @@ public class PanelCreacionRunas : MonoBehaviour
 
         /// Creo la runa necesaria para construir la apuntada
         RunaConstructor.FactoryCrearRuna(_perchaDeImagenElementoNecesarioACrear, runaQueSeNecesitaParaConstruir._tipoDeRuna, runaQueSeNecesitaParaConstruir._clase, runaQueSeNecesitaParaConstruir._nivelDeRuna);
-        int cantidadTieneEnInventa = _datosController._datosDeUsuario._inventario.GetRunaConReferencia(runaQueSeNecesitaParaConstruir._referencia)._cantidadEnInventario;
+        int cantidadEnInventario = _datosController._datosDeUsuario._inventario.GetRunaConReferencia(runaQueSeNecesitaParaConstruir._referencia)._cantidadEnInventario;
 
         /// Creo la runa necesaria de informacion, la que se apunta y obtiene materiales necesarios para poder craft
         RunaConstructor.FactoryCrearRuna(_perchaInformacionRuna, runaACrear._tipoDeRuna, runaACrear._clase, runaACrear._nivelDeRuna);
-        if (cantidadTieneEnInventa >= runaACrear._seFabricaAPartirDeCantidad)
+        if (cantidadEnInventario >= runaACrear._seFabricaAPartirDeCantidad)
         {
-            _textoObjetosNecesariosParaConstruir.text = "<color=aqua>" + cantidadTieneEnInventa.ToString() + "</color>" + "/" + runaACrear._seFabricaAPartirDeCantidad;
+            _textoObjetosNecesariosParaConstruir.text = "<color=aqua>" + cantidadEnInventario.ToString() + "</color>" + "/" + runaACrear._seFabricaAPartirDeCantidad;
         }
         else
         {
-            _textoObjetosNecesariosParaConstruir.text = "<color=red>" + cantidadTieneEnInventa.ToString() + "</color>" + "/" + runaACrear._seFabricaAPartirDeCantidad;
+            _textoObjetosNecesariosParaConstruir.text = "<color=red>" + cantidadEnInventario.ToString() + "</color>" + "/" + runaACrear._seFabricaAPartirDeCantidad;
         }
     }
 
@@ -244,7 +244,7 @@ public class PanelCreacionRunas : MonoBehaviour
 
     private bool RefrescarEstadoDeBoton(Runa runa)
     {
-        bool res = false;
+        bool puedeCrear = false;
 
         int cantidadNecesariaParaCraftAlgunaRunaEnInventario = _datosController._datosDeUsuario._inventario.GetRunaConReferencia(runa._seFabricaAPartirDeReferencia)._cantidadEnInventario;
 
@@ -263,22 +263,22 @@ public class PanelCreacionRunas : MonoBehaviour
             string texto = CSVReader._localizacion["TEXTO_FLOATANTE_SLOTS_CRAFTING_LLENOS"];
 
             FloatingTextController.CreateFloatingTextGenerico(texto, this.gameObject.transform);
-            return res;
+            return puedeCrear;
         }
 
         if (_datosController.GetCoinsInventatio() >= runa._precioCoins && cantidadNecesariaParaCraftAlgunaRunaEnInventario >= runa._seFabricaAPartirDeCantidad && algunSlotDeCraftingEstaLibre == true)
         {
-            res = true;
+            puedeCrear = true;
         }
         else
         {
-            res = false;
+            puedeCrear = false;
             string texto = CSVReader._localizacion["TEXTO_FLOATANTE_NO_RECURSOS"];
 
             FloatingTextController.CreateFloatingTextGenerico(texto, this.gameObject.transform);
         }
 
-        return res;
+        return puedeCrear;
     }
 
     public void CrearRuna()
@@ -332,30 +332,30 @@ public class PanelCreacionRunas : MonoBehaviour
         Runa runaConstruida = _datosController.GetCopiaDeRuna(referencia);
         RunaConstructor.FactoryCrearRuna(_perchasSlotsRunasTiempo[indiceSlotVacio], runaConstruida._tipoDeRuna, runaConstruida._clase, runaConstruida._nivelDeRuna);
 
-        GameObject go = _perchasSlotsRunasTiempo[indiceSlotVacio].transform.GetChild(0).gameObject;
-        go.GetComponent<RectTransform>().position = _perchaInformacionRuna.GetComponent<RectTransform>().position;
-        Sequence sec = go.transform.DOJump(_perchasSlotsRunasTiempo[indiceSlotVacio].transform.position, 3, 0, 0.7f).SetEase(Ease.InFlash);
+        GameObject runaEnSlot = _perchasSlotsRunasTiempo[indiceSlotVacio].transform.GetChild(0).gameObject;
+        runaEnSlot.GetComponent<RectTransform>().position = _perchaInformacionRuna.GetComponent<RectTransform>().position;
+        Sequence secuencia = runaEnSlot.transform.DOJump(_perchasSlotsRunasTiempo[indiceSlotVacio].transform.position, 3, 0, 0.7f).SetEase(Ease.InFlash);
 
-        sec.AppendCallback(() =>
+        secuencia.AppendCallback(() =>
         {
             Constantes.InstanciarPrefab(_particulaSlotPrefab, new Vector3(0, 0, 5), _perchasSlotsRunasTiempo[indiceSlotVacio]);
         });
 
-        sec.OnComplete(() =>
+        secuencia.OnComplete(() =>
         {
             RefrescarBoton(indiceSlotVacio);
         });
 
-        sec.AppendCallback(() =>
+        secuencia.AppendCallback(() =>
         {
             Destroy(_perchasSlotsRunasTiempo[indiceSlotVacio].transform.GetChild(0).gameObject);
         });
 
-        sec.OnStepComplete(ReproducirSonidoTintineo);
+        secuencia.OnStepComplete(ReproducirSonidoTintineo);
 
-        int horasCreandoRuna = Constantes.GetMinutosDeConstruccionDeRuna(runaConstruida._nivelDeRuna);
+        int minutosCreandoRuna = Constantes.GetMinutosDeConstruccionDeRuna(runaConstruida._nivelDeRuna);
 
-        DatosController._instanceRef._datosDeUsuario.SetTiempoYRunaSlotsRunasCrafting(indiceSlotVacio, horasCreandoRuna, referencia);
+        DatosController._instanceRef._datosDeUsuario.SetTiempoYRunaSlotsRunasCrafting(indiceSlotVacio, minutosCreandoRuna, referencia);
     }
 
     /// Refresca el slot pasado por indide para poner el tiempo y dar el OnClick el funcionamiento correcto
@@ -468,13 +468,13 @@ public class PanelCreacionRunas : MonoBehaviour
     }
 
     /// Datos que se tienen que enviar cuando se empieza a crafear una runa
-    private void AnaliticasRunecraftStart(int refRunaAcrear)
+    private void AnaliticasRunecraftStart(int refRunaACrear)
     {
-        Runa runaApuntada = _datosController.GetCopiaDeRuna(refRunaAcrear);
+        Runa runaApuntada = _datosController.GetCopiaDeRuna(refRunaACrear);
         runaApuntada._cantidadEnInventario = 0;
         AnaliticsController._analiticsPack.transactionName = "runa-" + runaApuntada._nivelDeRuna + "-" + runaApuntada._tipoDeRuna + "-" + runaApuntada._clase;
         AnaliticsController._analiticsPack.transactionType = AnaliticsPack.TRANSACTION_TYPE.BUY.ToString();
-        DeltaDNA.Product product = AnaliticsController.GetProduct(new List<Item>() { runaApuntada }, 0, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
+        DeltaDNA.Product productoRecibido = AnaliticsController.GetProduct(new List<Item>() { runaApuntada }, 0, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
 
         Runa runaNecesaria = _datosController.GetCopiaDeRuna(runaApuntada._seFabricaAPartirDeReferencia);
         runaNecesaria._cantidadEnInventario = 0;
@@ -484,7 +484,7 @@ public class PanelCreacionRunas : MonoBehaviour
         {
             itemsGastados.Add(runaNecesaria);
         }
-        DeltaDNA.Product product2 = AnaliticsController.GetProduct(itemsGastados, runaApuntada._precioCoins, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
-        AnaliticsController._instanceRef.RunecraftStart(product, product2);
+        DeltaDNA.Product productoGastado = AnaliticsController.GetProduct(itemsGastados, runaApuntada._precioCoins, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
+        AnaliticsController._instanceRef.RunecraftStart(productoRecibido, productoGastado);
     }
 }
