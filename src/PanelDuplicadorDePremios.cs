@@ -17,7 +17,7 @@ public class PanelDuplicadorDePremios : MonoBehaviour
     /// SOnido al abrir el cofre, quizá que duplique su valor
     private AudioSource _sonidoFinalSource;
 
-    private AudioSource _audioObjetosConseguidosSOurce;
+    private AudioSource _audioObjetosConseguidosSource;
 
     private AudioSource _audioCountBarSource;
 
@@ -31,14 +31,14 @@ public class PanelDuplicadorDePremios : MonoBehaviour
         panel.GetComponent<PanelDuplicadorDePremios>().Init(coinsNivel, coinsInventario, items);
     }
     /// Los datos de los coins y items a mostrar
-    private int _coinsDenivel;
+    private int _coinsDeNivel;
     private int _coinsInventario;
     private DG.Tweening.Sequence _secuencia;
     private List<Item> _items;
 
     public void Init(int coinsNivel, int coinsInventario, List<Item> items)
     {
-        _coinsDenivel = coinsNivel;
+        _coinsDeNivel = coinsNivel;
         _coinsInventario = coinsInventario;
         _items = items;
 
@@ -63,8 +63,8 @@ public class PanelDuplicadorDePremios : MonoBehaviour
     private void InitAudio()
     {
         ///parent, clip y BUS
-        _audioObjetosConseguidosSOurce = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audioObjetosConseguidos, SoundController.TIPO_BUS.UI);
-        _audioObjetosConseguidosSOurce.volume = 0.2f;
+        _audioObjetosConseguidosSource = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audioObjetosConseguidos, SoundController.TIPO_BUS.UI);
+        _audioObjetosConseguidosSource.volume = 0.2f;
 
         _audioCountBarSource = SoundController.CrearAudioSourceEFXDesdeCLip(gameObject, _audioCountBar, SoundController.TIPO_BUS.UI);
         _audioCountBarSource.volume = 0.2f;
@@ -80,7 +80,7 @@ public class PanelDuplicadorDePremios : MonoBehaviour
     /// Parte del panel que se activa en el primer momento antes de animar con la tween del DOTWeewn
     private void SituacionInicial()
     {
-        _textoCoinsNivel.text = _coinsDenivel.ToString();
+        _textoCoinsNivel.text = _coinsDeNivel.ToString();
         _textCoinsInventario.text = _coinsInventario.ToString();
     }
 
@@ -144,7 +144,7 @@ public class PanelDuplicadorDePremios : MonoBehaviour
             canvasGroup.alpha = 0;
 
             /// Le añadimos a la sequencia un sonido y  una tween, con algo de intervalo entre cada item
-            _secuencia.AppendCallback(() => { _audioObjetosConseguidosSOurce.Play(); });
+            _secuencia.AppendCallback(() => { _audioObjetosConseguidosSource.Play(); });
             _secuencia.Append(canvasGroup.DOFade(1, 0.1f));
             _secuencia.Append(itemConseguido.transform.DOPunchScale(new Vector3(0.7f, 0.7f, 0.7f), 0.2f, 5));
             _secuencia.AppendInterval(0.1f);
@@ -165,9 +165,9 @@ public class PanelDuplicadorDePremios : MonoBehaviour
     /// Corrutina que mueve los numeros de los coins
     IEnumerator CoinsAscendentes()
     {
-        int coinsNivelRestantes = _coinsDenivel;
+        int coinsNivelRestantes = _coinsDeNivel;
         _audioCountBarSource.loop = false;
-        for (int i = 0; i <= _coinsDenivel; i++)
+        for (int i = 0; i <= _coinsDeNivel; i++)
         {
             _audioCountBarSource.Play();
 

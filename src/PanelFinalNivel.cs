@@ -33,7 +33,7 @@ public class PanelFinalNivel : MonoBehaviour {
     public GameObject[] _estrellas;
 
 
-    int _coinsDenivel;
+    int _coinsDeNivel;
     int _coinsInventario;
     public Text _textCoinsInventario;
 
@@ -51,7 +51,7 @@ public class PanelFinalNivel : MonoBehaviour {
     public AudioClip _audioObjetosConseguidos;
     public AudioClip _audioCountBar;
     AudioSource _audioMedallasSource;
-    AudioSource _audioObjetosConseguidosSOurce;
+    AudioSource _audioObjetosConseguidosSource;
     AudioSource _audioCountBarSource;
 
     public GameObject _panelCargaVideoPrefab;
@@ -75,7 +75,7 @@ public class PanelFinalNivel : MonoBehaviour {
         _nivelAnteriorDeHeroe = nivelAnteriorDeHeroe;
         _vueltasBarraExp = par._int;
         _expFinal = par._float;
-        _coinsDenivel = coinsNivel;
+        _coinsDeNivel = coinsNivel;
         _coinsInventario = coinsInventario;
         _herPara = heroePara;
         _items = items;
@@ -118,8 +118,8 @@ public class PanelFinalNivel : MonoBehaviour {
     void InitAudio() {
         _audioMedallasSource = SoundController.CrearAudioSourceEFXDesdeCLip(this.gameObject, _audioMedallas, SoundController.TIPO_BUS.UI);
         _audioMedallasSource.volume = 0.4f;
-        _audioObjetosConseguidosSOurce = SoundController.CrearAudioSourceEFXDesdeCLip(this.gameObject, _audioObjetosConseguidos, SoundController.TIPO_BUS.UI);
-        _audioObjetosConseguidosSOurce.volume = 0.2f;
+        _audioObjetosConseguidosSource = SoundController.CrearAudioSourceEFXDesdeCLip(this.gameObject, _audioObjetosConseguidos, SoundController.TIPO_BUS.UI);
+        _audioObjetosConseguidosSource.volume = 0.2f;
         _audioCountBarSource = SoundController.CrearAudioSourceEFXDesdeCLip(this.gameObject, _audioCountBar, SoundController.TIPO_BUS.UI);
         _audioCountBarSource.volume = 0.2f;
         _audioCountBarSource.loop = true;
@@ -176,7 +176,7 @@ public class PanelFinalNivel : MonoBehaviour {
 
 
             canvasGroup.alpha = 0;
-            _secuencia.AppendCallback(() => { _audioObjetosConseguidosSOurce.Play(); });
+            _secuencia.AppendCallback(() => { _audioObjetosConseguidosSource.Play(); });
             _secuencia.Append(canvasGroup.DOFade(1, 0.1f));
             _secuencia.Append(itemConseguido.transform.DOPunchScale(new Vector3(0.7f, 0.7f, 0.7f), 0.2f, 5, 1));
 
@@ -267,10 +267,10 @@ public class PanelFinalNivel : MonoBehaviour {
 
     IEnumerator CoinsAscendentes() {
 
-        int coinsNivelRestantes = _coinsDenivel;
+        int coinsNivelRestantes = _coinsDeNivel;
         _audioCountBarSource.loop = false;
 
-        for (int i = 0; i <= _coinsDenivel; i++) {
+        for (int i = 0; i <= _coinsDeNivel; i++) {
             _audioCountBarSource.Play();
             coinsNivelRestantes--;
             _textCoinsInventario.text = "" + _coinsInventario;
@@ -308,8 +308,8 @@ public class PanelFinalNivel : MonoBehaviour {
     }
 
     public void AccionDespuesDelVideo() {
-        UIControllerNivel._instanceRef.MostrarPanelDuplicadorDePremios(_coinsDenivel, DatosController._instanceRef.GetCoinsInventatio(), _items);
-        DeltaDNA.Product product = AnaliticsController.GetProduct(_items, _coinsDenivel,AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
+        UIControllerNivel._instanceRef.MostrarPanelDuplicadorDePremios(_coinsDeNivel, DatosController._instanceRef.GetCoinsInventatio(), _items);
+        DeltaDNA.Product product = AnaliticsController.GetProduct(_items, _coinsDeNivel,AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
         AnaliticsController._instanceRef.CustomADSuccess(product);
         Destruir();
     }

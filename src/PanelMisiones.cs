@@ -10,7 +10,7 @@ public class PanelMisiones : MonoBehaviour
 	public Text _textoBocadillo;
 	
 	public static PanelMisiones _instanceRef;
-	private DatosController _datoscontroller;
+	private DatosController _datosController;
 	public RectTransform _recBackNegro;
 	public static void FactoryCrearPanel(GameObject prefab, GameObject padre) 
 	{
@@ -25,12 +25,12 @@ public class PanelMisiones : MonoBehaviour
 	{
 		_instanceRef = this;
 
-		_datoscontroller = DatosController._instanceRef;
+		_datosController = DatosController._instanceRef;
 
 		_textoTitulo.text = CSVReader._localizacion["POP_MISION_TITULO"];
 		_textoBocadillo.text = CSVReader._localizacion["POP_MISION_FOOT"];
 
-		if(_datoscontroller._datosDeUsuario.EsHoraDeCofreMisionEspecial())
+		if(_datosController._datosDeUsuario.EsHoraDeCofreMisionEspecial())
 		{
 			NuevaMisionEspecial();
 		}
@@ -51,7 +51,7 @@ public class PanelMisiones : MonoBehaviour
 	}
 	public void Cerrar()
 	{
-		_datoscontroller.SaveDatosDeUsuario ();
+		_datosController.SaveDatosDeUsuario ();
 		SoundController._instanceRef.PlayBotonUICerrarPanel ();
 
 		Destroy (this.gameObject);
@@ -59,7 +59,7 @@ public class PanelMisiones : MonoBehaviour
 
 	void RellenarSlot()
 	{
-		int tamMisiones = _datoscontroller._datosDeUsuario._misionesEnCurso.Count;
+		int tamMisiones = _datosController._datosDeUsuario._misionesEnCurso.Count;
 
 		for(int i=0; i<4; i++)
 		{
@@ -67,7 +67,7 @@ public class PanelMisiones : MonoBehaviour
 
 			if(i<tamMisiones)
 			{
-				mision = _datoscontroller._datosDeUsuario._misionesEnCurso[i];
+				mision = _datosController._datosDeUsuario._misionesEnCurso[i];
 			}
 
 			_slotsComunes[i].SetMision(mision);
@@ -76,30 +76,30 @@ public class PanelMisiones : MonoBehaviour
 
 	void ActualizarEstadoDeMisiones()
 	{
-		if(_datoscontroller==null)
+		if(_datosController==null)
 		{
-			_datoscontroller = DatosController._instanceRef;
+			_datosController = DatosController._instanceRef;
 		}
 
-		foreach (Mision mision in _datoscontroller._datosDeUsuario._misionesEnCurso) 
+		foreach (Mision mision in _datosController._datosDeUsuario._misionesEnCurso) 
 		{
-			_datoscontroller._misionManager.ComprobarMision(mision);
+			_datosController._misionManager.ComprobarMision(mision);
 		}
 	}
 	
 	public void RellenarSlotMisionEspecial()
 	{
-		if(_datoscontroller._datosDeUsuario._misionEnCursoEspecial!=null)
+		if(_datosController._datosDeUsuario._misionEnCursoEspecial!=null)
 		{
-			_slotMisionEspecial.SetMision(_datoscontroller._datosDeUsuario._misionEnCursoEspecial);
+			_slotMisionEspecial.SetMision(_datosController._datosDeUsuario._misionEnCursoEspecial);
 		}
 	}
 
 	public void ActualizarMisionEspecial()
 	{
-		Mision mision = _datoscontroller._datosDeUsuario._misionEnCursoEspecial;
+		Mision mision = _datosController._datosDeUsuario._misionEnCursoEspecial;
 
-		_datoscontroller._misionManager.ComprobarMisionEspecial(mision);
+		_datosController._misionManager.ComprobarMisionEspecial(mision);
 	}
 
 	public void NuevaMisionEspecial()

@@ -247,7 +247,7 @@ public class PanelSeleccionRunas : MonoBehaviour
 
             DatosController._instanceRef.AddRunaDeInventarioYCantidad(runaDevuelta, 1);
             _heroeParametros.SetRunaSlot(_indiceSlot, null);
-            AnaliticasDESEquiparRuna(runaDevuelta._referencia);
+            AnaliticasDesequiparRuna(runaDevuelta._referencia);
             Cerrar();
         }
     }
@@ -272,7 +272,7 @@ public class PanelSeleccionRunas : MonoBehaviour
         AnaliticsController._instanceRef.HeroEquipRune(producto);
     }
 
-    void AnaliticasDESEquiparRuna(int refDeRunaDesequipada)
+    void AnaliticasDesequiparRuna(int refDeRunaDesequipada)
     {
         //Cogemos la runa de la lista de datos generales
         Item itemElegido = DatosController._instanceRef._datosGenerales.GetCopiaDeItemDeDiccionario(refDeRunaDesequipada);
