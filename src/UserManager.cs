@@ -28,14 +28,14 @@ public class UserManager : MonoBehaviour
     {
         get 
         {
-            bool save = false;           
-            float num = UnityEngine.Random.Range(0f, 1f);
-            if (num <= _heroeParametros.ProbabiCritico)
+            bool esCritico = false;           
+            float tirada = UnityEngine.Random.Range(0f, 1f);
+            if (tirada <= _heroeParametros.ProbabiCritico)
             {
-                save = true;
+                esCritico = true;
             }
 
-            return save;
+            return esCritico;
         }
     }
 
