@@ -118,9 +118,9 @@ public class UIControllerNivel : MonoBehaviour
 		//ESTABLECER HUD 
 		int vidaAct = (int) UserManager._instance.VidaActual;
 		// The value read is the current mana, and it goes into the mana text below.
-		int vidaMax = ( int ) UserManager._instance.ManaActual;
+		int manaAct = ( int ) UserManager._instance.ManaActual;
 		_textoBarraVida.text = vidaAct.ToString ();  
-		_textoBarraMana.text = vidaMax.ToString ();  
+		_textoBarraMana.text = manaAct.ToString ();  
 
 		//ASIGNAR IMAGENES
 		AsignarImagenesASlots(); 
@@ -148,7 +148,7 @@ public class UIControllerNivel : MonoBehaviour
 
 		// Any value other than 1 or 2 leaves controlComponent null, so the field copies below
 		// throw.
-		if ( tipoDeControl == 1 )
+		if ( tipoDeControl == (int)Tipo_De_Control.Clasico )
 		{
 			goControl = Instantiate( _ControlTipo1Prefab, this.gameObject.transform);
 			RectTransform rectT = goControl.GetComponent < RectTransform > () ;
@@ -156,7 +156,7 @@ public class UIControllerNivel : MonoBehaviour
 
 			controlComponent = goControl.GetComponent < InterfaceControl > ();
 
-		}else if  ( tipoDeControl == 2 )
+		}else if  ( tipoDeControl == (int)Tipo_De_Control.JuanmaC )
 		{
 
 			goControl = Instantiate( _ControlTipo2Prefab, this.gameObject.transform );
@@ -179,7 +179,7 @@ public class UIControllerNivel : MonoBehaviour
 
 		// Checks the user data rather than the argument; with control type 2 no click listeners
 		// are attached here.
-		if ( DatosController._instanceRef._datosDeUsuario._tipoDeControl == 1 )
+		if ( DatosController._instanceRef._datosDeUsuario._tipoDeControl == (int)Tipo_De_Control.Clasico )
 		{
 			if ( _botonPocionVida != null )
 			{
@@ -594,13 +594,13 @@ public class UIControllerNivel : MonoBehaviour
 		}
 
 		// The cast truncates toward zero, so a current mana of 37.8 shows as 37.
-		int vidaAct = ( int ) UserManager._instance.ManaActual;
-		_textoBarraMana.text = vidaAct.ToString ();  
-		float porcentajeVida = _playerController.PorcentajeDeMana (); 
+		int manaAct = ( int ) UserManager._instance.ManaActual;
+		_textoBarraMana.text = manaAct.ToString ();  
+		float porcentajeMana = _playerController.PorcentajeDeMana (); 
 
 
-		_barraMana.fillAmount = porcentajeVida;
-		_barraManaSub.SetAmountBar ( porcentajeVida );
+		_barraMana.fillAmount = porcentajeMana;
+		_barraManaSub.SetAmountBar ( porcentajeMana );
 	}
 
 

@@ -273,10 +273,10 @@ public class UINivel : MonoBehaviour
 
         _textoBarraVida.text = ((int)UserManager._instance.VidaActual).ToString();
         // The fraction from PorcentajeDeVida drives both the image fill and the secondary bar.
-        float nuevaVida = _playerController.PorcentajeDeVida();
+        float porcentajeVida = _playerController.PorcentajeDeVida();
 
-        _barraVida.fillAmount = nuevaVida;
-        _barraVidaSub.SetAmountBar(nuevaVida);
+        _barraVida.fillAmount = porcentajeVida;
+        _barraVidaSub.SetAmountBar(porcentajeVida);
 
     }
 
@@ -291,9 +291,9 @@ public class UINivel : MonoBehaviour
             _playerController = GameObject.Find("Player").GetComponent<PlayerController>();
         }
         _textoBarraMana.text = ((int)UserManager._instance.ManaActual).ToString();
-        float nuevoMana = _playerController.PorcentajeDeMana();
-        _barraMana.fillAmount = nuevoMana;
-        _barraManaSub.SetAmountBar(nuevoMana);
+        float porcentajeMana = _playerController.PorcentajeDeMana();
+        _barraMana.fillAmount = porcentajeMana;
+        _barraManaSub.SetAmountBar(porcentajeMana);
 
 
     }
@@ -512,14 +512,14 @@ public class UINivel : MonoBehaviour
         AnaliticsController._analiticsPack.transactionType = AnaliticsPack.TRANSACTION_TYPE.LOSS.ToString();
 
 
-        List<Item> virutalItemsIn = new List<Item>();
+        List<Item> virtualItemsIn = new List<Item>();
         // The analytics item is a copy with its count zeroed, so the report never alters the real
         // inventory entry.
         Pocion copiaPocion = pocion.Copia();
         copiaPocion._cantidad = 0;
-        virutalItemsIn.Add(copiaPocion);
+        virtualItemsIn.Add(copiaPocion);
         // The product is reported with a zero amount in the grind currency, as a loss transaction.
-        DeltaDNA.Product dnaProduct = AnaliticsController.GetProduct(virutalItemsIn, 0, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
+        DeltaDNA.Product dnaProduct = AnaliticsController.GetProduct(virtualItemsIn, 0, AnaliticsPack.VIRTUAL_CURRENCY_TYPE.GRIND);
         AnaliticsController._instanceRef.UsePotion(dnaProduct);
     }
 
