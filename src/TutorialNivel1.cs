@@ -146,9 +146,9 @@ public class TutorialNivel1 : MonoBehaviour {
         {
             _pestilloPanelFinal = true;
             DatosController._instanceRef._datosDeUsuario.PasoFTUE("Aparece_menu_estrellas_1");
-            Transform _botonOkPaneFinRecuperado = Funciones.FindBreadthChild(panelFinalNivel.gameObject.transform, "botonOKPanelFinalNivel");
-            Button _botonOkPaneFin = _botonOkPaneFinRecuperado.gameObject.GetComponent<Button>();
-            _botonOkPaneFin.onClick.AddListener(PasoPulsarOkPanelFinal);
+            Transform botonOkPanelFinRecuperado = Funciones.FindBreadthChild(panelFinalNivel.gameObject.transform, "botonOKPanelFinalNivel");
+            Button botonOkPanelFin = botonOkPanelFinRecuperado.gameObject.GetComponent<Button>();
+            botonOkPanelFin.onClick.AddListener(PasoPulsarOkPanelFinal);
         }
     }
 
@@ -167,8 +167,8 @@ public class TutorialNivel1 : MonoBehaviour {
 
     void InstanciarTutorialUI()
     {
-        RectTransform _canvasRectTransform = GameObject.Find("Canvas").GetComponent<RectTransform>();
-        GameObject tutorialUIGO = Instantiate(_tutorialUIPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity, _canvasRectTransform);
+        RectTransform canvasRectTransform = GameObject.Find("Canvas").GetComponent<RectTransform>();
+        GameObject tutorialUIGO = Instantiate(_tutorialUIPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity, canvasRectTransform);
         tutorialUIGO.transform.localPosition = new Vector3(0, 0, 0);
         _tutorialUI = tutorialUIGO.GetComponent<TutorialUI>();
         _botonNextBocadillo = tutorialUIGO.GetComponentInChildren<Button>();

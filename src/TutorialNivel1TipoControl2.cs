@@ -25,7 +25,7 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
     JoystickController _joystickController;
 
     public GameObject _manoTutorialEscena;
-    ManoTutorialUIV2 _manotutorialUI;
+    ManoTutorialUIV2 _manoTutorialUI;
 
     bool _orco1Eliminado;
     bool _murcielagoEliminado;
@@ -43,8 +43,8 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
     bool _pestilloPuertaGrandeAbierta;
     bool _pestilloPasoHabilidad;
 
-    GameObject _botonmanaGO;
-    GameObject _botonVidaO;
+    GameObject _botonManaGO;
+    GameObject _botonVidaGO;
     GameObject _botonMagia0GO;
     GameObject _botonMagia1GO;
     GameObject _botonAtaqueBasicoGO;
@@ -65,15 +65,15 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
     void Start()
     {
 
-        _botonmanaGO = GameObject.Find("PocionManaCont");
-        _botonVidaO = GameObject.Find("PocionVidaCont");
+        _botonManaGO = GameObject.Find("PocionManaCont");
+        _botonVidaGO = GameObject.Find("PocionVidaCont");
         _botonMagia0GO = GameObject.Find("Marco_0");
         _botonMagia1GO = GameObject.Find("Marco_1");
         _botonAtaqueBasicoGO = GameObject.Find("Ataque");
         _joystickGO = GameObject.Find("initTouch");
 
-        _botonmanaGO.SetActive(false);
-        _botonVidaO.SetActive(false);
+        _botonManaGO.SetActive(false);
+        _botonVidaGO.SetActive(false);
         _botonMagia0GO.SetActive(false);
         _botonMagia1GO.SetActive(false);
         _botonAtaqueBasicoGO.SetActive(false);
@@ -160,9 +160,9 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
             _pestilloPanelFinal = true;
             DatosController._instanceRef._datosDeUsuario.PasoFTUE("Aparece_menu_estrellas_1");
 
-            Transform boton = Funciones.FindBreadthChild(panelFinal.gameObject.transform, "botonOKPanelFinalNivel");
-            Button buttonB = boton.gameObject.GetComponent<Button>();
-            buttonB.onClick.AddListener(PasoPulsarOkPanelFinal);
+            Transform transformBotonOk = Funciones.FindBreadthChild(panelFinal.gameObject.transform, "botonOKPanelFinalNivel");
+            Button botonOk = transformBotonOk.gameObject.GetComponent<Button>();
+            botonOk.onClick.AddListener(PasoPulsarOkPanelFinal);
         }
     }
 
@@ -191,7 +191,7 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
     private void InstanciarTutorialUI()
     {
         RectTransform canvasRectTransform = GameObject.Find("Canvas").GetComponent<RectTransform>();
-        GameObject tutorialUI = Instantiate(_tutorialUIPrefab, new Vector3(0, 0, 0), Quaternion.identity, canvasRectTransform) as GameObject;
+        GameObject tutorialUI = Instantiate(_tutorialUIPrefab, new Vector3(0, 0, 0), Quaternion.identity, canvasRectTransform);
         tutorialUI.transform.localPosition = new Vector3(0, 0, 0);
 
         _tutorialUI = tutorialUI.GetComponent<TutorialUI>();
@@ -216,8 +216,8 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
     {
         if (_manoUI == null)
         {
-            _manoUI = Instantiate(_manoTutorialUIPrefab, _canvas.transform) as GameObject;
-            _manotutorialUI = _manoUI.gameObject.GetComponent<ManoTutorialUIV2>();
+            _manoUI = Instantiate(_manoTutorialUIPrefab, _canvas.transform);
+            _manoTutorialUI = _manoUI.gameObject.GetComponent<ManoTutorialUIV2>();
         }
 
         _manoUI.transform.position = posicion;
@@ -253,7 +253,7 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
         DatosController._instanceRef._datosDeUsuario.PasoFTUE("Pulsa_popUp_2");
 
         GameObject labelJoystick = GameObject.Find("joystick");
-        _manotutorialUI.Ejecutar(true, 2);
+        _manoTutorialUI.Ejecutar(true, 2);
         ApuntarConManoUI(labelJoystick.transform.position);
 
         _botonNextBocadillo.onClick.RemoveAllListeners();
@@ -277,7 +277,7 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
         DatosController._instanceRef._datosDeUsuario.PasoFTUE("Pulsa_popUp_3");
 
         GameObject atqBasico = GameObject.Find("Ataque");
-        _manotutorialUI.Ejecutar(true, 1);
+        _manoTutorialUI.Ejecutar(true, 1);
         ApuntarConManoUI(atqBasico.transform.position);
 
         _botonNextBocadillo.onClick.RemoveAllListeners();
@@ -350,7 +350,7 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
         DatosController._instanceRef._datosDeUsuario.PasoFTUE("Pulsa_popUp_5");
 
         GameObject skill0 = GameObject.Find("mascaraSlot0");
-        _manotutorialUI.Ejecutar(true, 3);
+        _manoTutorialUI.Ejecutar(true, 3);
         ApuntarConManoUI(skill0.transform.position);
 
         _botonNextBocadillo.onClick.RemoveAllListeners();
@@ -378,8 +378,8 @@ public class TutorialNivel1TipoControl2 : MonoBehaviour
         _botonMagia1GO.SetActive(true);
 
         _botonMagia1GO.SetActive(true);
-        _botonmanaGO.SetActive(true);
-        _botonVidaO.SetActive(true);
+        _botonManaGO.SetActive(true);
+        _botonVidaGO.SetActive(true);
         _botonMagia1GO.SetActive(true);
     }
 

@@ -27,8 +27,8 @@ public class TutorialNivel2 : MonoBehaviour
 
     public CheckPoint _checpointScrip;
     public CheckPoint _checpoint2Scrip;
-    bool _pestilloCogerChecpint;
-    bool _pestillo2CogerChecpint;
+    bool _pestilloCogerCheckpoint;
+    bool _pestilloCogerCheckpoint2;
 
     GameObject _manoUI;
     TutorialUI _tutorialUI;
@@ -60,7 +60,7 @@ public class TutorialNivel2 : MonoBehaviour
 
     private void Awake()
     {
-        if (DatosController._instanceRef._datosDeUsuario._tipoDeControl == 2)
+        if (DatosController._instanceRef._datosDeUsuario._tipoDeControl == (int)Tipo_De_Control.JuanmaC)
         {
             Destroy(_valla_0.gameObject);
             Destroy(gameObject.transform.parent.gameObject);
@@ -72,10 +72,10 @@ public class TutorialNivel2 : MonoBehaviour
             Init();
             DatosController._instanceRef._datosDeUsuario.SetTiempoSiguienteCofreMision(1);
 
-            Pocion pocion = DatosController._instanceRef.GetCopiaDePocion(600);
-            Pocion pocionNueva = DatosController._instanceRef.GetCopiaDePocion(601);
-            DatosController._instanceRef._datosDeUsuario.Inventario.AddPocionYCantidad(pocion, 2);
-            DatosController._instanceRef._datosDeUsuario.Inventario.AddPocionYCantidad(pocionNueva, 2);
+            Pocion pocionVida = DatosController._instanceRef.GetCopiaDePocion(600);
+            Pocion pocionMana = DatosController._instanceRef.GetCopiaDePocion(601);
+            DatosController._instanceRef._datosDeUsuario.Inventario.AddPocionYCantidad(pocionVida, 2);
+            DatosController._instanceRef._datosDeUsuario.Inventario.AddPocionYCantidad(pocionMana, 2);
 
             DatosController._instanceRef._datosDeUsuario.PasoFTUE("Termina_carga_3");
         }
@@ -135,15 +135,15 @@ public class TutorialNivel2 : MonoBehaviour
 
     void UpdateCustom()
     {
-        if (_checpointScrip._activada && !_pestilloCogerChecpint)
+        if (_checpointScrip._activada && !_pestilloCogerCheckpoint)
         {
-            _pestilloCogerChecpint = true;
+            _pestilloCogerCheckpoint = true;
             DatosController._instanceRef._datosDeUsuario.PasoFTUE("Coge_corazon_1");
         }
 
-        if (_checpoint2Scrip._activada && !_pestillo2CogerChecpint)
+        if (_checpoint2Scrip._activada && !_pestilloCogerCheckpoint2)
         {
-            _pestillo2CogerChecpint = true;
+            _pestilloCogerCheckpoint2 = true;
             DatosController._instanceRef._datosDeUsuario.PasoFTUE("Coge_corazon_2");
         }
 
@@ -182,8 +182,8 @@ public class TutorialNivel2 : MonoBehaviour
             DatosController._instanceRef._datosDeUsuario.PasoFTUE("Aparece_menu_estrellas_2");
 
             Transform okButtonNextNivel = Funciones.FindBreadthChild(panelFinalNivel.gameObject.transform, "botonOKPanelFinalNivel");
-            Button _okButton = okButtonNextNivel.gameObject.GetComponent<Button>();
-            _okButton.onClick.AddListener(PasoPulsarOkPanelFinal);
+            Button okButton = okButtonNextNivel.gameObject.GetComponent<Button>();
+            okButton.onClick.AddListener(PasoPulsarOkPanelFinal);
         }
     }
 
@@ -195,7 +195,7 @@ public class TutorialNivel2 : MonoBehaviour
 
     void InstanciarManoUI()
     {
-        _manoUI = Instantiate(_manoTutorialUIPrefab, _canvas.transform) as GameObject;
+        _manoUI = Instantiate(_manoTutorialUIPrefab, _canvas.transform);
         _manoUI.transform.SetAsFirstSibling();
     }
 
@@ -217,7 +217,7 @@ public class TutorialNivel2 : MonoBehaviour
     void InstanciarTutorialUI()
     {
         RectTransform rootCanvas = GameObject.Find("Canvas").GetComponent<RectTransform>();
-        GameObject tutoUI = Instantiate(_tutorialUIPrefab, new Vector3(0, 0, 0), Quaternion.identity, rootCanvas) as GameObject;
+        GameObject tutoUI = Instantiate(_tutorialUIPrefab, new Vector3(0, 0, 0), Quaternion.identity, rootCanvas);
         tutoUI.transform.localPosition = new Vector3(0, 0, 0);
         tutoUI.transform.SetAsFirstSibling();
         _tutorialUI = tutoUI.GetComponent<TutorialUI>();
@@ -242,7 +242,7 @@ public class TutorialNivel2 : MonoBehaviour
         Enemigo[] enemigos = GameObject.FindObjectsOfType<Enemigo>();
         for (int i = 0; i < enemigos.Length; i++)
         {
-            Enemigo enemigo = enemigos[i] as Enemigo;
+            Enemigo enemigo = enemigos[i];
             enemigo.Paralizar(-1.0f);
         }
        
@@ -252,8 +252,8 @@ public class TutorialNivel2 : MonoBehaviour
         _botonPocionVidaGO.SetActive(true);
         _botonPocionVida.interactable = true;
 
-        UIControllerNivel uIController = FindObjectOfType<UIControllerNivel>();
-        uIController.ActualizarPocionVida();
+        UIControllerNivel uiController = FindObjectOfType<UIControllerNivel>();
+        uiController.ActualizarPocionVida();
 
     }
     public void PocionDeVida_01()
@@ -275,7 +275,7 @@ public class TutorialNivel2 : MonoBehaviour
         Enemigo[] enemigos = GameObject.FindObjectsOfType<Enemigo>();
         for (int i = 0; i < enemigos.Length; i++)
         {
-            Enemigo enemigo = enemigos[i] as Enemigo;
+            Enemigo enemigo = enemigos[i];
             enemigo.DesParalizar();
         }
 
@@ -356,7 +356,7 @@ public class TutorialNivel2 : MonoBehaviour
         Enemigo[] enemigos = GameObject.FindObjectsOfType<Enemigo>();
         for (int i = 0; i < enemigos.Length; i++)
         {
-            Enemigo enemigo = enemigos[i] as Enemigo;
+            Enemigo enemigo = enemigos[i];
             enemigo.Paralizar(-1.0f);
         }
 
@@ -370,9 +370,9 @@ public class TutorialNivel2 : MonoBehaviour
         _botonPocionManaGO.SetActive(true);
         _botonPocionMana.onClick.AddListener(Pocion_Mana_Paso_04_PulsarBotonMana);
 
-        UIControllerNivel uIController = FindObjectOfType<UIControllerNivel>();
-        uIController.ActualizarPocionMana();
-        uIController.ActualizarBarraVida();
+        UIControllerNivel uiController = FindObjectOfType<UIControllerNivel>();
+        uiController.ActualizarPocionMana();
+        uiController.ActualizarBarraVida();
 
         _tutorialUI.Mostrar(false, 1);
         ApuntarConManoUIAHeroes(_botonPocionManaGO.transform.position);
@@ -389,7 +389,7 @@ public class TutorialNivel2 : MonoBehaviour
         Enemigo[] enemigos = GameObject.FindObjectsOfType<Enemigo>();
         for (int i = 0; i < enemigos.Length; i++)
         {
-            Enemigo enemigo = enemigos[i] as Enemigo;
+            Enemigo enemigo = enemigos[i];
             enemigo.DesParalizar();
         }
 

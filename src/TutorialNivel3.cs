@@ -8,7 +8,7 @@ public class TutorialNivel3 : MonoBehaviour
     public GameObject _canvas;
     public GameObject _botonPausa;
     public AICofre _aiCofre;
-    bool _aicofreAtrapado;
+    bool _aiCofreAtrapado;
     public GameObject _puntoDeApuntarMano_00;
     GameObject _manoUI;
     TutorialUI _tutorialUI;
@@ -17,7 +17,7 @@ public class TutorialNivel3 : MonoBehaviour
   
 
     public CheckPoint _checpointScrip;
-    bool _pestilloCogerChecpint;
+    bool _pestilloCogerCheckpoint;
 
     public llave _llaveChica;
     bool _pestilloCogerLlave;
@@ -73,9 +73,9 @@ public class TutorialNivel3 : MonoBehaviour
 
     void Update()
     {
-        if (_checpointScrip._activada && !_pestilloCogerChecpint)
+        if (_checpointScrip._activada && !_pestilloCogerCheckpoint)
         {
-            _pestilloCogerChecpint = true;
+            _pestilloCogerCheckpoint = true;
             DatosController._instanceRef._datosDeUsuario.PasoFTUE("Coge_corazon_3");
         }
 
@@ -103,9 +103,9 @@ public class TutorialNivel3 : MonoBehaviour
 
     void UpdateParaCOmprobarSiHeCogidoCofre()
     {
-        if (!_aicofreAtrapado && _aiCofre == null)
+        if (!_aiCofreAtrapado && _aiCofre == null)
         {
-            _aicofreAtrapado = true;
+            _aiCofreAtrapado = true;
             Cofre_Paso_02();
         }
     }
@@ -118,7 +118,7 @@ public class TutorialNivel3 : MonoBehaviour
 
     void InstanciarManoUI()
     {
-        _manoUI = Instantiate(_manoTutorialUIPrefab, _canvas.transform) as GameObject;
+        _manoUI = Instantiate(_manoTutorialUIPrefab, _canvas.transform);
         _manoUI.transform.SetAsFirstSibling();
     }
 
@@ -135,7 +135,7 @@ public class TutorialNivel3 : MonoBehaviour
     void InstanciarTutorialUI()
     {
         RectTransform rootCanvas = GameObject.Find("Canvas").GetComponent<RectTransform>();
-        GameObject tutoUI = Instantiate(_tutorialUIPrefab, new Vector3(0, 0, 0), Quaternion.identity, rootCanvas) as GameObject;
+        GameObject tutoUI = Instantiate(_tutorialUIPrefab, new Vector3(0, 0, 0), Quaternion.identity, rootCanvas);
         tutoUI.transform.localPosition = new Vector3(0, 0, 0);
         tutoUI.transform.SetAsFirstSibling();
         _tutorialUI = tutoUI.GetComponent<TutorialUI>();
