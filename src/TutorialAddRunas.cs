@@ -75,8 +75,8 @@ public class TutorialAddRunas : MonoBehaviour {
 	//***********************************
 
 	void InstanciarTutorialUI(){	
-		var co = GameObject.Find ("Canvas").GetComponent<RectTransform>();
-		GameObject go = (GameObject)GameObject.Instantiate (_tutorialUIPrefab, new Vector3(0, 0, 0), Quaternion.identity, co.transform);
+		var canvas = GameObject.Find ("Canvas").GetComponent<RectTransform>();
+		GameObject go = GameObject.Instantiate (_tutorialUIPrefab, new Vector3(0, 0, 0), Quaternion.identity, canvas.transform);
 		go.transform.localPosition = new Vector3(0, 0, 0);
 		go.transform.SetAsFirstSibling ();
 		_tutorialUI = go.GetComponent<TutorialUI> ();
@@ -85,7 +85,7 @@ public class TutorialAddRunas : MonoBehaviour {
 	}
 
 	void InstanciarManoUI(){
-		_manoUI = (GameObject)GameObject.Instantiate (_manoTutorialUIPrefab,_canvas.transform);
+		_manoUI = GameObject.Instantiate (_manoTutorialUIPrefab,_canvas.transform);
 		_manoUI.transform.SetAsFirstSibling ();
 	}
 

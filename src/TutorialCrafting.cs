@@ -42,15 +42,15 @@ public class TutorialCrafting : MonoBehaviour {
 
     private void Awake()
     {
-        DatosController tempDatosController = DatosController._instanceRef;
+        DatosController datosController = DatosController._instanceRef;
 
-        if (!tempDatosController._datosDeUsuario._tutorialAddRunasCompletado)
+        if (!datosController._datosDeUsuario._tutorialAddRunasCompletado)
         {
             Destroy(gameObject);
             return;
         }
 
-        if (tempDatosController._datosDeUsuario._tutorialCrafting)
+        if (datosController._datosDeUsuario._tutorialCrafting)
         {
             Destroy(gameObject);
             return;
@@ -90,9 +90,9 @@ public class TutorialCrafting : MonoBehaviour {
             DatosController._instanceRef._datosDeUsuario.PasoFTUE("Aparece_puñado_de_gemas");
 
 
-            Transform boton12 = Funciones.FindBreadthChild(panelPremio.gameObject.transform, "BotonOkPanelPremio");
-            Button boton2 = boton12.gameObject.GetComponent<Button>();
-            boton2.onClick.AddListener(PasoPulsarOkPanel);
+            Transform transformBotonOk = Funciones.FindBreadthChild(panelPremio.gameObject.transform, "BotonOkPanelPremio");
+            Button botonOk = transformBotonOk.gameObject.GetComponent<Button>();
+            botonOk.onClick.AddListener(PasoPulsarOkPanel);
         }
     }
 
@@ -105,9 +105,9 @@ public class TutorialCrafting : MonoBehaviour {
     {
         _scrollSnapRecGeneral.enabled = false;
 
-        Button[] temp = FindObjectsOfType<Button>();
+        Button[] botones = FindObjectsOfType<Button>();
 
-        foreach( var bot in temp)
+        foreach( var bot in botones)
         {
             bot.interactable = false;
 
@@ -193,12 +193,12 @@ public class TutorialCrafting : MonoBehaviour {
 
     void Texto_04()
     {
-        Button boton1= GameObject.Find("25").GetComponentInChildren<Button>();
-        DesactivarTodoLosBotonesMenos(boton1);
+        Button botonRuna= GameObject.Find("25").GetComponentInChildren<Button>();
+        DesactivarTodoLosBotonesMenos(botonRuna);
         _botonNextBocadillo.interactable = true;
 
-        boton1.onClick.AddListener(Texto_06_ApuntaACrear);
-        ApuntarConManoUIAHeroes(boton1.transform.position);
+        botonRuna.onClick.AddListener(Texto_06_ApuntaACrear);
+        ApuntarConManoUIAHeroes(botonRuna.transform.position);
     }
 
     void Texto_05_PulsaEnRuna()
@@ -269,8 +269,7 @@ public class TutorialCrafting : MonoBehaviour {
 
         DatosController._instanceRef.SumarGemasAInventario(40);
 
-        PanelPremio.Par_Sprite_Texto p1 = new PanelPremio.Par_Sprite_Texto(sprite, texto);
-        listaEntrega.Add(p1);
+        listaEntrega.Add(new PanelPremio.Par_Sprite_Texto(sprite, texto));
 
         GameController._instanceRef.CrearPanelPremio(listaEntrega, null);
     }
@@ -319,11 +318,11 @@ public class TutorialCrafting : MonoBehaviour {
 
         _tutorialUI.Mostrar(false, 1);
 
-        Button boton1 = GameObject.Find("cerrar").GetComponentInChildren<Button>();
-        boton1.onClick.AddListener(EquiparRuna_Paso_00);
-        ApuntarConManoUIAHeroes(boton1.transform.position);
+        Button botonCerrar = GameObject.Find("cerrar").GetComponentInChildren<Button>();
+        botonCerrar.onClick.AddListener(EquiparRuna_Paso_00);
+        ApuntarConManoUIAHeroes(botonCerrar.transform.position);
 
-        DesactivarTodoLosBotonesMenos(boton1);
+        DesactivarTodoLosBotonesMenos(botonCerrar);
         
     }
 

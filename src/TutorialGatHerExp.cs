@@ -85,16 +85,16 @@ public class TutorialGatHerExp : MonoBehaviour
 	private void InstanciarTutorialUI()
 	{
 		RectTransform esteCanvas = GameObject.Find("Canvas").GetComponent<RectTransform>();
-		GameObject tutorialUIPrefab = Instantiate(_tutorialUIPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity, esteCanvas) as GameObject;
-		tutorialUIPrefab.transform.localPosition = new Vector3(0f, 0f, 0f);
-		tutorialUIPrefab.transform.SetAsFirstSibling();
-		_tutorialUI = tutorialUIPrefab.GetComponent<TutorialUI>();
-		_botonNextBocadillo = tutorialUIPrefab.GetComponentInChildren<Button>();
+		GameObject instanciaTutorialUI = Instantiate(_tutorialUIPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity, esteCanvas);
+		instanciaTutorialUI.transform.localPosition = new Vector3(0f, 0f, 0f);
+		instanciaTutorialUI.transform.SetAsFirstSibling();
+		_tutorialUI = instanciaTutorialUI.GetComponent<TutorialUI>();
+		_botonNextBocadillo = instanciaTutorialUI.GetComponentInChildren<Button>();
 	}
 	
 	private void InstanciarManoUI()
 	{
-		_manoUI = Instantiate(_manoTutorialUIPrefab, _canvas.transform) as GameObject;
+		_manoUI = Instantiate(_manoTutorialUIPrefab, _canvas.transform);
 		_manoUI.transform.SetAsFirstSibling();
 	}
 
@@ -152,18 +152,18 @@ public class TutorialGatHerExp : MonoBehaviour
 		{
 			Button botonPanelPremio = GameObject.Find("BotonOkPanelPremio").GetComponentInChildren<Button>();
 			DesactivarTodoLosBotonesMenos(botonPanelPremio);
-			botonPanelPremio.onClick.AddListener(pasito);
+			botonPanelPremio.onClick.AddListener(Paso_05_premio1);
 			CancelInvoke("CogerBotonDelPanelPRemio");
 		}
 	}
 
-	void pasito()
+	void Paso_05_premio1()
 	{
 		_datosController._datosDeUsuario.PasoFTUE("Aparece_fragmento_eteria");
 		_datosController._datosDeUsuario.PasoFTUE("Pulsa_en_obtener_fragmento");
 		Button botonPanelPremio = GameObject.Find("BotonOkPanelPremio").GetComponentInChildren<Button>();
 		DesactivarTodoLosBotonesMenos(botonPanelPremio);
-		botonPanelPremio.onClick.RemoveListener(pasito);
+		botonPanelPremio.onClick.RemoveListener(Paso_05_premio1);
 		botonPanelPremio.onClick.AddListener(Paso_06_premio2);
 	}
 
@@ -301,20 +301,20 @@ public class TutorialGatHerExp : MonoBehaviour
     {
         _datosController._datosDeUsuario.PasoFTUE("Pulsa_popUp_8");
         _tutorialUI.Mostrar(false, 1);
-        Button botonTomo = GameObject.Find("cerrarPanelTomosExp").GetComponentInChildren<Button>();
-        DesactivarTodoLosBotonesMenos(botonTomo);
-        ApuntarConManoUIAHeroes(botonTomo.transform.position);
+        Button botonCerrarTomos = GameObject.Find("cerrarPanelTomosExp").GetComponentInChildren<Button>();
+        DesactivarTodoLosBotonesMenos(botonCerrarTomos);
+        ApuntarConManoUIAHeroes(botonCerrarTomos.transform.position);
         _botonNextBocadillo.interactable = true;
-        botonTomo.onClick.AddListener(Paso_21_CerrarPanelTomos);
+        botonCerrarTomos.onClick.AddListener(Paso_21_CerrarPanelTomos);
     }
 
     void Paso_21_CerrarPanelTomos()//recibimos el evento de que se ha cerrado el panel de los tomos y apuntamos al botón cerrar
     {
         _datosController._datosDeUsuario.PasoFTUE("Cierra_ventana_tomo");
-        Button botonTomo = GameObject.Find("cerrar").GetComponentInChildren<Button>();
-        DesactivarTodoLosBotonesMenos(botonTomo);
-        ApuntarConManoUIAHeroes(botonTomo.transform.position);
-        botonTomo.onClick.AddListener(Paso_22_Libre);
+        Button botonCerrar = GameObject.Find("cerrar").GetComponentInChildren<Button>();
+        DesactivarTodoLosBotonesMenos(botonCerrar);
+        ApuntarConManoUIAHeroes(botonCerrar.transform.position);
+        botonCerrar.onClick.AddListener(Paso_22_Libre);
     }
 
 	void Paso_22_Libre(){//Cerramos el panel grande de cerrar y apagamos la mano

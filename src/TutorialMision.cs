@@ -52,8 +52,8 @@ public class TutorialMision : MonoBehaviour
     void Start()
     {
         DatosController._instanceRef._datosDeUsuario.BorrarTodasLasMisionesEnCurso();
-        Mision misionAlcalzarNivelHabilidadConAlguno = MisionManager.GetInstanceCustom().GetMisionAlcanzarNivelHabilidad_N_ConAlgunHeroe();
-        DatosController._instanceRef._datosDeUsuario.AddMisionEnCurso( misionAlcalzarNivelHabilidadConAlguno );
+        Mision misionAlcanzarNivelHabilidadConAlguno = MisionManager.GetInstanceCustom().GetMisionAlcanzarNivelHabilidad_N_ConAlgunHeroe();
+        DatosController._instanceRef._datosDeUsuario.AddMisionEnCurso( misionAlcanzarNivelHabilidadConAlguno );
         DatosController._instanceRef._datosDeUsuario._tutorialMision = true;
         DesactivarTodoLosBotonesMenos(_botonMisiones);
         InstanciarTutorialUI();
@@ -84,8 +84,8 @@ public class TutorialMision : MonoBehaviour
 
     private void InstanciarTutorialUI()
     {
-        RectTransform _canvasRectTransform = GameObject.Find("Canvas").GetComponent<RectTransform>();
-        GameObject tutorialUIGO = Instantiate(_tutorialUIPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity, _canvasRectTransform);
+        RectTransform canvasRectTransform = GameObject.Find("Canvas").GetComponent<RectTransform>();
+        GameObject tutorialUIGO = Instantiate(_tutorialUIPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity, canvasRectTransform);
         tutorialUIGO.transform.localPosition = new Vector3(0, 0, 0);
         tutorialUIGO.transform.SetAsFirstSibling();
         _tutorialUI = tutorialUIGO.GetComponent<TutorialUI>();
