@@ -61,7 +61,7 @@ public class UIController : MonoBehaviour {
     public Text _textoAccesoDirectoCAMPAIN;
     public Text _textoAccesoDirectoINVOCAR;
 
-    private int _paginaTemp = 2;
+    private int _paginaAnterior = 2;
     private float _tiempoAnimAcDi = 0.4f;
     private float _tiempoAnimAcDiBack = 0.9f;
     public List<PanelCustom> _panelesLista = new List<PanelCustom>();
@@ -437,19 +437,19 @@ public class UIController : MonoBehaviour {
     }
     private void ComprobarPaginaActual()
     {
-        if (_paginaTemp != _scroolSnap._currentPage)
+        if (_paginaAnterior != _scroolSnap._currentPage)
         {
             SituarIconosBarraAccesosdirectos(_scroolSnap._currentPage);
-            _paginaTemp = _scroolSnap._currentPage;
+            _paginaAnterior = _scroolSnap._currentPage;
         }
     }
 
     public void IrANivelSiguiente()
     {
         _soundController.PlayBotonUIBasico();
-        int valor = DatosController._instanceRef.UltimoNivelDesbloqueado();
+        int ultimoNivel = DatosController._instanceRef.UltimoNivelDesbloqueado();
         AnaliticsController.UploadDeltaDNA();
-        PanelPrenivelInfo.FactoryCrearPanel(valor.ToString(), _panelPreInfoPrefab, GameObject.FindGameObjectWithTag("CanvasPrincipalMenu"));
+        PanelPrenivelInfo.FactoryCrearPanel(ultimoNivel.ToString(), _panelPreInfoPrefab, GameObject.FindGameObjectWithTag("CanvasPrincipalMenu"));
         
     }
     public void CrearInventario()
@@ -479,9 +479,9 @@ public class UIController : MonoBehaviour {
     }
     public void CerrarPaneles()
     {
-        int valor = _panelesLista.Count - 1;
-        _panelesLista[valor].Cerrar();
-        _panelesLista.RemoveAt(valor);
+        int indiceUltimo = _panelesLista.Count - 1;
+        _panelesLista[indiceUltimo].Cerrar();
+        _panelesLista.RemoveAt(indiceUltimo);
         _indiceDeBackNegro--;
         _backNegro.transform.SetSiblingIndex(_indiceDeBackNegro - 1);
         if (_panelesLista.Count <= 0)
@@ -499,17 +499,17 @@ public class UIController : MonoBehaviour {
     public void AjustarSizeDePanelesSuperiores()
     {
         RectTransform canvasMenu = GameObject.FindGameObjectWithTag("CanvasPrincipalMenu").GetComponent<RectTransform>();
-        Vector2 vectan = new Vector2(canvasMenu.rect.width, canvasMenu.rect.height);
+        Vector2 tamCanvas = new Vector2(canvasMenu.rect.width, canvasMenu.rect.height);
         foreach (var rect in _rectTransDePaneles)
         {
-            rect.sizeDelta = vectan;
+            rect.sizeDelta = tamCanvas;
         }
     }
     public void AjustarSizeDePanelesSuperiores(RectTransform rect)
     {
         RectTransform canvasMenu = GameObject.FindGameObjectWithTag("CanvasPrincipalMenu").GetComponent<RectTransform>();
-        Vector2 vectan = new Vector2(canvasMenu.rect.width, canvasMenu.rect.height);
-        rect.sizeDelta = vectan;
+        Vector2 tamCanvas = new Vector2(canvasMenu.rect.width, canvasMenu.rect.height);
+        rect.sizeDelta = tamCanvas;
     }
 
     /// <summary>
@@ -607,9 +607,9 @@ public class UIController : MonoBehaviour {
             _camaraDesbloqueoHeroe.enabled = true;
             _camaraHeroe.enabled = false;
             _EscenarioDesbloqueo.SetActive(true);
-            DesbloqueoHeroes desble = _EscenarioDesbloqueo.GetComponent<DesbloqueoHeroes>();
-            desble._nombreHeroeAAparecer = name;
-            desble.IniciarParticulas();
+            DesbloqueoHeroes desbloqueoHeroes = _EscenarioDesbloqueo.GetComponent<DesbloqueoHeroes>();
+            desbloqueoHeroes._nombreHeroeAAparecer = name;
+            desbloqueoHeroes.IniciarParticulas();
             _canvasGroupelCanvas.DOFade(0.0F, 0.2F);
             _canvasGroupelCanvas.interactable = false;
 
