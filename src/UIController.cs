@@ -243,25 +243,17 @@ public class UIController : MonoBehaviour {
         {
             case 0:
                 _botonAnimScrips[0].MoverElemento(_pos0Acti, _tiempoAnimAcDi);
-                Vector2 vect11 = new Vector2(ancho * 0.405F, alto * 0.5f);
-                _botonAnimScrips[1].MoverElemento(vect11, _tiempoAnimAcDi);
-                Vector2 vect12 = new Vector2(ancho * 0.575F, alto * 0.5f);
-                _botonAnimScrips[2].MoverElemento(vect12, _tiempoAnimAcDi);
-                Vector2 vect13 = new Vector2(ancho * 0.745F, alto * 0.5f);
-                _botonAnimScrips[3].MoverElemento(vect13, _tiempoAnimAcDi);
-                Vector2 vect14 = new Vector2(ancho * 0.915F, alto * 0.5f);
-                _botonAnimScrips[4].MoverElemento(vect14, _tiempoAnimAcDi);
+                _botonAnimScrips[1].MoverElemento(new Vector2(ancho * 0.405F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[2].MoverElemento(new Vector2(ancho * 0.575F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[3].MoverElemento(new Vector2(ancho * 0.745F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[4].MoverElemento(new Vector2(ancho * 0.915F, alto * 0.5f), _tiempoAnimAcDi);
 
                 _backBotonAnimacion.MoverElemento(new Vector2(_pos0Acti.x, 0), _tiempoAnimAcDiBack);
 
-                Vector2 vectSek0 = new Vector2(ancho * 0.32f, 0f);
-                _separadoresAnim[0].MoverElemento(vectSek0, _tiempoAnimAcDi);
-                Vector2 vectSek1 = new Vector2(ancho * 0.49f, 0f);
-                _separadoresAnim[1].MoverElemento(vectSek1, _tiempoAnimAcDi);
-                Vector2 vectSek2 = new Vector2(ancho * 0.66f, 0f);
-                _separadoresAnim[2].MoverElemento(vectSek2, _tiempoAnimAcDi);
-                Vector2 vectSek3 = new Vector2(ancho * 0.83f, 0f);
-                _separadoresAnim[3].MoverElemento(vectSek3, _tiempoAnimAcDi);
+                _separadoresAnim[0].MoverElemento(new Vector2(ancho * 0.32f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[1].MoverElemento(new Vector2(ancho * 0.49f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[2].MoverElemento(new Vector2(ancho * 0.66f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[3].MoverElemento(new Vector2(ancho * 0.83f, 0f), _tiempoAnimAcDi);
 
                 _botonAnimScrips[0].MostrarTexto(true);
                 _botonAnimScrips[1].MostrarTexto(false);
@@ -270,26 +262,18 @@ public class UIController : MonoBehaviour {
                 _botonAnimScrips[4].MostrarTexto(false);
                 break;
             case 1:
-                Vector2 vect21 = new Vector2(ancho * 0.085F, alto * 0.5f);
-                _botonAnimScrips[0].MoverElemento(vect21, _tiempoAnimAcDi);
+                _botonAnimScrips[0].MoverElemento(new Vector2(ancho * 0.085F, alto * 0.5f), _tiempoAnimAcDi);
                 _botonAnimScrips[1].MoverElemento(_pos1Acti, _tiempoAnimAcDi);
-                Vector2 vect23 = new Vector2(ancho * 0.575F, alto * 0.5f);
-                _botonAnimScrips[2].MoverElemento(vect23, _tiempoAnimAcDi);
-                Vector2 vect24 = new Vector2(ancho * 0.745F, alto * 0.5f);
-                _botonAnimScrips[3].MoverElemento(vect24, _tiempoAnimAcDi);
-                Vector2 vect25 = new Vector2(ancho * 0.915F, alto * 0.5f);
-                _botonAnimScrips[4].MoverElemento(vect25, _tiempoAnimAcDi);
+                _botonAnimScrips[2].MoverElemento(new Vector2(ancho * 0.575F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[3].MoverElemento(new Vector2(ancho * 0.745F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[4].MoverElemento(new Vector2(ancho * 0.915F, alto * 0.5f), _tiempoAnimAcDi);
 
                 _backBotonAnimacion.MoverElemento(new Vector2(_pos1Acti.x, 0), _tiempoAnimAcDiBack);
 
-                Vector2 vectSek20 = new Vector2(ancho * 0.17f, 0f);
-                _separadoresAnim[0].MoverElemento(vectSek20, _tiempoAnimAcDi);
-                Vector2 vectSek21 = new Vector2(ancho * 0.49f, 0f);
-                _separadoresAnim[1].MoverElemento(vectSek21, _tiempoAnimAcDi);
-                Vector2 vectSek22 = new Vector2(ancho * 0.66f, 0f);
-                _separadoresAnim[2].MoverElemento(vectSek22, _tiempoAnimAcDi);
-                Vector2 vectSek23 = new Vector2(ancho * 0.83f, 0f);
-                _separadoresAnim[3].MoverElemento(vectSek23, _tiempoAnimAcDi);
+                _separadoresAnim[0].MoverElemento(new Vector2(ancho * 0.17f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[1].MoverElemento(new Vector2(ancho * 0.49f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[2].MoverElemento(new Vector2(ancho * 0.66f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[3].MoverElemento(new Vector2(ancho * 0.83f, 0f), _tiempoAnimAcDi);
 
                 _botonAnimScrips[0].MostrarTexto(false);
                 _botonAnimScrips[1].MostrarTexto(true);
@@ -298,26 +282,18 @@ public class UIController : MonoBehaviour {
                 _botonAnimScrips[4].MostrarTexto(false);
                 break;
             case 2:
-                Vector2 vect31 = new Vector2(ancho * 0.085F, alto * 0.5f);
-                _botonAnimScrips[0].MoverElemento(vect31, _tiempoAnimAcDi);
-                Vector2 vect32 = new Vector2(ancho * 0.255F, alto * 0.5f);
-                _botonAnimScrips[1].MoverElemento(vect32, _tiempoAnimAcDi);
+                _botonAnimScrips[0].MoverElemento(new Vector2(ancho * 0.085F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[1].MoverElemento(new Vector2(ancho * 0.255F, alto * 0.5f), _tiempoAnimAcDi);
                 _botonAnimScrips[2].MoverElemento(_pos2Acti, _tiempoAnimAcDi);
-                Vector2 vect34 = new Vector2(ancho * 0.745F, alto * 0.5f);
-                _botonAnimScrips[3].MoverElemento(vect34, _tiempoAnimAcDi);
-                Vector2 vect35 = new Vector2(ancho * 0.915F, alto * 0.5f);
-                _botonAnimScrips[4].MoverElemento(vect35, _tiempoAnimAcDi);
+                _botonAnimScrips[3].MoverElemento(new Vector2(ancho * 0.745F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[4].MoverElemento(new Vector2(ancho * 0.915F, alto * 0.5f), _tiempoAnimAcDi);
 
                 _backBotonAnimacion.MoverElemento(new Vector2(_pos2Acti.x, 0), _tiempoAnimAcDiBack);
 
-                Vector2 vectSek30 = new Vector2(ancho * 0.17f, 0f);
-                _separadoresAnim[0].MoverElemento(vectSek30, _tiempoAnimAcDi);
-                Vector2 vectSek31 = new Vector2(ancho * 0.34f, 0f);
-                _separadoresAnim[1].MoverElemento(vectSek31, _tiempoAnimAcDi);
-                Vector2 vectSek32 = new Vector2(ancho * 0.66f, 0f);
-                _separadoresAnim[2].MoverElemento(vectSek32, _tiempoAnimAcDi);
-                Vector2 vectSek33 = new Vector2(ancho * 0.83f, 0f);
-                _separadoresAnim[3].MoverElemento(vectSek33, _tiempoAnimAcDi);
+                _separadoresAnim[0].MoverElemento(new Vector2(ancho * 0.17f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[1].MoverElemento(new Vector2(ancho * 0.34f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[2].MoverElemento(new Vector2(ancho * 0.66f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[3].MoverElemento(new Vector2(ancho * 0.83f, 0f), _tiempoAnimAcDi);
 
                 _botonAnimScrips[0].MostrarTexto(false);
                 _botonAnimScrips[1].MostrarTexto(false);
@@ -326,26 +302,18 @@ public class UIController : MonoBehaviour {
                 _botonAnimScrips[4].MostrarTexto(false);
                 break;
             case 3:
-                Vector2 vect41 = new Vector2(ancho * 0.085F, alto * 0.5f);
-                _botonAnimScrips[0].MoverElemento(vect41, _tiempoAnimAcDi);
-                Vector2 vect42 = new Vector2(ancho * 0.255F, alto * 0.5f);
-                _botonAnimScrips[1].MoverElemento(vect42, _tiempoAnimAcDi);
-                Vector2 vect43 = new Vector2(ancho * 0.425F, alto * 0.5f);
-                _botonAnimScrips[2].MoverElemento(vect43, _tiempoAnimAcDi);
+                _botonAnimScrips[0].MoverElemento(new Vector2(ancho * 0.085F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[1].MoverElemento(new Vector2(ancho * 0.255F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[2].MoverElemento(new Vector2(ancho * 0.425F, alto * 0.5f), _tiempoAnimAcDi);
                 _botonAnimScrips[3].MoverElemento(_pos3Acti, _tiempoAnimAcDi);
-                Vector2 vect45 = new Vector2(ancho * 0.915F, alto * 0.5f);
-                _botonAnimScrips[4].MoverElemento(vect45, _tiempoAnimAcDi);
+                _botonAnimScrips[4].MoverElemento(new Vector2(ancho * 0.915F, alto * 0.5f), _tiempoAnimAcDi);
 
                 _backBotonAnimacion.MoverElemento(new Vector2(_pos3Acti.x, 0), _tiempoAnimAcDiBack);
 
-                Vector2 vectSek41 = new Vector2(ancho * 0.17f, 0f);
-                _separadoresAnim[0].MoverElemento(vectSek41, _tiempoAnimAcDi);
-                Vector2 vectSek42 = new Vector2(ancho * 0.34f, 0f);
-                _separadoresAnim[1].MoverElemento(vectSek42, _tiempoAnimAcDi);
-                Vector2 vectSek43 = new Vector2(ancho * 0.51f, 0f);
-                _separadoresAnim[2].MoverElemento(vectSek43, _tiempoAnimAcDi);
-                Vector2 vectSek44 = new Vector2(ancho * 0.83f, 0f);
-                _separadoresAnim[3].MoverElemento(vectSek44, _tiempoAnimAcDi);
+                _separadoresAnim[0].MoverElemento(new Vector2(ancho * 0.17f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[1].MoverElemento(new Vector2(ancho * 0.34f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[2].MoverElemento(new Vector2(ancho * 0.51f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[3].MoverElemento(new Vector2(ancho * 0.83f, 0f), _tiempoAnimAcDi);
 
                 _botonAnimScrips[0].MostrarTexto(false);
                 _botonAnimScrips[1].MostrarTexto(false);
@@ -354,26 +322,18 @@ public class UIController : MonoBehaviour {
                 _botonAnimScrips[4].MostrarTexto(false);
                 break;
             case 4:
-                Vector2 vect51 = new Vector2(ancho * 0.085F, alto * 0.5f);
-                _botonAnimScrips[0].MoverElemento(vect51, _tiempoAnimAcDi);
-                Vector2 vect52 = new Vector2(ancho * 0.255F, alto * 0.5f);
-                _botonAnimScrips[1].MoverElemento(vect52, _tiempoAnimAcDi);
-                Vector2 vect53 = new Vector2(ancho * 0.425F, alto * 0.5f);
-                _botonAnimScrips[2].MoverElemento(vect53, _tiempoAnimAcDi);
-                Vector2 vect54 = new Vector2(ancho * 0.595F, alto * 0.5f);
-                _botonAnimScrips[3].MoverElemento(vect54, _tiempoAnimAcDi);
+                _botonAnimScrips[0].MoverElemento(new Vector2(ancho * 0.085F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[1].MoverElemento(new Vector2(ancho * 0.255F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[2].MoverElemento(new Vector2(ancho * 0.425F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[3].MoverElemento(new Vector2(ancho * 0.595F, alto * 0.5f), _tiempoAnimAcDi);
                 _botonAnimScrips[4].MoverElemento(_pos4Acti, _tiempoAnimAcDi);
 
                 _backBotonAnimacion.MoverElemento(new Vector2(_pos4Acti.x, 0), _tiempoAnimAcDiBack);
 
-                Vector2 vectSek51 = new Vector2(ancho * 0.17f, 0f);
-                _separadoresAnim[0].MoverElemento(vectSek51, _tiempoAnimAcDi);
-                Vector2 vectSek52 = new Vector2(ancho * 0.34f, 0f);
-                _separadoresAnim[1].MoverElemento(vectSek52, _tiempoAnimAcDi);
-                Vector2 vectSek53 = new Vector2(ancho * 0.51f, 0f);
-                _separadoresAnim[2].MoverElemento(vectSek53, _tiempoAnimAcDi);
-                Vector2 vectSek54 = new Vector2(ancho * 0.68f, 0f);
-                _separadoresAnim[3].MoverElemento(vectSek54, _tiempoAnimAcDi);
+                _separadoresAnim[0].MoverElemento(new Vector2(ancho * 0.17f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[1].MoverElemento(new Vector2(ancho * 0.34f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[2].MoverElemento(new Vector2(ancho * 0.51f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[3].MoverElemento(new Vector2(ancho * 0.68f, 0f), _tiempoAnimAcDi);
 
                 _botonAnimScrips[0].MostrarTexto(false);
                 _botonAnimScrips[1].MostrarTexto(false);
@@ -382,26 +342,18 @@ public class UIController : MonoBehaviour {
                 _botonAnimScrips[4].MostrarTexto(true);
                 break;
             default:
-                Vector2 vect6 = new Vector2(ancho * 0.085F, alto * 0.5f);
-                _botonAnimScrips[0].MoverElemento(vect6, _tiempoAnimAcDi);
-                Vector2 vect61 = new Vector2(ancho * 0.255F, alto * 0.5f);
-                _botonAnimScrips[1].MoverElemento(vect61, _tiempoAnimAcDi);
+                _botonAnimScrips[0].MoverElemento(new Vector2(ancho * 0.085F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[1].MoverElemento(new Vector2(ancho * 0.255F, alto * 0.5f), _tiempoAnimAcDi);
                 _botonAnimScrips[2].MoverElemento(_pos2Acti, _tiempoAnimAcDi);
-                Vector2 vect64 = new Vector2(ancho * 0.745F, alto * 0.5f);
-                _botonAnimScrips[3].MoverElemento(vect64, _tiempoAnimAcDi);
-                Vector2 vect65 = new Vector2(ancho * 0.915F, alto * 0.5f);
-                _botonAnimScrips[4].MoverElemento(vect65, _tiempoAnimAcDi);
+                _botonAnimScrips[3].MoverElemento(new Vector2(ancho * 0.745F, alto * 0.5f), _tiempoAnimAcDi);
+                _botonAnimScrips[4].MoverElemento(new Vector2(ancho * 0.915F, alto * 0.5f), _tiempoAnimAcDi);
 
                 _backBotonAnimacion.MoverElemento(new Vector2(_pos2Acti.x, 0), _tiempoAnimAcDiBack);
 
-                Vector2 vectSek61 = new Vector2(ancho * 0.17f, 0f);
-                _separadoresAnim[0].MoverElemento(vectSek61, _tiempoAnimAcDi);
-                Vector2 vectSek62 = new Vector2(ancho * 0.34f, 0f);
-                _separadoresAnim[1].MoverElemento(vectSek62, _tiempoAnimAcDi);
-                Vector2 vectSek63 = new Vector2(ancho * 0.66f, 0f);
-                _separadoresAnim[2].MoverElemento(vectSek63, _tiempoAnimAcDi);
-                Vector2 vectSek64 = new Vector2(ancho * 0.83f, 0f);
-                _separadoresAnim[3].MoverElemento(vectSek64, _tiempoAnimAcDi);
+                _separadoresAnim[0].MoverElemento(new Vector2(ancho * 0.17f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[1].MoverElemento(new Vector2(ancho * 0.34f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[2].MoverElemento(new Vector2(ancho * 0.66f, 0f), _tiempoAnimAcDi);
+                _separadoresAnim[3].MoverElemento(new Vector2(ancho * 0.83f, 0f), _tiempoAnimAcDi);
 
                 _botonAnimScrips[0].MostrarTexto(false);
                 _botonAnimScrips[1].MostrarTexto(false);
@@ -415,25 +367,17 @@ public class UIController : MonoBehaviour {
     {
         float ancho = _rectPanelDirecto.rect.size.x;
         float alto = _rectPanelDirecto.rect.size.y;
-        Vector2 vect61 = new Vector2(ancho * 0.085F, alto * 0.5f);
-        _botonAnimScrips[0]._rect.anchoredPosition = vect61;
-        Vector2 vect62 = new Vector2(ancho * 0.255F, alto * 0.5f);
-        _botonAnimScrips[1]._rect.anchoredPosition = vect62;
+        _botonAnimScrips[0]._rect.anchoredPosition = new Vector2(ancho * 0.085F, alto * 0.5f);
+        _botonAnimScrips[1]._rect.anchoredPosition = new Vector2(ancho * 0.255F, alto * 0.5f);
         _botonAnimScrips[2]._rect.anchoredPosition = _pos2Acti;
-        Vector2 vect65 = new Vector2(ancho * 0.745F, alto * 0.5f);
-        _botonAnimScrips[3]._rect.anchoredPosition = vect65;
-        Vector2 vect66 = new Vector2(ancho * 0.915F, alto * 0.5f);
-        _botonAnimScrips[4]._rect.anchoredPosition = vect66 ;
+        _botonAnimScrips[3]._rect.anchoredPosition = new Vector2(ancho * 0.745F, alto * 0.5f);
+        _botonAnimScrips[4]._rect.anchoredPosition = new Vector2(ancho * 0.915F, alto * 0.5f) ;
         _backBotonAnimacion._rect.anchoredPosition = new Vector2(_pos2Acti.x, 0);
 
-        Vector2 vectSek61 = new Vector2(ancho * 0.17f, 0f);
-        _separadoresAnim[0]._rect.anchoredPosition = vectSek61;
-        Vector2 vectSek62 = new Vector2(ancho * 0.34f, 0f);
-        _separadoresAnim[1]._rect.anchoredPosition = vectSek62;
-        Vector2 vectSek63 = new Vector2(ancho * 0.66f, 0f);
-        _separadoresAnim[2]._rect.anchoredPosition = vectSek63;
-        Vector2 vectSek64 = new Vector2(ancho * 0.83f, 0f);
-        _separadoresAnim[3]._rect.anchoredPosition = vectSek64;
+        _separadoresAnim[0]._rect.anchoredPosition = new Vector2(ancho * 0.17f, 0f);
+        _separadoresAnim[1]._rect.anchoredPosition = new Vector2(ancho * 0.34f, 0f);
+        _separadoresAnim[2]._rect.anchoredPosition = new Vector2(ancho * 0.66f, 0f);
+        _separadoresAnim[3]._rect.anchoredPosition = new Vector2(ancho * 0.83f, 0f);
     }
     private void ComprobarPaginaActual()
     {
