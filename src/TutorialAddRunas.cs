@@ -60,8 +60,8 @@ public class TutorialAddRunas : MonoBehaviour {
 
 	void DesactivarTouchMenosHeroes(){
 		_scrollSnapRecGeneral.enabled = false;
-		Button[] BotonesArray = FindObjectsOfType<Button> ();
-		foreach (Button botonAux in BotonesArray) {
+		Button[] botones = FindObjectsOfType<Button> ();
+		foreach (Button botonAux in botones) {
 			botonAux.interactable = false;
 			if(botonAux.GetInstanceID() == _botonHeroes.GetInstanceID()){
 				botonAux.interactable = true;
@@ -245,8 +245,8 @@ public class TutorialAddRunas : MonoBehaviour {
 
 	void DesactivarTodoLosBotonesMenos(Button boton){
 		_scrollSnapRecGeneral.enabled = false;
-		Button[] BotonesArray = FindObjectsOfType<Button> ();
-		foreach (Button botonAux in BotonesArray) {
+		Button[] botones = FindObjectsOfType<Button> ();
+		foreach (Button botonAux in botones) {
 			botonAux.interactable = false;
 			if(botonAux.GetInstanceID() == boton.GetInstanceID()){
 				botonAux.interactable = true;

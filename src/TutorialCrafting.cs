@@ -390,12 +390,12 @@ public class TutorialCrafting : MonoBehaviour {
 
         DesactivarTodoLosBotonesMenos(boton);
 
-        boton.onClick.AddListener(EquiparRuna_Paso_07_PulsoEqueipar);
+        boton.onClick.AddListener(EquiparRuna_Paso_07_PulsoEquipar);
 
         _manoUI.transform.position = go.transform.position;
     }
 
-    void EquiparRuna_Paso_07_PulsoEqueipar()
+    void EquiparRuna_Paso_07_PulsoEquipar()
     {
         AnaliticsController._analiticsPack.commonTutorialActive = true;
         DatosController._instanceRef._datosDeUsuario.PasoFTUE("Pulsa_en_runas_1");
