@@ -709,7 +709,7 @@ public class DatosDeUsuario
         return libre;
     }
 
-    public SlotRunaCraftDatos GetRunaSlotCrafdatos(int slot)
+    public SlotRunaCraftDatos GetRunaSlotCraftDatos(int slot)
     {
         SlotRunaCraftDatos slotDatos = null;
 

@@ -58,7 +58,7 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 			_textCantidadHardCoins.enabled = true;
 			_imagenGema.enabled = true;
 			RecuperarTiempoDeSlot();
-			SlotRunaCraftDatos datos = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCrafdatos(slot);
+			SlotRunaCraftDatos datos = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCraftDatos(slot);
 			Runa runa = _datosController.GetCopiaDeRuna( datos._runaRef);
 			RunaConstructor.FactoryCrearRuna(_rectPercha.gameObject,runa._tipoDeRuna,runa._clase,runa._nivelDeRuna);
 			break;
@@ -71,7 +71,7 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 			_textCantidadHardCoins.enabled = false;
 			_imagenGema.enabled = false;
 			// Recuperar datos de runa.
-			SlotRunaCraftDatos datos2 = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCrafdatos(slot);
+			SlotRunaCraftDatos datos2 = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCraftDatos(slot);
 			Runa runa2 = _datosController.GetCopiaDeRuna( datos2._runaRef);
 			RunaConstructor.FactoryCrearRuna(_rectPercha.gameObject,runa2._tipoDeRuna,runa2._clase,runa2._nivelDeRuna);
 			break;
@@ -103,7 +103,7 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 
 		case Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Reclamar:
 			// Analytics.
-			SlotRunaCraftDatos datos = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCrafdatos(slot);
+			SlotRunaCraftDatos datos = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCraftDatos(slot);
 			runecraftCollectFree( datos._runaRef );
 			// Fin analytics.
 
@@ -122,7 +122,7 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 		{
 			DatosController._instanceRef.RestarGemasAInventario( gemasNecesarias );
 			// Analytics.
-			SlotRunaCraftDatos datos = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCrafdatos(slot);
+			SlotRunaCraftDatos datos = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCraftDatos(slot);
 			runecraftCollect(gemasNecesarias , datos._runaRef );
 			// Fin analytics.
 			Reclamar();
@@ -141,7 +141,7 @@ public class SlotRunaTiempoUI : MonoBehaviour {
 	private void Reclamar()
 	{
 		// OBTENER RUNA DE CRAFTEO
-		SlotRunaCraftDatos datos = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCrafdatos(slot);
+		SlotRunaCraftDatos datos = DatosController._instanceRef._datosDeUsuario.GetRunaSlotCraftDatos(slot);
 		Runa runa = _datosController.GetCopiaDeRuna( datos._runaRef);
 		_datosController.AddRunaDeInventarioYCantidad( runa , 1);
 		// Destruir personaje en slot runa craft.

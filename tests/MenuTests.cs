@@ -120,7 +120,7 @@ public class MenuHeroeTests
             Assert.Equal(Constantes.ESTADO_BOTON_SLOT_RUNA_CRAFTING.Activo, Juego.Datos._datosDeUsuario.GetEstadoSlotsCraft(1));
 
             // Slot 0 done and claimed; slot 1 keeps one rune on its hanger; slot 0 crafts again with its gem price.
-            Juego.Datos._datosDeUsuario.GetRunaSlotCrafdatos(0).SetTiempoYRuna(-1, 25);
+            Juego.Datos._datosDeUsuario.GetRunaSlotCraftDatos(0).SetTiempoYRuna(-1, 25);
             Juego.Run("tap Canvas CrearPanelFabricaRunas", "wait 1", "tap slot0 AccionDeBoton", "wait 1", "click BotonOkPanelPremio", "wait 1");
             string s = Juego.Run("tap PanelCreacionRunas(Clone) AcctionDeBoton 25", "tap PanelCreacionRunas(Clone) CrearRuna", "wait 2", "screen");
             Assert.All(Object.FindObjectsOfType<SlotRunaTiempoUI>().Where(x => x.slot < 2), x => Assert.Equal(1, x._rectPercha.childCount));
