@@ -104,7 +104,7 @@ public class HeroeHelset : Heroe {
 			enemigoTR = _globalBattleManager.GetEnemigoActual().GetComponent<Transform>();
 		}
 		if (enemigoTR!=null){
-			if (Vector3.Distance(enemigoTR.position,_playerTransform.position)<=_userManager.DistanciaDeAtque){
+			if (Vector3.Distance(enemigoTR.position,_playerTransform.position)<=_userManager.DistanciaDeAtaque){
 				_globalBattleManager.AnimacionTakeDamageAEnemigo();
 			}
 		}
@@ -119,7 +119,7 @@ public class HeroeHelset : Heroe {
 			enemigoTR = _globalBattleManager.GetEnemigoActual().GetComponent<Transform>();
 		}
 		if (enemigoTR!=null){
-			if (Vector3.Distance(enemigoTR.position,_playerTransform.position)<=_userManager.DistanciaDeAtque){
+			if (Vector3.Distance(enemigoTR.position,_playerTransform.position)<=_userManager.DistanciaDeAtaque){
 				// Daño basico + nivelmagia * 2 + daño magia 0
 				float damage = 0;
 				if (_userManager.NivelMagia0!=0){

@@ -137,7 +137,7 @@ public class HeroeHelsetCharacter : Heroe {
 			enemigoTR = _globalBattleManager.GetEnemigoActual().GetComponent<Transform>();
 		}
 		if (enemigoTR!=null){
-			if (Vector3.Distance(enemigoTR.position,_playerTransform.position)<=_userManager.DistanciaDeAtque){
+			if (Vector3.Distance(enemigoTR.position,_playerTransform.position)<=_userManager.DistanciaDeAtaque){
 				_globalBattleManager.AnimacionTakeDamageAEnemigo();
 			}
 		}
@@ -153,7 +153,7 @@ public class HeroeHelsetCharacter : Heroe {
 			enemigoTR = _globalBattleManager.GetEnemigoActual().GetComponent<Transform>();
 		}
 		if (enemigoTR!=null){
-			if (Vector3.Distance(enemigoTR.position,_playerTransform.position)<=_userManager.DistanciaDeAtque){
+			if (Vector3.Distance(enemigoTR.position,_playerTransform.position)<=_userManager.DistanciaDeAtaque){
 				// Daño basico + nivelmagia * 2 + daño magia 0
 				float damage = 0;
 				if (_userManager.NivelMagia0!=0){

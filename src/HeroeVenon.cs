@@ -224,7 +224,7 @@ public class HeroeVenon : Heroe {
         {
             Transform transformEnemigoActual = _globalBattleManager.GetEnemigoActual().GetComponent<Transform>();
             //  Vemos la distancia
-            if (Vector3.Distance(transformEnemigoActual.position, _playerTransform.position) <= _userManager.DistanciaDeAtque)
+            if (Vector3.Distance(transformEnemigoActual.position, _playerTransform.position) <= _userManager.DistanciaDeAtaque)
             {
 
                 float damage = 0;

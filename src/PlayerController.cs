@@ -216,7 +216,7 @@ public class PlayerController : ExtendedCustomMonoBehavior
     //  ALCANCE Y VISION
     public bool EsAlcanceCuerpoACuerpo(Transform objetivo)
     {
-        return Vector3.Distance(_myTransform.position, objetivo.position) <= _userManager.DistanciaDeAtque;
+        return Vector3.Distance(_myTransform.position, objetivo.position) <= _userManager.DistanciaDeAtaque;
     }
 
     //  Ve al enemigo si entre ambos no hay ningun obstaculo solido

@@ -114,7 +114,7 @@ public class UserManager : MonoBehaviour
         }
     }
 
-    public float DistanciaDeAtque
+    public float DistanciaDeAtaque
     {
         get { return _heroeParametros._distanciaDeAtque; }
     }
