@@ -371,7 +371,7 @@ public class UIController : MonoBehaviour {
         _botonAnimScrips[1]._rect.anchoredPosition = new Vector2(ancho * 0.255F, alto * 0.5f);
         _botonAnimScrips[2]._rect.anchoredPosition = _pos2Acti;
         _botonAnimScrips[3]._rect.anchoredPosition = new Vector2(ancho * 0.745F, alto * 0.5f);
-        _botonAnimScrips[4]._rect.anchoredPosition = new Vector2(ancho * 0.915F, alto * 0.5f) ;
+        _botonAnimScrips[4]._rect.anchoredPosition = new Vector2(ancho * 0.915F, alto * 0.5f);
         _backBotonAnimacion._rect.anchoredPosition = new Vector2(_pos2Acti.x, 0);
 
         _separadoresAnim[0]._rect.anchoredPosition = new Vector2(ancho * 0.17f, 0f);
